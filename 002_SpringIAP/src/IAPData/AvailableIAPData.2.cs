@@ -1,0 +1,34 @@
+using System.Collections.Generic;
+using Spring.Comms;
+
+namespace SpringIAP.IAPData
+{
+    internal class AvailableIAPData
+    {
+        internal static List<string> IAPIdentifiers;
+        internal static Dictionary<string, IAPObject> IAPProducts;
+
+        public static void Initialize(List<string> _IAPIdentifiers)
+        {
+            IAPIdentifiers = _IAPIdentifiers;
+        }
+
+        public static string GetPrice(string id)
+        {
+            if(IAPProducts != null && IAPProducts.ContainsKey(id))
+            {
+                return IAPProducts[id].Price;
+            }
+            return "...";
+        }
+
+
+        public static void OnReceiveIAPDetailsFromStore(Dictionary<string, IAPObject> products)
+        {
+            IAPProducts = new Dictionary<string, IAPObject>();
+            IAPProducts = products;
+        }
+
+
+    }
+}

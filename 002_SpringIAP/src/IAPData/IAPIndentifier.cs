@@ -1,0 +1,15 @@
+using SpringIAP.Purchase;
+namespace SpringIAP.IAPData
+{
+	public class IAPIndentifier 
+	{
+		public string Identifier;
+		public PurchaseType ptype;
+	
+		public IAPIndentifier(string ID, PurchaseType purchasetype)
+		{
+			this.Identifier = ID;
+			this.ptype = purchasetype;
+		}
+	}
+}

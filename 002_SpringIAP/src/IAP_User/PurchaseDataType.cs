@@ -1,0 +1,10 @@
+namespace SpringIAP.IAP_User
+{
+    public enum PurchaseDataType
+    {
+        PurchaseIdentifier,
+        RecieptID,
+        PurchaseToken,
+        Count
+    }
+}

@@ -1,0 +1,9 @@
+namespace SpringIAP.Purchase
+{
+	public enum PurchaseType
+	{
+		Consumable,
+		Subscription,
+		NonConsumableOneTime
+	}
+}

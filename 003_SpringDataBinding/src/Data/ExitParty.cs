@@ -1,0 +1,13 @@
+namespace Spring.DataBinding.Data
+{
+	/// <summary>
+	/// Type, c and p fields.
+	/// </summary>
+	[SerializableClass]
+	public class ExitParty : BaseSerializableData
+	{
+		public int t;
+		public string c;
+		public string p;
+	}
+}

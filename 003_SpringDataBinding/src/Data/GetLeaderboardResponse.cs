@@ -1,0 +1,13 @@
+using System.Collections.Generic;
+
+namespace Spring.DataBinding.Data
+{
+	/// <summary>
+	/// Holds the list of entries.
+	/// </summary>
+	[SerializableClass]
+	public class GetLeaderboardResponse : BaseSerializableData
+	{
+		public List<BaseBoardEntry> e;
+	}
+}

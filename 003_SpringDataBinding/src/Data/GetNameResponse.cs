@@ -1,0 +1,11 @@
+namespace Spring.DataBinding.Data
+{
+	/// <summary>
+	/// Carries back only the name string.
+	/// </summary>
+	[SerializableClass]
+	public class GetNameResponse : BaseSerializableData
+	{
+		public string n;
+	}
+}

@@ -1,0 +1,11 @@
+namespace Spring.DataBinding.Data
+{
+	/// <summary>
+	/// Returns the p string.
+	/// </summary>
+	[SerializableClass]
+	public class GetPixIDFromSubAccountResponse : BaseSerializableData
+	{
+		public string p;
+	}
+}

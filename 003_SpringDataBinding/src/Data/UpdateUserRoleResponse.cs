@@ -1,0 +1,12 @@
+namespace Spring.DataBinding.Data
+{
+	/// <summary>
+	/// Returns only a success flag.
+	/// </summary>
+	[SerializableClass]
+	public class UpdateUserRoleResponse : BaseSerializableData
+	{
+		public bool s;
+		
+	}
+}

@@ -1,0 +1,12 @@
+namespace TRC_Helper
+{
+	/// <summary>
+	/// Selects the play direction for button animations.
+	/// </summary>
+	public enum AnimationForrButtons
+	{
+		ForwardsLoop,
+		PingPong,
+		BackwardsLoop
+	}
+}

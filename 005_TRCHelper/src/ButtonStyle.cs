@@ -1,0 +1,15 @@
+namespace TRC_Helper
+{
+	/// <summary>
+	/// The Xbox lookup only handles SuperSmall and Large_FlatShaded specially. Any other style
+	/// falls back to the SuperSmall-style cells there.
+	/// </summary>
+	public enum ButtonStyle
+	{
+		SuperSmall,
+		Large_FlatShaded,
+		SuperLarge,
+		SimpleNonPixel,
+		Count
+	}
+}

@@ -1,0 +1,31 @@
+using Android.App;
+using Android.Graphics;
+using static GalvoVio.App;
+using static GalvoVio.Message;
+using static GalvoVio.Types;
+using static GalvoVio.Function;
+using static GalvoVio.UI;
+
+
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Graphics;
+using Microsoft.Xna.Framework.Input;
+using Microsoft.Xna.Framework.Media;
+using GalvoVio;
+
+//Runtime Helper code for TRCVR
+namespace TRC_Helper
+{
+    /// <summary>
+    /// Declares no members of its own, so every behaviour comes from SEngine.GameObject.
+    /// </summary>
+    public class TRC_ButtonAnimator : GalvoVio.GameObject
+    {
+        /// <summary>
+        /// Empty constructor; construction work is only what the base GameObject constructor does.
+        /// </summary>
+        public TRC_ButtonAnimator()
+        {
+        }
+    }
+}

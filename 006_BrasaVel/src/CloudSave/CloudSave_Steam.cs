@@ -1,0 +1,12 @@
+namespace BrasaVel.CloudSave
+{
+    /// <summary>
+    /// Has no members or behaviour; the constructor does nothing.
+    /// </summary>
+    public class CloudSave_Steam
+    {
+        public CloudSave_Steam()
+        {
+        }
+    }
+}

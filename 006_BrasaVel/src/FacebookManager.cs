@@ -1,0 +1,9 @@
+using Spring.Comms;
+using BrasaVel.ServerQuery;
+using BrasaVel.ServerQuery.Party;
+using BrasaVel.Server;
+using TRC_Helper;
+using TRC_Helper.MessageRenderer;
+using BrasaVel.ServerQuery.SubAccounts;
+using BrasaVel.Friends;
+using Spring.DataBinding.Data;

@@ -1,0 +1,8 @@
+using BrasaVel;
+
+namespace BrasaVel.Helpers
+{
+    class SocialPairHelper
+    {
+    }
+}

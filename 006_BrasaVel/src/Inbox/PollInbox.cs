@@ -1,0 +1,6 @@
+namespace BrasaVel.Inbox
+{
+    internal class PollInbox
+    {
+    }
+}

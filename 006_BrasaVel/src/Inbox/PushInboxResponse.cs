@@ -1,0 +1,11 @@
+namespace BrasaVel.Inbox
+{
+    public class PushInboxResponse : Spring.Comms.DataPacket
+    {
+        public PushInboxResponse()
+        {
+
+        }
+    }
+
+}

@@ -1,0 +1,9 @@
+namespace BrasaVel.PixBox
+{
+    class MessageData
+    {
+        public MessageData()
+        {
+        }
+    }
+}

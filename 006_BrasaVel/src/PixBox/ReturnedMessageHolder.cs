@@ -1,0 +1,11 @@
+namespace BrasaVel.PixBox
+{
+    class ReturnedMessageHolder
+    {
+
+        public static bool UpdateReturnedMessageHolder()
+        {
+            return false;
+        }
+    }
+}

@@ -1,0 +1,11 @@
+using Spring.Comms;
+
+namespace BrasaVel.ScreenGrab
+{
+    public class ScreenGrabiOS
+    {
+        public ScreenGrabiOS()
+        {
+        }
+    }
+}

@@ -1,0 +1,17 @@
+using BrasaVel.Server;
+
+namespace BrasaVel.ServerQuery.SubAccountDelete
+{
+    /// <summary>
+    /// Result of one delete request.
+    /// </summary>
+    class DelSAccServerResp
+    {
+        public ServerRequestErrorType error;
+
+        public DelSAccServerResp(ServerRequestErrorType error)
+        {
+            this.error = error;
+        }
+    }
+}

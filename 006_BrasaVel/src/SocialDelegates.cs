@@ -1,0 +1,8 @@
+namespace BrasaVel {
+    /// <summary>
+    /// Holds no members.
+    /// </summary>
+    public class SocialDelegates
+    {
+    }
+}

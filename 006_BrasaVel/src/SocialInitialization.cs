@@ -1,0 +1,12 @@
+using XPlatformUtils;
+using Spring;
+
+namespace BrasaVel
+{
+    /// <summary>
+    /// Has no members. SocialManagerMain holds a public field of this type.
+    /// </summary>
+    public class SocialInitialization
+    {
+    }
+}
