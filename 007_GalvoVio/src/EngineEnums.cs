@@ -55,7 +55,80 @@ namespace GalvoVio
 		Hold,
 		LeftStick_DiagramOnly,
 		RightStick_DiagramOnly,
-		Playstation_Touchpad
+		Playstation_Touchpad,
+		// Names used by the per-controller button data and the controller map, all after Count.
+		// The Switch shoulder names are the same buttons as the Xbox ones.
+		L = LB,
+		R = RB,
+		ZL = LT,
+		ZR = RT,
+		A = Playstation_Touchpad + 1,
+		B,
+		X,
+		Y,
+		L1,
+		L2,
+		R1,
+		R2,
+		Plus,
+		Minus,
+		d_up,
+		d_down,
+		d_left,
+		d_right,
+		d_centre,
+		StickUp,
+		StickDown,
+		StickLeft,
+		StickRight,
+		StickPress,
+		SystemButton,
+		knob_clockwise,
+		knob_cclockwise,
+		A_Button,
+		B_Button,
+		X_Button,
+		Y_Button,
+		DPAD_UP,
+		DPAD_DOWN,
+		DPAD_LEFT_RIGHT,
+		LSHOULDER_BUTTON,
+		RSHOULDER_BUTTON,
+		LEFT_TRIG,
+		RIGHT_TRIG,
+		LEFT_STICK_MOVEMENT_CENTRE,
+		LEFT_STICK_MOVEMENT_UP,
+		LEFT_STICK_MOVEMENT_DOWN,
+		LEFT_STICK_MOVEMENT_LEFT,
+		LEFT_STICK_MOVEMENT_RIGHT,
+		A_BUTTON,
+		B_BUTTON,
+		X_BUTTON,
+		O_BUTTON,
+		SQUARE_BUTTON,
+		TRIANGLE_BUTTON,
+		BACK_BUTTON,
+		START_BUTTON,
+		SELECT_BUTTON,
+		GUIDE_BUTTON,
+		HOME_BUTTON,
+		CAPTURE_BUTTON,
+		PS_BUTTON,
+		DPAD_LEFT,
+		DPAD_RIGHT,
+		POV_HAT_CENTRE,
+		LSHOULDER_BUTTON_CENTRE,
+		RSHOULDER_BUTTON_CENTRE,
+		LEFT_TRIG_CENTRE,
+		LEFT_TRIG_CENTRE2,
+		RIGHT_TRIG_CENTRE,
+		LSTICK_BUTTON_CENTRE,
+		RSTICK_BUTTON_CENTRE,
+		TOUCH_PAD_CENTRE,
+		TOUCHSCREEN_BUTTON,
+		Left_Shoulder,
+		Right_Shoulder,
+		NULL
 	}
 
 	public enum ControllerType
@@ -63,7 +136,14 @@ namespace GalvoVio
 		NintendoSwitch,
 		Xbone,
 		PS,
-		Count
+		Count,
+		X360,
+		// Other names the controller code uses for the same pads.
+		Switch = NintendoSwitch,
+		PlayStation4 = PS,
+		Xbox = Xbone,
+		XBox = Xbone,
+		Xbox360 = X360
 	}
 
 	public enum DateTimeDisplay
@@ -87,7 +167,8 @@ namespace GalvoVio
 		BottomLeft,
 		BottomRight,
 		Centre,
-		None
+		None,
+		TOP_CENTRE = CentreTop
 	}
 
 	public enum ExternalLinks
@@ -113,7 +194,13 @@ namespace GalvoVio
 		/// <summary>
 		/// None is last, so its value equals the number of links.
 		/// </summary>
-		None
+		None,
+		// Names the social overlay uses for the same links.
+		LINK_TO_WEBSITE = AldezoWebsite,
+		LITV_FACEBOOK_PAGE = TheLastVikings,
+		CAMPAIGN_CLICKER_FACEBOOK_PAGE = CampaignClicker,
+		DESERT_ISLAND_FACEBOOK_PAGE = DesertIslandFishing,
+		FL_TCG_FACEBOOK_PAGE = TinyDiceDungeon
 	}
 
 	internal enum NineSlices

@@ -13,6 +13,7 @@ namespace GalvoVio.Buttons
 		NorthEast,
 		SouthEast,
 		SouthWest,
-		NorthWest
+		NorthWest,
+		LEFT = Left
 	}
 }

@@ -67,4 +67,9 @@ namespace GalvoVio.Content
     {
         public SoundEffect soundeffect;
     }
+
+    public class TextureContainer
+    {
+        public Texture2D ThisTexture;
+    }
 }

@@ -2,9 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using Android.Content;
-using Android.OS;
-using Java.Util.Zip;
 using Microsoft.Xna.Framework;
 using GalvoVio.Utils;
 using static GalvoVio.Utils.Logger;
@@ -450,7 +447,7 @@ namespace GalvoVio.FileInOut
                 // server path.
                 string _targetStr = Path.Combine("Content/CSV", fileName);
 
-                using (var sr = new StreamReader(Game.Activity.Assets.Open(_targetStr)))
+                using (var sr = new StreamReader(TitleContainer.OpenStream(_targetStr)))
                 {
                     string content = sr.ReadToEnd();
 

@@ -25,7 +25,6 @@ namespace GalvoVio.Input.Accelerometer
         }
         public void SetOriginCalibrator(Vector3 currentReading, bool useAverage)
         {            
-            ResetOriginCalibrator();
             if (useAverage)
             {
                 OriginOffset = new Vector3((float)OriginReadings.Average(x => x.X), (float)OriginReadings.Average(x => x.Y), (float)OriginReadings.Average(x => x.Z));
@@ -34,6 +33,8 @@ namespace GalvoVio.Input.Accelerometer
             {
                 OriginOffset = currentReading;
             }
+            // The readings are cleared once used, so the next calibration collects afresh.
+            OriginReadings.Clear();
         }
     }
 

@@ -25,7 +25,15 @@ namespace GalvoVio.Input.Switch
 		Handheld = 2,
 		JoyconPair = 4,
 		JoyconLeft = 8,
-		JoyconRight = 16
+		JoyconRight = 16,
+		NintendoSwitch_Docked = 32,
+		// Names the controller prompts use for the same layouts.
+		JoyCon_Left = JoyconLeft,
+		HoldingLeftJoyconOnly = JoyconLeft,
+		JoyCon_Right = JoyconRight,
+		JoyCon_Both_Combined_Horizontal = JoyconPair,
+		DualJoycon = JoyconPair,
+		NintendoSwitch_Handheld = Handheld
 	}
 
 	public enum SwitchID
@@ -58,6 +66,7 @@ namespace GalvoVio.Input.Switch
 	public enum SwitchOrient
 	{
 		JoyconVertical,
-		JoyConHorizontal
+		JoyConHorizontal,
+		Sideways = JoyConHorizontal
 	}
 }

@@ -1,0 +1,9 @@
+namespace GalvoVio.Content
+{
+    public enum ContentType
+    {
+        _Song,
+        _SoundEffect,
+        _Texture2D
+    }
+}

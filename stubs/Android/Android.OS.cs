@@ -1,0 +1,28 @@
+// Stands in for Xamarin.Android's Android.OS namespace: only the members the code calls.
+using System.IO;
+
+namespace Android.OS
+{
+    /// <summary>
+    /// Free space of the volume that holds a path, read from this machine's drives.
+    /// </summary>
+    public class StatFs
+    {
+        public long BlockSizeLong = 4096;
+        public long AvailableBlocksLong;
+
+        public StatFs(string path)
+        {
+            string full = Path.GetFullPath(path);
+            DriveInfo volume = null;
+            foreach (DriveInfo drive in DriveInfo.GetDrives())
+            {
+                if (full.StartsWith(drive.RootDirectory.FullName) && (volume == null || drive.RootDirectory.FullName.Length > volume.RootDirectory.FullName.Length))
+                {
+                    volume = drive;
+                }
+            }
+            AvailableBlocksLong = volume == null ? 0 : volume.AvailableFreeSpace / BlockSizeLong;
+        }
+    }
+}

@@ -1,0 +1,36 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using GalvoVio.FileInOut;
+using Xunit;
+
+namespace Tests.Engine
+{
+    public class CSVFileReaderTests
+    {
+        [Fact]
+        public void ReadsACsvFromTheContentFolder()
+        {
+            string folder = Path.Combine(AppContext.BaseDirectory, "Content", "CSV");
+            Directory.CreateDirectory(folder);
+            File.WriteAllText(Path.Combine(folder, "engine_items.csv"), "Id,Name,Price\n1,Sword,\"1,500\"\n2,\"Say \"\"hi\"\" now\",\n");
+
+            var csv = new CSVFileReader();
+            Assert.True(csv.Read("engine_items.csv"));
+
+            Assert.Equal(3, csv.GetRowCount());
+            Assert.Equal(3, csv.GetColumnCount());
+            Assert.Equal(1, csv.GetColumnIndexFromName("Name"));
+            Assert.Equal("1,500", csv.GetCell(1, 2));
+            Assert.Equal("Say \"hi\" now", csv.GetCell(2, 1));
+            Assert.Equal("", csv.GetCell(2, 2));
+            Assert.Equal("Cell Empty", csv.GetCell(5, 0));
+            Assert.True(csv.GetColumn(1, 1, out List<string> names));
+            Assert.Equal(new[] { "Sword", "Say \"hi\" now" }, names);
+
+            // The encrypted path has no decoder in this build, so it answers false.
+            Assert.False(new EncryptedCSVFileReader().Read("engine_items.csv", true));
+            Assert.False(csv.Read("missing.csv"));
+        }
+    }
+}
