@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using SystemPlus.Serialization;
 using Spring.DataBinding.Data;
 
 namespace Spring.DataBinding.Workers

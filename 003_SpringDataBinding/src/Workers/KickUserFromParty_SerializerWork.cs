@@ -1,5 +1,4 @@
 using System.IO;
-using SystemPlus.Serialization;
 using Spring.DataBinding.Data;
 
 namespace Spring.DataBinding.Workers
