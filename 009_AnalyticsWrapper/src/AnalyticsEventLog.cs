@@ -8,8 +8,8 @@ namespace AnalyticsWrapper
     public class AnalyticsEventLog
     {
         /// <summary>
-        /// Routes by GameFlags.AnalyticsTracking at call time. HockeyApp and any unlisted value
-        /// drop the event without error.
+        /// Routes by GameFlags.AnalyticsTracking at call time. Any unlisted value drops the event
+        /// without error.
         /// </summary>
         public static void TrackAnaylticsEvent(string eventName, Dictionary<string, string> properties)
         {
@@ -27,6 +27,7 @@ namespace AnalyticsWrapper
                     }
                 case ServiceType.HockeyApp:
                     {
+                        AnalyticsWrapper.Hockey.HockeyManager.HockeyTrackEvent(eventName, properties);
                         break;
                     }
             }

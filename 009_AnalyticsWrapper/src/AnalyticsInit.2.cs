@@ -3,8 +3,6 @@ using System;
 using Android.App;
 using Android.Content;
 using Android.Runtime;
-using Android.Views;
-using Android.Widget;
 using Android.OS;
 
 using AnalyticsWrapper.MicrosoftAppCenter;
@@ -34,7 +32,7 @@ namespace AnalyticsWrapper
             {
                 // Only crashTrackingID is passed here, so analyticsTrackingID is not used when App
                 // Center serves both roles.
-                AppCenterManager.Singleton.Initialize(_context, GameFlags.crashTrackingID, analyticsEnabled: true, crashEnabled: true);
+                AppCenterManager.Singleton.Initialize(_context, GameFlags.crashTrackingID, enableAnalytics: true, enableCrashes: true);
                 isAppCenterInit = true;
             }
 

@@ -1,4 +1,5 @@
 // Stands in for Xamarin.Android's Android.OS namespace: only the members the code calls.
+using System.Collections.Generic;
 using System.IO;
 
 namespace Android.OS
@@ -23,6 +24,25 @@ namespace Android.OS
                 }
             }
             AvailableBlocksLong = volume == null ? 0 : volume.AvailableFreeSpace / BlockSizeLong;
+        }
+    }
+
+    /// <summary>
+    /// A plain map of named values.
+    /// </summary>
+    public class Bundle : Java.Lang.Object
+    {
+        private readonly Dictionary<string, object> values = new Dictionary<string, object>();
+
+        public void PutString(string key, string value)
+        {
+            values[key] = value;
+        }
+
+        public string GetString(string key)
+        {
+            object value;
+            return values.TryGetValue(key, out value) ? value as string : null;
         }
     }
 }

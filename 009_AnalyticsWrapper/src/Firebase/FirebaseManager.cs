@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Android.Content;
 using Android.Gms.Tasks;
-using Android.Net;
 using Firebase.Analytics;
 
 namespace AnalyticsWrapper.Firebase

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Android.Content;
 using Android.App;
 using Android.OS;
-using Android.Util;
 using Microsoft.AppCenter;
 using Microsoft.AppCenter.Analytics;
 using Microsoft.AppCenter.Crashes;
@@ -69,6 +68,14 @@ namespace AnalyticsWrapper.MicrosoftAppCenter
 		public void TestCrash()
 		{
 			crashManager.TestCrash();
+		}
+
+		/// <summary>
+		/// Forwards to App Center's TrackEvent. Dropped before Initialize has started analytics.
+		/// </summary>
+		public void TrackAnalyticsEvent(string eventName, Dictionary<string, string> properties)
+		{
+			analyticsManager?.TrackEvent(eventName, properties);
 		}
 
 		private class AnalyticsManager
