@@ -1,5 +1,4 @@
 using Com.Ironsource.Mediationsdk;
-using Com.Ironsource.Mediationsdk.Integration;
 using Com.Ironsource.Mediationsdk.Logger;
 using Com.Ironsource.Mediationsdk.Model;
 using Com.Ironsource.Mediationsdk.Sdk;
