@@ -62,8 +62,8 @@ namespace SpringAdvert
         }
 
         /// <summary>
-        /// With ConsumeIfCompletedSuccessfully set, a completed result is still returned as
-        /// CompletedSuccessfully.
+        /// With ConsumeIfCompletedSuccessfully set, a completed result is returned as
+        /// CompletedSuccessfully once; later reads give None until the next video plays.
         /// </summary>
         public static AdvertResult GetAdvertResult(bool ConsumeIfCompletedSuccessfully = false)
         {
@@ -71,7 +71,7 @@ namespace SpringAdvert
 
             if (result == AdvertResult.CompletedSuccessfully && ConsumeIfCompletedSuccessfully)
             {
-                result = AdvertResult.None;
+                AdvertManager_Android.HoldAdvertResult(AdvertResult.None);
                 return AdvertResult.CompletedSuccessfully;
             }
             else

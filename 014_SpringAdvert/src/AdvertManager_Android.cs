@@ -21,6 +21,8 @@ namespace SpringAdvert
         internal static bool isFetchingVideoAds = false;
         private static bool hasUserEarnedReward = false;
         private static AdvertResult lastAdResult = AdvertResult.None;
+        // Set when the game cancels or consumes the result; AdMob's result is read again once the next video plays.
+        private static bool holdLastAdResult = false;
         private static AdvertResult LastInterstitialResult= AdvertResult.None;
 
         private static AdmobManager admobManager = null;
@@ -104,7 +106,8 @@ namespace SpringAdvert
         {
             // The integer from the binding is cast straight to AdvertResult, so the library's
             // numbering must match the enum's order.
-            lastAdResult = (AdvertResult)admobManager.LastVideoAdResult();
+            if (!holdLastAdResult)
+                lastAdResult = (AdvertResult)admobManager.LastVideoAdResult();
 
             return lastAdResult;
         }
@@ -180,6 +183,7 @@ namespace SpringAdvert
             {
                 if (admobManager.IsRewardedVideoLoaded)
                 {
+                    holdLastAdResult = false;
                     admobManager.ShowRewardedVideo();
                 }
             }
@@ -191,7 +195,13 @@ namespace SpringAdvert
 
         public static void CancelVideoAd()
         {
-            lastAdResult = AdvertResult.Cancelled;
+            HoldAdvertResult(AdvertResult.Cancelled);
+        }
+
+        internal static void HoldAdvertResult(AdvertResult result)
+        {
+            lastAdResult = result;
+            holdLastAdResult = true;
         }
 
         public static bool HasUserEarnedReward()
