@@ -62,6 +62,12 @@ namespace GooglePlayServices
         /// </summary>
         internal bool reconnectFlag;
 
+        /// <summary>
+        /// Set when the games UI returns a sign-out or the sign-in screen is cancelled, and cleared
+        /// once connected, so the game can stop signing the player in again.
+        /// </summary>
+        public bool LoggedOutOrRefusedLogin { get; internal set; }
+
         public static GooglePlayServicesManager instance { get; private set; }
 
         public delegate void LoadedFriends(List<string> ids, List<string> names);
@@ -361,9 +367,8 @@ namespace GooglePlayServices
 
         public void LoadSnapshot(string _snapshotName)
         {
-            // Starts as true and is cleared only by failure branches. On the not-found branch it
-            // stays true alongside LoadSnapshotError, so check the error flag as well.
-            hasLoadedSnapshotSuccessfully = true;
+            // Starts as false and is set only once the snapshot's data has been read.
+            hasLoadedSnapshotSuccessfully = false;
             HasCancelledView = false;
             LoadSnapshotError = false;
             Task t = new Task(() =>
@@ -415,9 +420,9 @@ namespace GooglePlayServices
                                     }
 
                                 });
-                                // Wait blocks inside the open callback until the resolve result
+                                // Await blocks inside the open callback until the resolve result
                                 // arrives.
-                                resolveResult.Wait();
+                                resolveResult.Await();
                             }
                             catch (Exception)
                             {
@@ -486,6 +491,8 @@ namespace GooglePlayServices
             {
                 // Retries after the sign-in resolution screen regardless of result code, with
                 // reconnectFlag stopping a second resolution.
+                if (_resultCode == Result.Canceled)
+                    instance.LoggedOutOrRefusedLogin = true;
                 instance.Reconnect();
             }
             else if (_requestCode == GooglePlayServicesManager.googleApiAchievementCode)
@@ -495,7 +502,10 @@ namespace GooglePlayServices
 
                 // Signing out from inside the games UI also drops the local connection.
                 if ((int)_resultCode == GamesActivityResultCodes.ResultSignOut)
+                {
+                    instance.LoggedOutOrRefusedLogin = true;
                     instance.Disconnect();
+                }
             }
             else if (_requestCode == GooglePlayServicesManager.googleApiLeaderboardCode)
             {
@@ -503,7 +513,10 @@ namespace GooglePlayServices
                     instance.onDoneShowingLeaderboards();
 
                 if ((int)_resultCode == GamesActivityResultCodes.ResultSignOut)
+                {
+                    instance.LoggedOutOrRefusedLogin = true;
                     instance.Disconnect();
+                }
             }
         }
         #endregion
@@ -551,6 +564,7 @@ namespace GooglePlayServices
                 var _player = GamesClass.Players.GetCurrentPlayer(GooglePlayServicesManager.instance.gPlayClient);
 
                 GooglePlayServicesManager.instance.reconnectFlag = false;
+                GooglePlayServicesManager.instance.LoggedOutOrRefusedLogin = false;
 
                 if (GooglePlayServicesManager.instance.onConnected != null)
                 {
