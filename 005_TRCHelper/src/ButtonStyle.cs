@@ -10,6 +10,8 @@ namespace TRC_Helper
 		Large_FlatShaded,
 		SuperLarge,
 		SimpleNonPixel,
-		Count
+		Count,
+		// The PS and Switch lookups name the small 10x10 outline cells this way.
+		Small_SimpleOutline = SuperSmall
 	}
 }

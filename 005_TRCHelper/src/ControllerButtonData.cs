@@ -14,9 +14,9 @@ namespace TRC_Helper {
 			// Switch is the only type whose lookup also needs the controller status.
 			if (Button != ControllerButton.NULL) {
 				return controllertype switch {
-					ControllerType.Switch => ButtonData.Switch_ButtonData.GetSwitchButtonRect(IsPressed, Button, buttonstyle, switchcontrollerstatus),
-					ControllerType.Xbox => ButtonData.Xbox_ButtonData.GetXboxButtonRect(IsPressed, Button, buttonstyle),
-					ControllerType.PS => ButtonData.PS_ButtonData.GetPSButtonRect(IsPressed, Button, buttonstyle),
+					ControllerType.Switch => ControllerUI.ButtonData.Switch_ButtonData.GetSwitchButtonRect(IsPressed, Button, buttonstyle, switchcontrollerstatus),
+					ControllerType.Xbox => ControllerUI.ButtonData.Xbox_ButtonData.GetXboxButtonRect(IsPressed, Button, buttonstyle),
+					ControllerType.PS => ControllerUI.ButtonData.PS_ButtonData.GetPSButtonRect(IsPressed, Button, buttonstyle),
 					_ => new Rectangle(0, 0, 0, 0),
 				};			
 			}

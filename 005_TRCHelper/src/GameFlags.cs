@@ -20,7 +20,7 @@ namespace TRC_Helper {
 		}
 	}
 
-	class TextSettings {
+	public class TextSettings {
 		public static float LineHeightMultiplier = 1f;
 	}
 }

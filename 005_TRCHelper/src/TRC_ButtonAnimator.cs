@@ -1,10 +1,5 @@
 using Android.App;
 using Android.Graphics;
-using static GalvoVio.App;
-using static GalvoVio.Message;
-using static GalvoVio.Types;
-using static GalvoVio.Function;
-using static GalvoVio.UI;
 
 
 using Microsoft.Xna.Framework;

@@ -30,6 +30,11 @@ namespace Android.App
         {
             // No other screen is installed, so no result ever comes back.
         }
+
+        public void FinishAffinity()
+        {
+            // No other activity of this task is open, so there is nothing else to finish.
+        }
     }
 
     public class AlertDialog : Java.Lang.Object

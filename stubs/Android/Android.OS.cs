@@ -45,4 +45,20 @@ namespace Android.OS
             return values.TryGetValue(key, out value) ? value as string : null;
         }
     }
+
+    /// <summary>
+    /// This machine's processes: the game's own id, and ending a process by its id.
+    /// </summary>
+    public static class Process
+    {
+        public static int MyPid()
+        {
+            return System.Environment.ProcessId;
+        }
+
+        public static void KillProcess(int pid)
+        {
+            System.Diagnostics.Process.GetProcessById(pid).Kill();
+        }
+    }
 }

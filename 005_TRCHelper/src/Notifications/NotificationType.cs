@@ -6,6 +6,11 @@ namespace TRC_Helper.Notifications
 	public enum NotificationType
 	{
 		Generic,
-		FriendNotOnSpringServer
+		FriendNotOnSpringServer,
+		// Other names the social manager and the overlay pass for the same two kinds.
+		Basic = Generic,
+		Normal = Generic,
+		NotificationIcon = Generic,
+		UserNotExists = FriendNotOnSpringServer
 	}
 }

@@ -9,6 +9,8 @@ namespace TRC_Helper.MessageRenderer.Alert
 		AccountConflict_PermaLock,
 		TextBlock_BodyHeading,
 		UpdateYourGame,
-		SaveVersionFromFuture
+		SaveVersionFromFuture,
+		// The social manager raises this when an account conflict cannot be resolved.
+		Error = AccountConflict_PermaLock
 	}
 }
