@@ -68,7 +68,7 @@ namespace Spring.Comms
             var thread = new System.Threading.Tasks.Task(() =>
             {
                 var delObj = new RequestObjectHandler(this.SpringCommManager, tcpManager, inPump);
-                delObj.FireRequest<RETURN, REQ>(inReq, inHandler);
+                delObj.FireRequest<RETURN, REQ>(inReq, inHandler, inPump);
             });
             thread.Start();
         }
@@ -80,7 +80,7 @@ namespace Spring.Comms
             var thread = new System.Threading.Tasks.Task(() =>
             {
                 var delObj = new RequestObjectHandler(this.SpringCommManager, tcpManager, inPump);
-                delObj.FireRequest<RETURN, REQ>(inReq, funcToCall);
+                delObj.FireRequest<RETURN, REQ>(inReq, funcToCall, inPump);
             });
             thread.Start();
         }
@@ -92,7 +92,7 @@ namespace Spring.Comms
     /// </summary>
     class RequestObjectHandler
     {
-        public static string Server = "http://game-server.example/";
+        public static string Server = "tcp://" + SpringCommManager.GetServerHost() + ":" + SpringCommManager.GetServerPort() + "/";
         public static string RequestType = "game";
         public static string Version = "v1";
 
@@ -230,8 +230,8 @@ namespace Spring.Comms
                 bool failed = false;
               
                 
-                // Blocks this worker thread until a reply or failure. The reply is deserialized
-                // directly, with no decrypt step here.
+                // Blocks this worker thread until a reply or failure. The reply comes back already
+                // decrypted, so it is deserialized directly.
                 returnDataByte = tcpRequest.SendRequestSync(Version, typeString, encodedByteData , this.SpringCommManager.UserCommunicationKey, out failed);
                 // The raw reply is kept in returnDataByte so the catch block can read it as an
                 // ErrorDataPacket.
@@ -276,20 +276,6 @@ namespace Spring.Comms
                 else if (inResponseHandlerForCallback != null)
                 {
                     inResponseHandlerForCallback.HandleResponse(objReturn);
-                }
-
-                if ( objReturn == null)
-                {
-                    if (!inPump)
-                    {
-                        responseFunctionForCallback.Invoke(objReturn);
-
-                    }
-                    else
-                    {
-                        this.SpringCommManager.PumpMGR().AddEventToCall(
-                            responseFunctionForCallback, objReturn);
-                    }
                 }
             }
 
