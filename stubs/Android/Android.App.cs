@@ -2,6 +2,7 @@
 // An activity here opens no other screen and shows no dialog.
 using System;
 using Android.Content;
+using Android.OS;
 
 namespace Android.App
 {
@@ -35,6 +36,28 @@ namespace Android.App
         {
             // No other activity of this task is open, so there is nothing else to finish.
         }
+
+        public void StartIntentSenderForResult(IntentSender intent, int requestCode, Intent fillInIntent, int flagsMask, int flagsValues, int extraFlags)
+        {
+            // No other screen is installed, so no result ever comes back.
+        }
+    }
+
+    public abstract class Service : Context
+    {
+        public abstract IBinder OnBind(Intent intent);
+
+        public virtual void OnTrimMemory(TrimMemory level)
+        {
+        }
+    }
+
+    /// <summary>
+    /// Only the store makes these, and no store is installed here.
+    /// </summary>
+    public class PendingIntent : Java.Lang.Object
+    {
+        public IntentSender IntentSender { get; private set; }
     }
 
     public class AlertDialog : Java.Lang.Object

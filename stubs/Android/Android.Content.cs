@@ -1,5 +1,6 @@
 // Stands in for Xamarin.Android's Android.Content namespace: only the members the code calls.
-// A context here has no resources, and intents carry no extras.
+// A context here has no resources and finds no service to bind (the Play Store is not installed), and intents
+// carry only the extras put into them.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -10,6 +11,20 @@ namespace Android.Content
     public class Context : Java.Lang.Object
     {
         public ApplicationInfo ApplicationInfo { get; } = new ApplicationInfo();
+
+        /// <summary>
+        /// The app's package name: empty unless a test sets it.
+        /// </summary>
+        public string PackageName { get; set; } = "";
+
+        public Context ApplicationContext { get { return Android.App.Application.Context; } }
+
+        public PackageManager PackageManager { get; } = new PackageManager();
+
+        public bool BindService(Intent service, IServiceConnection conn, Bind flags)
+        {
+            return false;
+        }
 
         /// <summary>
         /// The app's own folder of external files (of one type when type is not null), made if
@@ -31,7 +46,44 @@ namespace Android.Content
 
     public class Intent : Java.Lang.Object
     {
-        private readonly Dictionary<string, Java.Lang.Object> extras = new Dictionary<string, Java.Lang.Object>();
+        private readonly Dictionary<string, object> extras = new Dictionary<string, object>();
+
+        public Intent()
+        {
+        }
+
+        public Intent(string action)
+        {
+        }
+
+        public Intent SetPackage(string packageName)
+        {
+            return this;
+        }
+
+        public Intent PutExtra(string name, string value)
+        {
+            extras[name] = value;
+            return this;
+        }
+
+        public Intent PutExtra(string name, int value)
+        {
+            extras[name] = value;
+            return this;
+        }
+
+        public string GetStringExtra(string name)
+        {
+            object value;
+            return extras.TryGetValue(name, out value) ? value as string : null;
+        }
+
+        public int GetIntExtra(string name, int defaultValue)
+        {
+            object value;
+            return extras.TryGetValue(name, out value) && value is int ? (int)value : defaultValue;
+        }
 
         public bool HasExtra(string name)
         {
@@ -40,8 +92,31 @@ namespace Android.Content
 
         public Java.Lang.Object GetParcelableExtra(string name)
         {
-            Java.Lang.Object value;
-            return extras.TryGetValue(name, out value) ? value : null;
+            object value;
+            return extras.TryGetValue(name, out value) ? value as Java.Lang.Object : null;
         }
+    }
+
+    public class IntentSender : Java.Lang.Object
+    {
+    }
+
+    public class ComponentName : Java.Lang.Object
+    {
+    }
+
+    public interface IServiceConnection
+    {
+        void OnServiceConnected(ComponentName name, Android.OS.IBinder service);
+        void OnServiceDisconnected(ComponentName name);
+    }
+
+    public enum Bind
+    {
+        AutoCreate = 1
+    }
+
+    public enum TrimMemory
+    {
     }
 }

@@ -44,6 +44,33 @@ namespace Android.OS
             object value;
             return values.TryGetValue(key, out value) ? value as string : null;
         }
+
+        public int GetInt(string key)
+        {
+            object value;
+            return values.TryGetValue(key, out value) && value is int ? (int)value : 0;
+        }
+
+        public void PutStringArrayList(string key, IList<string> value)
+        {
+            values[key] = value;
+        }
+
+        public IList<string> GetStringArrayList(string key)
+        {
+            object value;
+            return values.TryGetValue(key, out value) ? value as IList<string> : null;
+        }
+
+        public Java.Lang.Object GetParcelable(string key)
+        {
+            object value;
+            return values.TryGetValue(key, out value) ? value as Java.Lang.Object : null;
+        }
+    }
+
+    public interface IBinder
+    {
     }
 
     /// <summary>

@@ -62,7 +62,7 @@ namespace SpringIAP.Purchase.Android
         public void DoRequest(string inPackageName, string inPurchaseToken, string inSKU, string inReceiptID)
         {
             requestCall = new IAP_GoogleCheck();
-            requestCall.PToken = inPackageName; requestCall.PToken = inPurchaseToken;
+            requestCall.PName = inPackageName; requestCall.PToken = inPurchaseToken;
             requestCall.PID = inSKU; requestCall.PName = inPackageName; requestCall.UID = inReceiptID;
             if (!SpringCommManager.Singleton.DoGoogleIAPValidation(requestCall, CallToDelegate))
             {
@@ -95,7 +95,7 @@ namespace SpringIAP.Purchase.Android
 
         private bool LocalCheckInstead()
         {
-            if (!(requestCall.PName.Contains(GooglePlayPackageID)))
+            if (!(global::Android.App.Application.Context.PackageName.Contains(GooglePlayPackageID)))
                 return false;
             if (!(requestCall.PID.Contains(GooglePlayApplicationID)))
                 return false;

@@ -627,7 +627,9 @@ namespace SpringIAP.Purchase.Android
             
             if (_purchaseResultCallback != null)
             {                
-                _purchaseResultCallback(lastPurchaseEntry, prs, iapUser);
+                SpringPurchaseManager.Del_PurchaseResultCallBack callback = _purchaseResultCallback;
+                _purchaseResultCallback = null; // answered: a later retry's result goes to the retry callback
+                callback(lastPurchaseEntry, prs, iapUser);
             }
             else if (_retryPurchaseResultCallback != null)
             {
