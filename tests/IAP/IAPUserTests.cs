@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Tests.IAP
 {
-    [Collection("IAP")]
+    [Collection("SpringCommManager")]
     public class IAPUserTests
     {
         static IAPUser UserWithPurchases()

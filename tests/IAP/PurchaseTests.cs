@@ -9,7 +9,7 @@ using Xunit;
 
 namespace Tests.IAP
 {
-    [Collection("IAP")]
+    [Collection("SpringCommManager")]
     public class PurchaseTests
     {
         static SpringIAPManager InitWithProducts()
