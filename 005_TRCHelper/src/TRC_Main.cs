@@ -22,11 +22,8 @@ namespace TRC_Helper {
 		static SpringFont gamefontRef;
 		public static NotificationManager notificationmanager;
 
-		/// <summary>
-		/// The language parameter is never stored here, so SetLanguage has to be called as well, or
-		/// the text lookup keeps its default language.
-		/// </summary>
 		public static void InitializeTRC_Helper(Rectangle WhitePixelRect, Language language) {
+			TRC_Main.language = language;
 			WhitePixelRectangle = WhitePixelRect;
 			BusyCheck = new BusyMessageManager();
 			HasBeenInitialized = true;

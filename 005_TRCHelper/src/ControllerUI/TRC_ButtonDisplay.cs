@@ -210,15 +210,14 @@ namespace TRC_Helper.ControllerUI
             {
                 thisscale = 1;
                 Rectangle rect = new Rectangle(0, 0, 0, 0);
-                // Every pass reads entry ThisIndex, not entry i.
-                if (animations[ThisIndex].IsButtonNotStick == true)
+                if (animations[i].IsButtonNotStick == true)
                 {
-                    rect = ControllerButtonData.GetControllerIcon(animations[ThisIndex].controllertype, animations[ThisIndex].IsPressed, animations[ThisIndex].controllerbutton, animations[ThisIndex].buttonstyle, animations[ThisIndex].switchcontrollerstatus);
-                    thisscale = animations[ThisIndex].ScaleMultiplier;
+                    rect = ControllerButtonData.GetControllerIcon(animations[i].controllertype, animations[i].IsPressed, animations[i].controllerbutton, animations[i].buttonstyle, animations[i].switchcontrollerstatus);
+                    thisscale = animations[i].ScaleMultiplier;
                 }
                 else
                 {
-                   rect = stickanimator.GetRect(0, animations[ThisIndex].IncludeCentrePoint, animations[ThisIndex].SkipFirstFrame);
+                   rect = stickanimator.GetRect(0, animations[i].IncludeCentrePoint, animations[i].SkipFirstFrame);
                 }
 
                 // The scaled width is compared but the unscaled width is stored; for example, a

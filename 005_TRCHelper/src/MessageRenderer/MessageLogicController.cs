@@ -1,7 +1,9 @@
+using System.Collections.Generic;
 using Microsoft.Xna.Framework;
 using GalvoVio;
 using TRC_Helper.MessageRenderer.Buttons;
 using TRC_Helper.MessageRenderer.MesageControllers;
+using TRC_Helper.TextDB;
 
 namespace TRC_Helper.MessageRenderer {
 	/// <summary>
@@ -28,12 +30,16 @@ namespace TRC_Helper.MessageRenderer {
 				MessageTextStringOne = "This save is from a later version of the game, please check for updates, or wait for a new update for the game.";
 				Heading = "Save Version Issue";
 				messageblock = new MessageBlock_ContinueBtn(messageRenderer, gamefont, MessageTextStringOne, Heading);
+			} else if (messagetype == MessageType.UpdateYourGame) {
+				// The caller's heading and body, with Update Now and Cancel buttons.
+				messageRenderer.textrenderer = new MessageTextRender(Heading, MessageTextStringOne, gamefont);
+				messageRenderer.buttonmanager.AddButtons(new List<string> { GetText.getText(StringID.Update), GetText.getText(StringID.Cancel) });
 			}
 		}
 
 		/// <summary>
-		/// UpdateYourGame matches none of these branches. A message of that type never closes
-		/// itself and has no text renderer set.
+		/// UpdateYourGame closes with Quit on Update Now, so the game can leave for the update,
+		/// and with Resume on Cancel.
 		/// </summary>
 		public void UpdateMessageLogicController(ref bool MessageIsActive, int ButtonPressed) {
 			if (messagetype == MessageType.ControllerDisconnected) {
@@ -44,6 +50,9 @@ namespace TRC_Helper.MessageRenderer {
 				messageblock.UpdateMessageBlock_ContinueBtn(ref MessageIsActive, ButtonPressed);
 			} else if (messagetype == MessageType.SaveVersionFromFuture) {
 				messageblock.UpdateMessageBlock_ContinueBtn(ref MessageIsActive, ButtonPressed);
+			} else if (messagetype == MessageType.UpdateYourGame && ButtonPressed > -1) {
+				MessageIsActive = false;
+				Message_Renderer.exitResult = ButtonPressed == 0 ? ExitResult.Quit : ExitResult.Resume;
 			}
 		}
 

@@ -22,7 +22,9 @@ namespace TRC_Helper.MessageRenderer.Buttons
         ButtonRepeater buttonrepeater;
         int SelectedIndex;
         public ButtonManager()
-        {}
+        {
+            buttonrepeater = new ButtonRepeater();
+        }
 
         /// <summary>
         /// Replaces any earlier set and restarts the input delay. Buttons are laid out left to
@@ -41,7 +43,7 @@ namespace TRC_Helper.MessageRenderer.Buttons
             // held from play is not taken as a choice. Touch is still checked during the delay.
             ActivationDelay = 1.5f;
 
-            SelectedIndex = 0;
+            SelectedIndex = buttons.Length - 1;
             if (buttons.Length > 0)
             {
                 buttons[buttons.Length - 1].SetSelected(true, true);
@@ -103,7 +105,7 @@ namespace TRC_Helper.MessageRenderer.Buttons
                 {
                     if (buttonrepeater.UpdateMenuRepeats(DeltaTime, out dirPressed, false, false, Left, Right, false))
                     {
-                        if (dirPressed == DirectionPressed.LEFT)
+                        if (dirPressed == DirectionPressed.Right)
                         {
 
                             // The highlight stops at either end instead of wrapping.
