@@ -1,4 +1,3 @@
-using XPlatformUtils;
 using Spring;
 
 namespace BrasaVel

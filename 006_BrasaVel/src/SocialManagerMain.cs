@@ -9,7 +9,6 @@ using Spring.Comms;
 using BrasaVel.PlayServices;
 using Android.Content;
 using Android.App;
-using static Android.App.ActivityManager;
 using Newtonsoft.Json;
 using System.Linq.Expressions;
 using GooglePlayServices;
@@ -199,7 +198,7 @@ namespace BrasaVel
         }
         public void InitializeSteam()
         {
-          
+            SetSocialsToUpdate(SocialType.Steam);
         }
         public void InitializeGameCenter( List<string> AchievemntIDs, List<string> LeaderBoards)
         {
@@ -602,8 +601,8 @@ namespace BrasaVel
             {
                 // Only Google Play and Facebook can be held back. Other socials with a pair always
                 // re-sign in.
-                bool skipResignIn = (socialtype == SocialType.GooglePlayGames && User.DoNotTryToResignInToThis[7])
-                    || (socialtype == SocialType.Facebook && User.DoNotTryToResignInToThis[1]);
+                bool skipResignIn = (socialtype == SocialType.GooglePlayGames && User.DoNotTryToResignInToThis[(int)SocialType.GooglePlayGames])
+                    || (socialtype == SocialType.Facebook && User.DoNotTryToResignInToThis[(int)SocialType.Facebook]);
 
                 if (!skipResignIn)
                 {

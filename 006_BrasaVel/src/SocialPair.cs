@@ -66,7 +66,7 @@ namespace BrasaVel
 			}
 		}
 
-		public SocialPair(SocialType _socialtype, string _UID, string _DisplayName, string _AccessToken)
+		public SocialPair(SocialType _socialtype, string _UID, string _DisplayName, string _AccessToken = "")
 		{
 			RegisteredWithServer = false;
 			socialtype = _socialtype;

@@ -16,8 +16,9 @@ using SelvanexManager = BrasaVel.Selvanex.SelvanexManager;
 using BrasaVel.Party;
 using BrasaVel.Selvanex;
 using BrasaVel.AccountConflict;
+using Alert = TRC_Helper.MessageRenderer.Alert;
 
-namespace BrasaVel {
+namespace BrasaVel.ServerQuery {
     internal partial class SocialSereverQueries
     {
         /// <summary>

@@ -1,11 +1,9 @@
 using System;
 using System.Collections.Generic;
-using Spring.Data.Social2._0;
 using Spring.Comms;
 using GalvoVio;
 using BrasaVel.Friends;
 using BrasaVel.ServerQuery;
-using BrasaVel.Desktop;
 using BrasaVel.Achievements;
 using System.IO;
 using Spring;
@@ -13,15 +11,7 @@ using BrasaVel.PixBox.Messages;
 using BrasaVel.User.U_Events;
 using BrasaVel.User.PromoCodes;
 using BrasaVel.User.LStats;
-using BrasaVel.User.UserProgress;
-using BrasaVel.User.OtherUserData;
-using BrasaVel.Achievements.Client.Definitions;
-using BrasaVel.User.Relationship;
-using BrasaVel.Communication;
 using BrasaVel.User.Invites;
-using BrasaVel.User.Clan;
-using BrasaVel.Expiration.Definitions;
-using BrasaVel.Inventory;
 
 
 #if GAME_SOCIALMANAGER1_9
@@ -428,7 +418,7 @@ namespace BrasaVel
             HasTriedToSignInAtLeastOne[(int)socialtype] = true;
         }
 
-        public void AddSocialType(SocialType socialtype, string DisplayName, string UID, string AccessToken, bool GotFromServer = false)
+        public void AddSocialType(SocialType socialtype, string DisplayName, string UID, string AccessToken = "", bool GotFromServer = false)
         {
             
             socialpaircontainer.AddSocialType(socialtype, DisplayName, UID, AccessToken, false, Partylists, GotFromServer);

@@ -1,5 +1,4 @@
 using Spring.Comms;
-using Spring.Data.Social2._0;
 using BrasaVel.Utils;
 using System;
 

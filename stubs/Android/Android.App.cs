@@ -1,5 +1,6 @@
 // Stands in for Xamarin.Android's Android.App namespace: only the members the code calls.
-// An activity here opens no other screen and shows no dialog.
+// An activity here opens no other screen and shows no dialog; alarms and notifications are
+// accepted and never fire.
 using System;
 using Android.Content;
 using Android.OS;
@@ -27,6 +28,8 @@ namespace Android.App
 
         public Application Application { get { return application; } }
 
+        public Android.Views.Window Window = new Android.Views.Window();
+
         public void StartActivityForResult(Intent intent, int requestCode)
         {
             // No other screen is installed, so no result ever comes back.
@@ -53,11 +56,22 @@ namespace Android.App
     }
 
     /// <summary>
-    /// Only the store makes these, and no store is installed here.
+    /// Only the store makes these with an IntentSender, and no store is installed here; alarms and
+    /// notifications get plain ones.
     /// </summary>
     public class PendingIntent : Java.Lang.Object
     {
         public IntentSender IntentSender { get; private set; }
+
+        public static PendingIntent GetBroadcast(Context context, int requestCode, Intent intent, PendingIntentFlags flags)
+        {
+            return new PendingIntent();
+        }
+
+        public static PendingIntent GetActivity(Context context, int requestCode, Intent intent, PendingIntentFlags flags)
+        {
+            return new PendingIntent();
+        }
     }
 
     public class AlertDialog : Java.Lang.Object
@@ -78,6 +92,78 @@ namespace Android.App
             {
                 return new AlertDialog();
             }
+        }
+    }
+
+    [Flags]
+    public enum PendingIntentFlags
+    {
+        UpdateCurrent = 134217728,
+    }
+
+    public enum AlarmType
+    {
+        ElapsedRealtimeWakeup = 2,
+        ElapsedRealtime = 3,
+    }
+
+    public class AlarmManager : Java.Lang.Object
+    {
+        public void Set(AlarmType type, long triggerAtMillis, PendingIntent operation)
+        {
+        }
+
+        public void SetInexactRepeating(AlarmType type, long triggerAtMillis, long intervalMillis, PendingIntent operation)
+        {
+        }
+
+        public void Cancel(PendingIntent operation)
+        {
+        }
+    }
+
+    public class NotificationManager : Java.Lang.Object
+    {
+        public void Notify(int id, Notification notification)
+        {
+        }
+    }
+
+    [Flags]
+    public enum NotificationDefaults
+    {
+        Vibrate = 2,
+    }
+
+    public class Notification : Java.Lang.Object
+    {
+        public class Builder : Java.Lang.Object
+        {
+            public Builder(Context context)
+            {
+            }
+
+            public Builder SetSmallIcon(int icon) { return this; }
+            public Builder SetContentTitle(string title) { return this; }
+            public Builder SetContentText(string text) { return this; }
+            public Builder SetPriority(int priority) { return this; }
+            public Builder SetDefaults(NotificationDefaults defaults) { return this; }
+            public Builder SetContentIntent(PendingIntent intent) { return this; }
+            public Builder SetAutoCancel(bool autoCancel) { return this; }
+            public Builder SetSound(Android.Net.Uri sound) { return this; }
+
+            public Notification Build()
+            {
+                return new Notification();
+            }
+        }
+    }
+
+    [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
+    public sealed class IntentFilterAttribute : Attribute
+    {
+        public IntentFilterAttribute(string[] actions)
+        {
         }
     }
 }

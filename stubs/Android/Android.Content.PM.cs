@@ -1,5 +1,5 @@
 // Stand-in for Xamarin.Android's Android.Content.PM: the app's label is a plain string, not a resource, and no
-// other app (the Play Store's billing service included) is installed.
+// other app (the Play Store's billing service included) is installed, so none can be launched.
 using System.Collections.Generic;
 
 namespace Android.Content.PM
@@ -15,6 +15,11 @@ namespace Android.Content.PM
         public IList<ResolveInfo> QueryIntentServices(Intent intent, PackageInfoFlags flags)
         {
             return new List<ResolveInfo>();
+        }
+
+        public Intent GetLaunchIntentForPackage(string packageName)
+        {
+            return new Intent();
         }
     }
 

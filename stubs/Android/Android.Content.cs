@@ -1,6 +1,6 @@
 // Stands in for Xamarin.Android's Android.Content namespace: only the members the code calls.
 // A context here has no resources and finds no service to bind (the Play Store is not installed), and intents
-// carry only the extras put into them.
+// carry only the extras put into them. Starting an activity does nothing; the system services are inert managers.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -10,6 +10,9 @@ namespace Android.Content
 {
     public class Context : Java.Lang.Object
     {
+        public const string AlarmService = "alarm";
+        public const string NotificationService = "notification";
+
         public ApplicationInfo ApplicationInfo { get; } = new ApplicationInfo();
 
         /// <summary>
@@ -20,6 +23,24 @@ namespace Android.Content
         public Context ApplicationContext { get { return Android.App.Application.Context; } }
 
         public PackageManager PackageManager { get; } = new PackageManager();
+
+        public Java.Lang.Object GetSystemService(string name)
+        {
+            if (name == AlarmService)
+            {
+                return new Android.App.AlarmManager();
+            }
+            if (name == NotificationService)
+            {
+                return new Android.App.NotificationManager();
+            }
+            return null;
+        }
+
+        public void StartActivity(Intent intent)
+        {
+            // No other screen is installed here.
+        }
 
         public bool BindService(Intent service, IServiceConnection conn, Bind flags)
         {
@@ -44,8 +65,21 @@ namespace Android.Content
         }
     }
 
+    [Flags]
+    public enum ActivityFlags
+    {
+        ClearTop = 67108864,
+        NewTask = 268435456,
+    }
+
     public class Intent : Java.Lang.Object
     {
+        public const string ActionSend = "android.intent.action.SEND";
+        public const string ExtraEmail = "android.intent.extra.EMAIL";
+        public const string ExtraSubject = "android.intent.extra.SUBJECT";
+        public const string ExtraText = "android.intent.extra.TEXT";
+        public const string ExtraStream = "android.intent.extra.STREAM";
+
         private readonly Dictionary<string, object> extras = new Dictionary<string, object>();
 
         public Intent()
@@ -56,9 +90,24 @@ namespace Android.Content
         {
         }
 
+        public Intent(Context context, Type type)
+        {
+        }
+
         public Intent SetPackage(string packageName)
         {
             return this;
+        }
+
+        public Intent SetAction(string action) { return this; }
+        public Intent SetType(string type) { return this; }
+        public Intent AddFlags(ActivityFlags flags) { return this; }
+        public Intent PutExtra(string name, string[] value) { extras[name] = value; return this; }
+        public Intent PutExtra(string name, Android.Net.Uri value) { extras[name] = value; return this; }
+
+        public static Intent CreateChooser(Intent target, string title)
+        {
+            return new Intent();
         }
 
         public Intent PutExtra(string name, string value)
@@ -118,5 +167,16 @@ namespace Android.Content
 
     public enum TrimMemory
     {
+    }
+
+    public abstract class BroadcastReceiver : Java.Lang.Object
+    {
+        public abstract void OnReceive(Context context, Intent intent);
+    }
+
+    [AttributeUsage(AttributeTargets.Class)]
+    public sealed class BroadcastReceiverAttribute : Attribute
+    {
+        public bool Enabled;
     }
 }

@@ -88,4 +88,25 @@ namespace Android.OS
             System.Diagnostics.Process.GetProcessById(pid).Kill();
         }
     }
+
+    public static class SystemClock
+    {
+        public static long ElapsedRealtime()
+        {
+            return System.Environment.TickCount64;
+        }
+    }
+
+    /// <summary>
+    /// The public Pictures folder is the user's own pictures folder.
+    /// </summary>
+    public static class Environment
+    {
+        public static string DirectoryPictures = "Pictures";
+
+        public static Java.IO.File GetExternalStoragePublicDirectory(string type)
+        {
+            return new Java.IO.File(System.Environment.GetFolderPath(System.Environment.SpecialFolder.MyPictures));
+        }
+    }
 }

@@ -8,6 +8,11 @@ namespace Org.Json
     {
         private readonly JsonElement root;
 
+        private JSONObject(JsonElement root)
+        {
+            this.root = root;
+        }
+
         public JSONObject(string json)
         {
             using (JsonDocument document = JsonDocument.Parse(json))
@@ -26,6 +31,22 @@ namespace Org.Json
             return value;
         }
 
+        public bool Has(string name)
+        {
+            JsonElement value;
+            return root.TryGetProperty(name, out value);
+        }
+
+        public JSONObject GetJSONObject(string name)
+        {
+            return new JSONObject(Get(name));
+        }
+
+        public JSONArray GetJSONArray(string name)
+        {
+            return new JSONArray(Get(name));
+        }
+
         public string GetString(string name)
         {
             JsonElement value = Get(name);
@@ -36,6 +57,21 @@ namespace Org.Json
         {
             JsonElement value = Get(name);
             return value.ValueKind == JsonValueKind.String ? int.Parse(value.GetString()) : value.GetInt32();
+        }
+    }
+
+    public class JSONArray : Java.Lang.Object
+    {
+        private readonly JsonElement array;
+
+        internal JSONArray(JsonElement array)
+        {
+            this.array = array;
+        }
+
+        public override string ToString()
+        {
+            return array.GetRawText();
         }
     }
 }

@@ -11,6 +11,7 @@ namespace Spring.DataBinding.Data
 		public string p;
 		public string m;
 		public int r;
+		public int l;
 		
 	}
 }

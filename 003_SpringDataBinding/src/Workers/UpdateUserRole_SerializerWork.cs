@@ -6,7 +6,7 @@ namespace Spring.DataBinding.Workers
 	public class UpdateUserRole_SerializerWork : BaseSerializerWorker <UpdateUserRole>
 	{
 		/// <summary>
-		/// Layout is int, three strings, int, and it must match the reads below field for field.
+		/// Layout is int, three strings, two ints, and it must match the reads below field for field.
 		/// </summary>
 		public override void WriteInMemory_WithMemory(ref BinaryWriter inBWriter, UpdateUserRole inData)
 		{
@@ -16,6 +16,7 @@ namespace Spring.DataBinding.Workers
 			inBWriter.Write(inData.p);
 			inBWriter.Write(inData.m);
 			inBWriter.Write(inData.r);
+			inBWriter.Write(inData.l);
 		}
 
 		public override UpdateUserRole ReadInMemory_WithMemory(ref BinaryReader inReader)
@@ -27,6 +28,7 @@ namespace Spring.DataBinding.Workers
 			DataUpdateUserRole.p = inReader.ReadString();
 			DataUpdateUserRole.m = inReader.ReadString();
 			DataUpdateUserRole.r = inReader.ReadInt32();
+			DataUpdateUserRole.l = inReader.ReadInt32();
 
 			return DataUpdateUserRole;
 		}

@@ -1,5 +1,4 @@
 using Spring.Comms;
-using BrasaVel.Social;
 using BrasaVel.User;
 using System;
 using System.Collections.Generic;
@@ -82,6 +81,18 @@ namespace BrasaVel.Achievements
 
 
 
+
+        /// <summary>
+        /// Keeps the name of the stat that tracks achievement Index on this platform.
+        /// </summary>
+        public void AddSteamStatIdentifier(SocialType socialtype, int Index, string StatIdentifier)
+        {
+            int GetNumber = GetNumberForThisPlatform(socialtype);
+            if (GetNumber > -1)
+            {
+                platformdata[GetNumber].StatIdentifiers[Index] = StatIdentifier;
+            }
+        }
 
         public void ResetAllAchievements(SocialType socialtype)
         {
@@ -253,6 +264,7 @@ namespace BrasaVel.Achievements
         public List<string> AchievementIentifiers;
 
         public List<string> LeaderboardIdentifiers;
+        public Dictionary<int, string> StatIdentifiers = new Dictionary<int, string>();
         public PlatformData(SocialType _socialtype)
         {
             socialtype = _socialtype;

@@ -12,7 +12,6 @@ using Spring.Comms;
 using Android.Runtime;
 using Org.Json;
 using Newtonsoft.Json;
-using Xamarin.Facebook.AppEvents;
 using Android.Graphics;
 
 namespace BrasaVel.Facebook

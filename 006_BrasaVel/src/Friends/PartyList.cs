@@ -249,13 +249,25 @@ namespace BrasaVel.Friends
         }
 
         /// <summary>
+        /// The first leader in the clan descriptor, or null when the party has none.
+        /// </summary>
+        public string GetLeader()
+        {
+            if (ClanDescriptor.PixUIDS_OfLeaders.Count > 0)
+            {
+                return ClanDescriptor.PixUIDS_OfLeaders[0];
+            }
+            return null;
+        }
+
+        /// <summary>
         /// updates the users role inside the party
         /// </summary>
         /// <param name="selvanexId"></param>
         /// <param name="connectedPlayers"></param>
         /// <param name="role"></param>
         /// <returns></returns>
-        public bool UpdateUserRole(string selvanexId, ConnectedPlayers connectedPlayers, PartyUserRole role)
+        public bool UpdateUserRole(string selvanexId, ConnectedPlayers connectedPlayers, PartyUserRole role, bool isSelf = false)
         {
             // Returns false when the player is not connected or the clan descriptor has no entry
             // to update.
@@ -265,7 +277,7 @@ namespace BrasaVel.Friends
          
            if (hasthisUser)
             {
-               bool userIsInClanList = ClanDescriptor.UpdateUserRole(selvanexId, role);
+               bool userIsInClanList = ClanDescriptor.UpdateUserRole(selvanexId, role, isSelf);
 
                if (userIsInClanList)
                 {
@@ -422,7 +434,7 @@ namespace BrasaVel.Friends
         /// loads this party
         /// </summary>
         /// <param name="reader"></param>
-        public PartyList(GalvoVio.Reader reader)
+        public PartyList(GalvoVio.Reader reader, int VersionForLoad)
         {
             int count = 0;
 
@@ -438,7 +450,7 @@ namespace BrasaVel.Friends
             }
 
             ClanDescriptor = new ClanDescriptor();
-            ClanDescriptor.LoadClanDescriptor(reader);
+            ClanDescriptor.LoadClanDescriptor(reader, VersionForLoad);
 
             if (Version > 1)
             {
@@ -451,7 +463,7 @@ namespace BrasaVel.Friends
         /// loads this party
         /// </summary>
         /// <param name="reader"></param>
-        public PartyList(System.IO.BinaryReader binaryreader)
+        public PartyList(System.IO.BinaryReader binaryreader, int VersionForLoad)
         {
             int count = 0;
 
@@ -467,7 +479,7 @@ namespace BrasaVel.Friends
             }
 
             ClanDescriptor = new ClanDescriptor();
-            ClanDescriptor.LoadClanDescriptor(binaryreader);
+            ClanDescriptor.LoadClanDescriptor(binaryreader, VersionForLoad);
 
             if (Version > 1)
             {

@@ -317,7 +317,7 @@ namespace BrasaVel.Friends
         /// <param name="selvanexUID"></param>
         /// <param name="role"></param>
         /// <returns></returns>
-        public bool UpdatePartyUserRole(PartyType type, ConnectedPlayers connectedPlayers, string selvanexUID, PartyUserRole role)
+        public bool UpdatePartyUserRole(PartyType type, ConnectedPlayers connectedPlayers, string selvanexUID, PartyUserRole role, bool isSelf)
         {
             //if the list exists update the current one, else update one
             int indexFound = -1;
@@ -333,7 +333,7 @@ namespace BrasaVel.Friends
             // Returns false when there is no party of this type; no party is created.
             if (indexFound > -1)
             {
-               return partylists[indexFound].UpdateUserRole(selvanexUID, connectedPlayers, role);
+               return partylists[indexFound].UpdateUserRole(selvanexUID, connectedPlayers, role, isSelf);
             }
             return false;
         }
@@ -386,7 +386,7 @@ namespace BrasaVel.Friends
             {
                for (int i = 0; i < BrasaVel.ServerQuery.SocialSereverQueries.serverreturnedparties.Count; i++)
                     {
-                        if (ServerQuery.SocialSereverQueries.serverreturnedparties[i].error == Party.ServerQueryParties_ErrorCodes.Correct)
+                        if (ServerQuery.SocialSereverQueries.serverreturnedparties[i].error == Server.ServerRequestErrorType.NoError_EverythingIsGreat)
                         {
                       
                         GotPartiesFromServer_RefreshLists(ServerQuery.SocialSereverQueries.serverreturnedparties[i].UIDs, ServerQuery.SocialSereverQueries.serverreturnedparties[i].DisplayNames, ServerQuery.SocialSereverQueries.serverreturnedparties[i].partyType, user);
@@ -487,7 +487,7 @@ namespace BrasaVel.Friends
         /// loads
         /// </summary>
         /// <param name="reader"></param>
-        public void LoadPartyLists(GalvoVio.Reader reader)
+        public void LoadPartyLists(GalvoVio.Reader reader, int VersionForLoad)
         {
             int count = 0;
 
@@ -497,12 +497,12 @@ namespace BrasaVel.Friends
 
             for(int i = 0; i < count; i++)
             {
-                partylists.Add(new PartyList(reader));
+                partylists.Add(new PartyList(reader, VersionForLoad));
             }
         }
 
 
-        public void LoadPartyLists(System.IO.BinaryReader binaryreader)
+        public void LoadPartyLists(System.IO.BinaryReader binaryreader, int VersionForLoad)
         {
             int count = 0;
 
@@ -511,7 +511,7 @@ namespace BrasaVel.Friends
 
             for (int i = 0; i < count; i++)
             {
-                partylists.Add(new PartyList(binaryreader));
+                partylists.Add(new PartyList(binaryreader, VersionForLoad));
             }
         }
     }

@@ -1,4 +1,5 @@
 using System;
+using Spring.Comms;
 
 namespace BrasaVel.Friends
 {

@@ -1,8 +1,5 @@
 using System.Collections.Generic;
-using Spring.Votes;
-using Spring.Friends2;
 using BrasaVel.User;
-using BrasaVel.Votes;
 using BrasaVel.Server;
 using Spring.Comms;
 

@@ -3,7 +3,6 @@ using BrasaVel;
 using BrasaVel.AccountConflict;
 using BrasaVel.Server;
 using BrasaVel.ServerQuery.Friend;
-using BrasaVel.Validation;
 
 namespace BrasaVel.ServerQuery
 {

@@ -3,23 +3,16 @@ using System.Collections.Generic;
 using BrasaVel.AccountConflict;
 using Microsoft.Xna.Framework;
 using Spring.Data.Social;
-using Spring.Data.Net.Executors;
 using Spring.Comms;
-using Spring.Data.Net;
-using Spring.Data.Api.Social;
 using BrasaVel.ServerQuery.Events;
 using BrasaVel.ServerQuery.userNames;
 using BrasaVel.ServerQuery.Leaderboard;
-using BrasaVel.ServerQuery.Rewards;
 using BrasaVel.User.PixBox;
 using BrasaVel.ServerQuery.PixBoxStuff;
-using BrasaVel.User.SocialFriendsList;
-using BrasaVel.User.SecondaryAccounts;
 using BrasaVel.ServerQuery.SubAccounts;
 using BrasaVel.ServerQuery.SubAccountDelete;
 using BrasaVel.ServerQuery.DeletionRequests;
 using BrasaVel.ServerQuery.Friend;
-using BrasaVel.User.Devices;
 using BrasaVel.ServerQuery.Party;
 using BrasaVel.User;
 using BrasaVel.ServerQuery.SubAccount_GetExisiting;
@@ -774,7 +767,7 @@ namespace BrasaVel.ServerQuery
 			return false;
 		}
 
-		public static bool UpdatePartyUserRole(UserData user, PartyType type, string partyId, string clanMemberId, PartyUserRole role)
+		public static bool UpdatePartyUserRole(UserData user, PartyType type, string partyId, string clanMemberId, PartyUserRole role, int memberLimit)
 		{
 			if (IsRunningServerRequest == false)
 			{
@@ -782,7 +775,7 @@ namespace BrasaVel.ServerQuery
 				SocialPair pix = user.GetThisSocialPair(SocialType.ASTROPIX, out userpixISfound);
 				if (userpixISfound)
 				{
-					partyrequestmanager.UpdateUserRole(user, type, partyId, clanMemberId, pix.UID, role);
+					partyrequestmanager.UpdateUserRole(user, type, partyId, clanMemberId, pix.UID, role, memberLimit);
 					IsRunningServerRequest = true;
 					currentrequest = CurrentServerRequestType.PromotePartyUser;
 				}
@@ -790,7 +783,7 @@ namespace BrasaVel.ServerQuery
 			}
 			else
 			{
-				bool added = partyrequestmanager.AddUpdateUserRoleToQueue(type, partyId, clanMemberId, role);
+				bool added = partyrequestmanager.AddUpdateUserRoleToQueue(type, partyId, clanMemberId, role, memberLimit);
 				if (added)
 				{
 					IsWaitingToRunAnotherQuery = true;
@@ -1310,7 +1303,7 @@ namespace BrasaVel.ServerQuery
 					else if (partyrequestmanager.HasPendingUpdateUserRoleRequests())
 					{
 						UpdateUserRoleRequest request = partyrequestmanager.GetPendingUpdateUserRoleRequest();
-						UpdatePartyUserRole(user, request.partyType, request.partyId, request.memberId, request.role);
+						UpdatePartyUserRole(user, request.partyType, request.partyId, request.memberId, request.role, request.memberLimit);
 					}
 					else if (partyrequestmanager.HasPendingChangePartyNameRequests())
 					{

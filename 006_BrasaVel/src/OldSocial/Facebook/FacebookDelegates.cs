@@ -337,4 +337,16 @@ namespace OldSocial.Facebook {
         public string lastName;
         public string name;
 	}
+
+	/// <summary>
+	/// Callback signatures of the handler-based Facebook API.
+	/// </summary>
+	public static class FacebookDelegates
+	{
+		public delegate void OnLoginCompleted(bool success);
+		public delegate void OnShareComplete(bool success);
+		public delegate void OnRetrievePlayerInformationComplete(FacebookUser user);
+		public delegate void OnRetrieveListOfUsers(List<FacebookUser> users);
+		public delegate void OnRetrieveRequestsComplete(List<FacebookRequestResponseData> requests);
+	}
 }

@@ -3,7 +3,6 @@ using System.Linq;
 using Spring.Comms;
 using BrasaVel.Friends;
 using BrasaVel.Server;
-using Spring.Friends2;
 
 
 namespace BrasaVel.PixBox.Messages

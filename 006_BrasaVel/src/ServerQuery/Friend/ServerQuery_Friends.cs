@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Spring.Comms;
-using Spring.Comms.Interfaces;
 using Spring.Comms.Response;
 using Spring.DataBinding.Data;
 using Spring.DataBinding;
@@ -11,7 +10,6 @@ using BrasaVel.PixBox.Messages;
 using TRC_Helper;
 using TRC_Helper.Notifications;
 using BrasaVel.User;
-using Spring.Comms.Core;
 
 namespace BrasaVel.ServerQuery.Friend
 {

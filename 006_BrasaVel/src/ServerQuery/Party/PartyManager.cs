@@ -79,7 +79,7 @@ namespace BrasaVel.ServerQuery.Party
 			SocialPair thispix = user.GetThisSocialPair(SocialType.Spring, out hasThisPartyAlready);
 
 			// send to server
-			Data p = new CreateParty();
+			CreateParty p = new CreateParty();
 			((CreateParty)p).n = partyName;
 			((CreateParty)p).p = SocialTypes.PrependReturn(SocialType.Spring, thispix.UID);
 			((CreateParty)p).t = ((int)type);
@@ -190,7 +190,7 @@ namespace BrasaVel.ServerQuery.Party
 			SocialPair thispix = user.GetThisSocialPair(SocialType.Spring, out hasThisUserAlready);
 
 			// send to server
-			Data p = new FindPartyById();
+			FindPartyById p = new FindPartyById();
 			((FindPartyById)p).t = ((int)type);
 			((FindPartyById)p).p = partyId;
 			((FindPartyById)p).u = SocialTypes.PrependReturn(SocialType.Spring, thispix.UID);
@@ -302,7 +302,7 @@ namespace BrasaVel.ServerQuery.Party
 			SocialPair thispix = user.GetThisSocialPair(SocialType.Spring, out hasThisUserAlready);
 
 			// send to server
-			Data p = new JoinParty();
+			JoinParty p = new JoinParty();
 			((JoinParty)p).t = ((int)type);
 			((JoinParty)p).c = partyId;
 			((JoinParty)p).p = SocialTypes.PrependReturn(SocialType.Spring, thispix.UID);
@@ -432,7 +432,7 @@ namespace BrasaVel.ServerQuery.Party
 			SocialPair thispix = user.GetThisSocialPair(SocialType.Spring, out hasThisUserAlready);
 
 			// send to server
-			Data p = new GetParty();
+			GetParty p = new GetParty();
 			((GetParty)p).p = SocialTypes.PrependReturn(SocialType.Spring, thispix.UID);
 			((GetParty)p).t = ((int)type);
 			new DoGetPartyRequest(p, ServerRespondedToGetParty);
@@ -589,7 +589,7 @@ namespace BrasaVel.ServerQuery.Party
 			SocialPair thispix = user.GetThisSocialPair(SocialType.Spring, out hasThisUserAlready);
 
 			// send to server
-			Data p = new ExitParty();
+			ExitParty p = new ExitParty();
 			((ExitParty)p).t = ((int)type);
 			((ExitParty)p).c = partyId;
 			((ExitParty)p).p = SocialTypes.PrependReturn(SocialType.Spring, thispix.UID);
@@ -686,7 +686,7 @@ namespace BrasaVel.ServerQuery.Party
 		public bool KickUserFromParty (UserData user, PartyType type, string partyId, string memberId, string pixId)
 		{
 			// send to server
-			Data p = new KickUserFromParty();
+			KickUserFromParty p = new KickUserFromParty();
 			((KickUserFromParty)p).t = ((int)type);
 			((KickUserFromParty)p).c = partyId;
 			((KickUserFromParty)p).p = SocialTypes.PrependReturn(SocialType.Spring, pixId);
@@ -787,7 +787,7 @@ namespace BrasaVel.ServerQuery.Party
 		public bool UpdateUserRole (UserData user, PartyType type, string partyId, string memberId, string pixId, PartyUserRole role, int memberLimit)
 		{
 
-			Data p = new UpdateUserRole();
+			UpdateUserRole p = new UpdateUserRole();
 			((UpdateUserRole)p).t = ((int)type);
 			((UpdateUserRole)p).c = partyId;
 			((UpdateUserRole)p).m = SocialTypes.PrependReturn(SocialType.Spring, memberId);
@@ -902,7 +902,7 @@ namespace BrasaVel.ServerQuery.Party
 		public bool ChangePartyName (PartyType type, string partyId, string partyName, string pixId)
 		{
 
-			Data p = new ChangePartyName();
+			ChangePartyName p = new ChangePartyName();
 			((ChangePartyName)p).t = ((int)type);
 			((ChangePartyName)p).n = partyName;
 			((ChangePartyName)p).c = partyId;
@@ -1105,6 +1105,20 @@ namespace BrasaVel.ServerQuery.Party
 			memberLimit = _memberLimit;
 		}
 
+	}
+
+	class ChangePartyNameRequest
+	{
+		public PartyType partyType;
+		public string partyId;
+		public string partyName;
+
+		public ChangePartyNameRequest (PartyType type, string partyUID, string newName)
+		{
+			partyType = type;
+			partyId = partyUID;
+			partyName = newName;
+		}
 	}
 
 }

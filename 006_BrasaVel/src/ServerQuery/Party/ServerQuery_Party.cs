@@ -31,7 +31,7 @@ namespace BrasaVel.ServerQuery.Party
         public string ClanName { get; private set; }
         public string ClanID { get; private set; }
 
-        public ServerRespondedToCreatePartyRequest(ServerRequestErrorType _Error, PartyType _Type, string _ClanID, string _ClanName) : base(_Error)
+        public ServerRespondedToCreatePartyRequest(ServerRequestErrorType _Error, PartyType _Type, string _ClanID = null, string _ClanName = null) : base(_Error)
         {
             Type = _Type;
             ClanID = _ClanID;
@@ -59,13 +59,15 @@ namespace BrasaVel.ServerQuery.Party
         public string ClanID { get; private set; }
         public string ClanName { get; private set; }
         public int MemberCount { get; private set; }
+        public bool Found { get; private set; }
         /// <summary>
         /// The parameter order here (id before name) differs from the property order, so positional
         /// callers must pass the clan id first.
         /// </summary>
         public ServerRespondedToSearchPartyByIDRequest(ServerRequestErrorType _Error,
-            PartyType _PartyType, string _ClanID, string _ClanName, int _MemberCount, bool _IsUserInThisClan) : base(_Error)
+            PartyType _PartyType, string _ClanID, string _ClanName, int _MemberCount, bool _IsUserInThisClan, bool _Found) : base(_Error)
         {
+            Found = _Found;
             partyType = _PartyType;
             IsUserInThisClan = _IsUserInThisClan;
             ClanID = _ClanID;
@@ -196,11 +198,13 @@ namespace BrasaVel.ServerQuery.Party
 
         public string PartyId { get; private set; }
         public string MemberPixId { get; private set; }
+        public string PixId { get; private set; }
 
         public PartyUserRole Role { get; private set; }
 
-        public ServerRespondedToUpdateUserRoleRequest(ServerRequestErrorType _Error, PartyType _Type, bool _Success, string _PartyId, string _MemberId, PartyUserRole _Role) : base(_Error)
+        public ServerRespondedToUpdateUserRoleRequest(ServerRequestErrorType _Error, PartyType _Type, bool _Success, string _PartyId, string _PixId, string _MemberId, PartyUserRole _Role) : base(_Error)
         {
+            PixId = _PixId;
             Type = _Type;
             Success = _Success;
             PartyId = _PartyId;

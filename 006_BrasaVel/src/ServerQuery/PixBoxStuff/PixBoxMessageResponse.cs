@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Android.Service.Voice;
 using BrasaVel.PixBox.Messages;
 using BrasaVel.Server;
 

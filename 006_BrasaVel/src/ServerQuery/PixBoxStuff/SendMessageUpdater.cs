@@ -1,4 +1,3 @@
-using Android.Util;
 using Spring.Comms;
 using Spring.DataBinding;
 using BrasaVel.Server;

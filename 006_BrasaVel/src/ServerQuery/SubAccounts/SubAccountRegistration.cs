@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using BrasaVel.Server;
 using Spring.DataBinding;
+using Spring.Comms;
 
 namespace BrasaVel.ServerQuery.SubAccounts
 {

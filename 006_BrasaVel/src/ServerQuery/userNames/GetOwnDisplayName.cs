@@ -1,4 +1,3 @@
-using Android.Util;
 using BrasaVel.AccountConflict;
 using Spring.Comms;
 using BrasaVel.Server;

@@ -1,5 +1,3 @@
-using Android.OS;
-using Android.Util;
 using BrasaVel.Server;
 
 namespace BrasaVel.ServerQuery.userNames

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Android.Util;
 using Spring.Comms;
 using Spring.DataBinding;
 

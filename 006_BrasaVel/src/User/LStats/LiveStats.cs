@@ -1,4 +1,3 @@
-using SpringServer.Schema.Localization;
 using BrasaVel;
 using BrasaVel.ServerQuery.Events;
 using System;

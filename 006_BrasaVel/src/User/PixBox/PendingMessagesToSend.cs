@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.IO;
 
 using Spring.Comms;
-using Spring.Comms.POD;
 
 using BrasaVel;
 using BrasaVel.ServerQuery;

@@ -2,7 +2,6 @@ using GalvoVio;
 using SEngine.Utils;
 using Spring.Comms;
 using Spring.DataBinding.Data;
-using SSGlobal;
 using BrasaVel.Friends;
 using BrasaVel.PixBox.Messages;
 using BrasaVel.User.Invites;

@@ -1,15 +1,10 @@
 using System;
 using System.IO;
-using SpringLibrary2._2;
 using Spring.Comms;
-using SSGlobal;
 using SEngine.Utils;
 using GalvoVio;
 using Spring.DataBinding;
 using Spring.DataBinding.Data;
-using Spring.DataBinding.Managers;
-using BrasaVel.Data.Interfaces;
-using SEngineSimplified;
 
 namespace BrasaVel.User.PixBox
 {
@@ -35,6 +30,16 @@ namespace BrasaVel.User.PixBox
         }
         public SendableMessage()
         { }
+
+        public SendableMessage(Reader reader, int VersionForLoad)
+        {
+            LoadSendableMessage(reader, VersionForLoad);
+        }
+
+        public SendableMessage(BinaryReader binaryreader, int VersionForLoad)
+        {
+            LoadSendableMessage(binaryreader, VersionForLoad);
+        }
 
 
         public void SaveSendableMessage(Writer writer)

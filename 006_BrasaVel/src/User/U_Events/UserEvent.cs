@@ -55,7 +55,7 @@ namespace BrasaVel.User.U_Events
             eventbase = new Spring.Comms.Core.GameEvents.EventBase();
             LoadEventBase(reader);
             pScore = new GalvoVio.Objects.NumberObfiscatorV1();
-            pScore.LoadObfiscatorValuesFromFile(GalvoVio.Game1.Rnd, reader);
+            pScore.LoadObfiscatorValuesFromFile(SocialManagerMain.rnd, reader);
             
             reader.ReadInt("e", ref CollectiveScore);
 
@@ -75,7 +75,7 @@ namespace BrasaVel.User.U_Events
             LoadEventBase(binaryreader);
 
             pScore = new GalvoVio.Objects.NumberObfiscatorV1();
-            pScore.LoadObfiscatorValuesFromFile(GalvoVio.Game1.Rnd, binaryreader);
+            pScore.LoadObfiscatorValuesFromFile(SocialManagerMain.rnd, binaryreader);
 
             CollectiveScore = binaryreader.ReadInt32();
 
