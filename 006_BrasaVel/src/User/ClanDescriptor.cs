@@ -37,6 +37,10 @@ namespace BrasaVel.User
 
         public ClanDescriptor()
         {
+            // A party that is no clan (the friends list) has an empty name and id, which the
+            // BinaryWriter save needs.
+            ClanName = "";
+            ClanID = "";
             PixUIDS_OfLeaders = new List<string>();
             PixUIDS_OfAdmins = new List<string>();
             PixUIDS_OfMembers = new List<string>();
