@@ -929,6 +929,7 @@ namespace BrasaVel
             //update achievements and leaderboards and cloud save
 
             Achievements.UpdateSocialAchievements(socialsToUpdate);
+            BrasaVel.CloudSave.CloudSaveManager.UpdateCloudSaveManager();
 
             //after achievement manager updates.
 

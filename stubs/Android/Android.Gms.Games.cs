@@ -77,7 +77,18 @@ namespace Android.Gms.Games
 
         public static class Achievements
         {
-            public static PendingResult UnlockImmediate(GoogleApiClient client, string id) { return Offline(client); }
+            /// <summary>
+            /// The ids of the achievements asked to unlock while a player was signed in; as the device is offline,
+            /// the servers answer each with a network error.
+            /// </summary>
+            public static readonly List<string> UnlockRequests = new List<string>();
+
+            public static PendingResult UnlockImmediate(GoogleApiClient client, string id)
+            {
+                PendingResult result = Offline(client);
+                UnlockRequests.Add(id);
+                return result;
+            }
 
             public static Intent GetAchievementsIntent(GoogleApiClient client)
             {

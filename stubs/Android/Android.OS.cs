@@ -98,7 +98,7 @@ namespace Android.OS
     }
 
     /// <summary>
-    /// The public Pictures folder is the user's own pictures folder.
+    /// The public Pictures folder is the user's own pictures folder, made where it is missing (a device always has one).
     /// </summary>
     public static class Environment
     {
@@ -106,7 +106,7 @@ namespace Android.OS
 
         public static Java.IO.File GetExternalStoragePublicDirectory(string type)
         {
-            return new Java.IO.File(System.Environment.GetFolderPath(System.Environment.SpecialFolder.MyPictures));
+            return new Java.IO.File(System.Environment.GetFolderPath(System.Environment.SpecialFolder.MyPictures, System.Environment.SpecialFolderOption.Create));
         }
     }
 }

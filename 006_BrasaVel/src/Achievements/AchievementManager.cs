@@ -46,6 +46,19 @@ namespace BrasaVel.Achievements
             }
             return num;
         }
+
+        /// <summary>
+        /// The number of achievement ids registered for this platform, or -1 when it has none.
+        /// </summary>
+        public int GetNumberOfAchievementsForThisPlatform(SocialType socialtype)
+        {
+            int GetNumber = GetNumberForThisPlatform(socialtype);
+            if (GetNumber > -1)
+            {
+                return platformdata[GetNumber].AchievementIentifiers.Count;
+            }
+            return -1;
+        }
         string GetLeaderboardUIDFromIndex(int Index, SocialType socialtype)
         {
             string returned = "";
@@ -293,7 +306,7 @@ namespace BrasaVel.Achievements
         {
             bool ReturnDesiredAction = false;
 
-            if (AchievementIentifiers != null)
+            if (AchievementIentifiers != null && socialtype == SocialType.GOOGLEPLAYGAMES)
             {
                 ReturnDesiredAction = SocialManagerMain.playservicesmanager.ShowAchievements();
             }

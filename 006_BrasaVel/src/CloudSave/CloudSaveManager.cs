@@ -17,6 +17,7 @@ namespace BrasaVel.CloudSave
         public static bool HasPix = false;
         public static string LastLoadedCLoudSave = null;
         public static string CloudSaveErrorMessage = null;
+        static DateTime WaitStarted = DateTime.UtcNow;
 
         public static void Init(GooglePlayServicesManager gpgsm, Bitmap bitmap)
         {
@@ -58,6 +59,21 @@ namespace BrasaVel.CloudSave
         public static void UpdateCloudSaveManager()
         {
             CloudSave_Android.Instance.CheckCloudSaveDialogueStatus();
+            // TimeoutTimer counts the seconds a Google save or load has waited; one still unanswered
+            // after TimeToTimeout ends in Error_TimeOut.
+            if (CloudSave_Android.Instance.WaitingForGoogle && (cloudesavestate == CloudSaveState.SavingToCloud || cloudesavestate == CloudSaveState.LoadingFromCloud))
+            {
+                TimeoutTimer = (float)(DateTime.UtcNow - WaitStarted).TotalSeconds;
+                if (TimeoutTimer > TimeToTimeout)
+                {
+                    CloudSave_Android.Instance.WaitingForGoogle = false;
+                    cloudesavestate = CloudSaveState.Error_TimeOut;
+                }
+            }
+            else
+            {
+                WaitStarted = DateTime.UtcNow;
+            }
         }
 
         /// <summary>
@@ -135,6 +151,7 @@ namespace BrasaVel.CloudSave
                 case SocialType.GOOGLEPLAYGAMES:
                     cloudesavestate = CloudSaveState.LoadingFromCloud;
                     CloudSave_Android.Instance.OpenCloudSaveDialogue();
+                    CloudSave_Android.Instance.WaitingForGoogle = true;
                     break;
                 case SocialType.GOOGLE:
                     throw new Exception("WRONG PLATFORM");

@@ -66,14 +66,15 @@ namespace BrasaVel.CloudSave
         }
 
         /// <summary>
-        /// When not connected this only starts a connection and returns, so the save is dropped and
-        /// the caller must retry later.
+        /// When not connected this only starts a connection and returns, so the save is dropped,
+        /// the state says ErrorNotSignedIn, and the caller must retry later.
         /// </summary>
         public void SaveToCloud(string SaveData, string SaveDesc, string SaveFileName, bool needUserConsent = false)
         {
             if (!gpgsm.IsConnected)
             {
                 gpgsm.Connect();
+                CloudSaveManager.cloudesavestate = CloudSaveState.ErrorNotSignedIn;
                 return;
             }
             InitCloudSaveData(SaveData, SaveDesc, SaveFileName);

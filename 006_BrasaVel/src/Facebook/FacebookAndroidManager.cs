@@ -19,7 +19,7 @@ namespace BrasaVel.Facebook
     // Implement the ICallback interface used for the GraphRequest
     public class FacebookAndroidManager : Java.Lang.Object, GraphRequest.IGraphJSONObjectCallback, Xamarin.Facebook.AccessToken.IAccessTokenRefreshCallback
     {
-        private static string[] ReadPermissions = new string[] { "public_profile, user_friends, email" };
+        private static string[] ReadPermissions = new string[] { "public_profile", "user_friends", "email" };
         private static readonly string[] PublishPermissions = { "publish_actions" };
 
 
@@ -39,7 +39,7 @@ namespace BrasaVel.Facebook
             if (!DebugFlags.UsingFBfriendslist)
             {
                 //Remove the friends permission
-                ReadPermissions = new string[] { "public_profile, email" };
+                ReadPermissions = new string[] { "public_profile", "email" };
             }
 
             Xamarin.Facebook.FacebookSdk.SdkInitialize(Activity);
@@ -53,7 +53,7 @@ namespace BrasaVel.Facebook
             {
                 HandleCancel = () =>
                 {
-                    FacebookAndroidSignInState = SocialSignInStateAndeErrors.SigninInFailed;
+                    FacebookAndroidSignInState = SocialSignInStateAndeErrors.UserCancelled;
                     isLoggedIn = false;
                 },
 

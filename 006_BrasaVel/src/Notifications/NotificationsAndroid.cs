@@ -20,6 +20,9 @@ namespace BrasaVel.Notifications
     [IntentFilter(new[] { "android.intent.action.BOOT_COMPLETED" })]
     public class NotificationsAndroid : Android.Content.BroadcastReceiver
     {
+        // The notifications scheduled through this instance, one per ID as the alarms hold them.
+        List<SpringNotification> scheduledNotifications = new List<SpringNotification>();
+
         // Builds the broadcast that later reaches OnReceive. The request code is the notification
         // ID and UpdateCurrent is set, so a second call with the same ID replaces the pending
         // intent's extras instead of adding another. Android ignores extras when matching intents,
@@ -165,6 +168,8 @@ namespace BrasaVel.Notifications
                 // each repeat.
                 alarmManager.SetInexactRepeating(AlarmType.ElapsedRealtime, SystemClock.ElapsedRealtime() + (long)timeUntilFire.TotalMilliseconds, repeatTime, pendingIntent);
             }
+            scheduledNotifications.RemoveAll(n => n.androidID == uniqueIDForMessageType);
+            scheduledNotifications.Add(new SpringNotification { Title = heading, Message = body, Sound = soundEffect == null ? null : soundEffect.Name, NotificationTimer = dateTime, NotificationID = uniqueIDForMessageType.ToString(), androidID = uniqueIDForMessageType });
         }
 
         /// <summary>
@@ -178,10 +183,15 @@ namespace BrasaVel.Notifications
             // part in matching. Cancelling does not remove a notification already on screen.
             var intentToDelete = AlarmPendingIntent("", "", androidID, null);
             alarmManager.Cancel(intentToDelete);
+            scheduledNotifications.RemoveAll(n => n.androidID == androidID);
         }
 
         public void CancelAllNotifications(int[] allNotificationIDs)
         {
+            foreach (int androidID in allNotificationIDs)
+            {
+                CancelSpecificNotification(androidID);
+            }
         }
         #endregion
         #region New Global Schedule Local Notification Methods
@@ -191,8 +201,7 @@ namespace BrasaVel.Notifications
         /// <returns>Returns a list of NotificationsAlert structures containing all local notifications.</returns>
         public List<SpringNotification> GetAllNotifications()
         {
-            // Always empty, because scheduled alarms are not tracked.
-            List<SpringNotification> scheduledLocalNotifications = new List<SpringNotification>();
+            List<SpringNotification> scheduledLocalNotifications = new List<SpringNotification>(scheduledNotifications);
 
             return scheduledLocalNotifications;
         }

@@ -42,10 +42,11 @@ namespace BrasaVel.Notifications
         }
 
         /// <summary>
-        /// Nothing is cancelled here.
+        /// Cancels every notification still scheduled.
         /// </summary>
         public void ClearAllNotifications()
         {
+            androidNotifications.CancelAllNotifications(androidNotifications.GetAllNotifications().Select(n => n.androidID).ToArray());
         }
 
 
@@ -147,16 +148,22 @@ namespace BrasaVel.Notifications
         /// <returns>Returns a list of SpringNotification structures containing all local notifications.</returns>
         public List<SpringNotification> GetAllScheduledLocalNotifications()
         {
-                // Always empty, because the Android class keeps no record of its alarms.
                 return androidNotifications.GetAllNotifications();
         }
         #endregion
         #region Cancel Specific Local Notification
         /// <summary>
-        /// Does nothing. Android cancellation takes an int ID, not this string.
+        /// Cancels the scheduled notification whose NotificationID is this string.
         /// </summary>
         public void CancelSpecifcNotifications(string index)
         {
+            foreach (SpringNotification notification in androidNotifications.GetAllNotifications())
+            {
+                if (notification.NotificationID == index)
+                {
+                    androidNotifications.CancelSpecificNotification(notification.androidID);
+                }
+            }
         }
         #endregion
     }

@@ -105,8 +105,9 @@ namespace BrasaVel.ScreenGrab
         }
         
         /// <summary>
-        /// Writes a new, empty texture the size of the display to a JPEG file. The file name uses
-        /// TickCount so successive calls do not collide.
+        /// Reads the back buffer just drawn into a texture kept under the shot's name, and writes it
+        /// as a JPEG to the public Pictures folder when the shot was asked to be saved. The file name
+        /// uses TickCount so successive calls do not collide.
         /// </summary>
         public void UpdatescreenshotstatusAfterBaseDraw(GraphicsDevice gfxdevice)
         {
@@ -126,11 +127,19 @@ namespace BrasaVel.ScreenGrab
                     string baseDir =  Android.OS.Environment.GetExternalStoragePublicDirectory( Android.OS.Environment.DirectoryPictures).ToString();
                     String fileName= "Screenshot_"+System.Environment.TickCount.ToString();
                     
-                    Texture2D screenshot = new Texture2D(gfxdevice, gfxdevice.DisplayMode.Width, gfxdevice.DisplayMode.Height);
-                    using (var fileStream = new System.IO.FileStream(baseDir + "/" + fileName + ".jpg", FileMode.Create, FileAccess.ReadWrite))
+                    int width = gfxdevice.PresentationParameters.BackBufferWidth;
+                    int height = gfxdevice.PresentationParameters.BackBufferHeight;
+                    Microsoft.Xna.Framework.Color[] pixels = new Microsoft.Xna.Framework.Color[width * height];
+                    gfxdevice.GetBackBufferData(pixels);
+                    Texture2D screenshot = new Texture2D(gfxdevice, width, height);
+                    screenshot.SetData(pixels);
+                    screenshotpack.AddNewScreenShot(screenshot, NextShotName, NextScreenShotWillSave);
+                    if (NextScreenShotWillSave)
                     {
-                        screenshot.SaveAsJpeg(fileStream, gfxdevice.DisplayMode.Width, gfxdevice.DisplayMode.Height);
-                        screenshot.Dispose();
+                        using (var fileStream = new System.IO.FileStream(baseDir + "/" + fileName + ".jpg", FileMode.Create, FileAccess.ReadWrite))
+                        {
+                            screenshot.SaveAsJpeg(fileStream, width, height);
+                        }
                     }
                     screenshotstatus = ScreenShotState.ShotTaken;
                 }

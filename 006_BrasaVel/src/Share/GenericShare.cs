@@ -108,6 +108,13 @@ namespace BrasaVel.Share
                         screenshotmanager.TakeScreenShot(ShareName,false);
                         break;
                     case (ShareState.WaitingForScreenShotToCompleteBeforeShare):
+                        bool FoundThisShot;
+                        Texture2D shot = screenshotmanager.GetScreenShot(out FoundThisShot, ShareName, true);
+                        if (FoundThisShot)
+                        {
+                            new WindowsImageShare().ShareImage(shot);
+                            sharestate = ShareState.None;
+                        }
                         break;
                 }
             }

@@ -13,7 +13,8 @@ namespace BrasaVel.Share
         }
         /// <summary>
         /// This writes the texture to the user's Pictures folder as a timestamped PNG, then selects
-        /// it in Explorer. The texture is disposed here, so callers must not use it afterwards.
+        /// it in Explorer on Windows (elsewhere it logs where the file is). The texture is disposed
+        /// here, so callers must not use it afterwards.
         /// </summary>
         public void ShareImage(Texture2D image)
         {
@@ -24,7 +25,7 @@ namespace BrasaVel.Share
             string currentDirectory = Directory.GetCurrentDirectory();
             // The working directory is process-wide and is changed here. It is restored only at
             // the end, so an exception in between leaves it changed.
-            Directory.SetCurrentDirectory(System.Environment.GetEnvironmentVariable("userprofile") + "/Pictures");
+            Directory.SetCurrentDirectory(System.Environment.GetFolderPath(System.Environment.SpecialFolder.MyPictures, System.Environment.SpecialFolderOption.Create));
             // The name has one-second resolution, so two shares within the same second map to the
             // same file name.
             string TimeStamp = DateTime.Now.ToString("yyyyMMdd-HHmm-ss");
@@ -37,7 +38,10 @@ namespace BrasaVel.Share
             image.Dispose();
 
             // show the picture in their file manager
-            Process.Start("explorer.exe", "/select, " + Directory.GetCurrentDirectory() + "\\" + currentFileName);
+            if (OperatingSystem.IsWindows())
+                Process.Start("explorer.exe", "/select, " + Directory.GetCurrentDirectory() + "\\" + currentFileName);
+            else
+                Console.WriteLine("Screenshot saved to " + Path.Combine(Directory.GetCurrentDirectory(), currentFileName));
 
             Directory.SetCurrentDirectory(currentDirectory);
         }

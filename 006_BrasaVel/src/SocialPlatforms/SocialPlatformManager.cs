@@ -86,8 +86,7 @@ namespace BrasaVel.SocialPlatforms
             {
                 IsGettingPlatformFriends = true;
                 LastErrorstatussReturned = ServerCommunicationErrorType.None;
-                // Social types with no case here leave IsGettingPlatformFriends true, because no
-                // callback ever clears it.
+                // Social types with no case here answer at once with NotFound.
                 switch (socialtypeToGet)
                 {
                     case (SocialType.FACEBOOK):
@@ -101,6 +100,9 @@ namespace BrasaVel.SocialPlatforms
 			
 						SocialManagerMain.playservicesmanager.GetFriends(new Del_GotListOfPlayersFromSocialPlatform(GotListOfPlayersFromSocialPlatform));
 					break;
+                    default:
+                        GotListOfPlayersFromSocialPlatform(null, ServerCommunicationErrorType.NotFound);
+                        break;
 			}
             }
         }

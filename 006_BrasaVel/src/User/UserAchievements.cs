@@ -152,7 +152,7 @@ namespace BrasaVel.User
                         // false is returned.
                         if (Index >= achievementsbyplatform[(int)socialtype].achievements.Count)
                         {
-                            int TargetNum = achievementmanager.GetNumberForThisPlatform(socialtype);
+                            int TargetNum = achievementmanager.GetNumberOfAchievementsForThisPlatform(socialtype);
                             for (int i = achievementsbyplatform[(int)socialtype].achievements.Count; i < (TargetNum); i++)
                             {
                                 achievementsbyplatform[(int)socialtype].achievements.Add(new AchievementStatus());
