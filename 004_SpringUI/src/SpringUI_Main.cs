@@ -11,7 +11,6 @@ using Android.App;
 using Android.Views;
 using Spring.UI.Localization;
 using Spring.UI.Popup;
-using Spring.UI.Sound;
 using Spring.UI.Themes;
 using TRC_Helper;
 using Spring.Comms;
@@ -155,7 +154,7 @@ namespace Spring.UI
                 SpringUI_Main.LinkedGameAccountSocials.Add(type[i]);
             }
         }
-        internal static SubPanelState ForceToThis;
+        internal static SubPanelState ForceToThis = SubPanelState.COUNT;
         internal static bool RefreshClan;
 
         /// <summary>
@@ -299,7 +298,7 @@ namespace Spring.UI
                 {
                     if (!TRC_Main.notificationmanager.GetIsActive())
                     {
-                        if (!Flags.PlatformIsSteam)
+                        if (!GalvoVio.Flags.PlatformIsSteam)
                         {
                             TRC_Main.notificationmanager.AddNewNotifications(new NotificationInfo(TextDB.GetText(StringID.TRC_UseTouchScreen), NotificationType.Basic));
                         }

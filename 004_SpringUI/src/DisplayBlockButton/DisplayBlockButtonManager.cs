@@ -4,7 +4,6 @@ using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using SEngine.Player;
 using SEngine.Rendering;
-using Spring.UI.Text;
 
 namespace Spring.UI.DisplayBlockButton
 {

@@ -3,13 +3,14 @@ using Microsoft.Xna.Framework.Graphics;
 using GalvoVio;
 using SEngine.Player;
 using SEngine.Rendering;
-using SEngine.Text;
+using GalvoVio.Text;
 using Spring.Comms;
 using Spring.UI.Keyboard;
 using Spring.UI.Localization;
 using Spring.UI.Popup;
 using BrasaVel;
 using BrasaVel.Friends;
+using TRC_Helper;
 
 namespace Spring.UI.Panel.SubPanel.FriendCode
 {

@@ -3,9 +3,10 @@ using Microsoft.Xna.Framework.Graphics;
 using GalvoVio;
 using SEngine.Player;
 using SEngine.Rendering;
-using SEngine.Text;
+using GalvoVio.Text;
 using Spring.UI.Generic;
 using Spring.UI.Localization;
+using TRC_Helper;
 
 namespace Spring.UI.Panel.SubPanel.Friends
 {

@@ -4,10 +4,11 @@ using Microsoft.Xna.Framework.Graphics;
 using GalvoVio;
 using SEngine.Player;
 using SEngine.Rendering;
-using SEngine.Text;
+using GalvoVio.Text;
 using Spring.Comms;
 using Spring.UI.Localization;
 using BrasaVel;
+using TRC_Helper;
 
 namespace Spring.UI.Panel.SubPanel.MustSignInMessage
 {

@@ -1,0 +1,9 @@
+namespace Spring.UI.Cell
+{
+	public enum TextJustification
+	{
+		Left,
+		Right,
+		Center
+	}
+}
