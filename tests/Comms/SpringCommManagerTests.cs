@@ -5,33 +5,25 @@ using Spring.Comms;
 using Spring.Comms.Errors;
 using Spring.Comms.TCP;
 using Spring.DataBinding.Data;
+using Tests.Server;
 using Xunit;
 
 namespace Tests.Comms
 {
     /// <summary>
     /// The client as a game uses it: SpringCommManager.Singleton connects by itself to the address
-    /// of the settings, so each test points SPRING_COMMS_PORT at its own peer.
+    /// of the settings, so each test points SPRING_COMMS_PORT at its own stand-in server, directly
+    /// (TestServer) or through a FaultyLink.
     /// </summary>
-    [Collection("SpringCommManager")]
+    [Collection(TestServer.Collection)]
     public class SpringCommManagerTests
     {
-        static CommsTestPeer ConnectToNewPeer()
+        static FaultyLink ConnectThroughNewLink()
         {
-            CommsTestPeer peer = new CommsTestPeer();
-            Environment.SetEnvironmentVariable("SPRING_COMMS_PORT", peer.Port.ToString());
-            WaitUntil(() => SpringCommManager.Singleton.ConnectedToServer && peer.SessionsFinalized > 0);
-            return peer;
-        }
-
-        static void WaitUntil(Func<bool> inCondition)
-        {
-            Stopwatch watch = Stopwatch.StartNew();
-            while (!inCondition())
-            {
-                Assert.True(watch.ElapsedMilliseconds < 20000, "timed out");
-                Thread.Sleep(20);
-            }
+            FaultyLink link = new FaultyLink();
+            Environment.SetEnvironmentVariable("SPRING_COMMS_PORT", link.Port.ToString());
+            TestServer.WaitUntil(() => SpringCommManager.Singleton.ConnectedToServer && link.Server.SessionsFinalized > 0);
+            return link;
         }
 
         /// <summary>
@@ -68,23 +60,25 @@ namespace Tests.Comms
         [Fact]
         public void Request_TravelsUnderTheSession_AndItsReplyWaitsForThePump()
         {
-            using (CommsTestPeer peer = ConnectToNewPeer())
+            using (TestServer server = TestServer.Start())
             {
+                int answeredBefore = server.Server.RequestsAnswered;
                 object response = null;
                 int thread = 0;
-                bool sent = SpringCommManager.Singleton.DoGoogleIAPValidation(new IAP_GoogleCheck { PID = "sku.good" }, delegate (object inResponse)
+                bool sent = SpringCommManager.Singleton.DoGoogleIAPValidation(new IAP_GoogleCheck { PID = "gems" }, delegate (object inResponse)
                 {
                     response = inResponse;
                     Volatile.Write(ref thread, Environment.CurrentManagedThreadId);
                 });
 
                 Assert.True(sent);
-                Assert.True(peer.Answered.Wait(20000));
+                TestServer.WaitUntil(() => server.Server.RequestsAnswered > answeredBefore);
                 Thread.Sleep(300);
                 Assert.Equal(0, Volatile.Read(ref thread));
 
                 IAP_GoogleCheckResponse reply = Assert.IsType<IAP_GoogleCheckResponse>(PumpUntilAnswered(ref response, ref thread));
-                Assert.True(reply.SUCCED);
+                // Billing here is unpaid: the stand-in finds no receipt valid.
+                Assert.False(reply.SUCCED);
                 Assert.Equal(Environment.CurrentManagedThreadId, thread);
             }
         }
@@ -92,12 +86,12 @@ namespace Tests.Comms
         [Fact]
         public void ErrorReply_ReachesTheCallbackAsTheServersPacket()
         {
-            using (CommsTestPeer peer = ConnectToNewPeer())
+            using (TestServer server = TestServer.Start())
             {
-                peer.Mode = CommsTestPeer.Answer.Error;
-                ErrorDataPacket error = Assert.IsType<ErrorDataPacket>(ValidateAndPump("sku.bad"));
-                Assert.Equal("RECEIPT REJECTED", error.MsgHeadStacks[0]);
-                Assert.Equal("sku.bad", error.MsgBodyStacks[0]);
+                // No part sends GetPixID, so the stand-in does not know it.
+                ErrorDataPacket error = Assert.IsType<ErrorDataPacket>(TestServer.Request<GetPixIDResponse, GetPixID>(new GetPixID { ATokenID = "", PID = "" }));
+                Assert.Equal("UNKNOWN REQUEST", error.MsgHeadStacks[0]);
+                Assert.Equal("GetPixID", error.MsgBodyStacks[0]);
             }
         }
 
@@ -107,9 +101,9 @@ namespace Tests.Comms
             int timeout = TCPManager.RequestTimeoutMilliseconds;
             try
             {
-                using (CommsTestPeer peer = ConnectToNewPeer())
+                using (FaultyLink link = ConnectThroughNewLink())
                 {
-                    peer.Mode = CommsTestPeer.Answer.Silent;
+                    link.Mode = FaultyLink.Fault.Silent;
                     TCPManager.RequestTimeoutMilliseconds = 500;
                     ErrorDataPacket error = Assert.IsType<ErrorDataPacket>(ValidateAndPump("sku.good"));
                     Assert.Equal(CommsError.TIMEOUT, error.MsgHeadStacks[0]);
@@ -126,18 +120,18 @@ namespace Tests.Comms
         [Fact]
         public void DroppedLink_FailsWithNoConnection_ThenTheClientConnectsAgain_AndWithoutServerRefuses()
         {
-            using (CommsTestPeer peer = ConnectToNewPeer())
+            using (FaultyLink link = ConnectThroughNewLink())
             {
-                peer.Mode = CommsTestPeer.Answer.Close;
+                link.Mode = FaultyLink.Fault.Close;
                 ErrorDataPacket error = Assert.IsType<ErrorDataPacket>(ValidateAndPump("sku.good"));
                 Assert.Equal(CommsError.NO_CONNECTION, error.MsgHeadStacks[0]);
                 Assert.Equal("NOT CONNECTED TO INTERNET", error.MsgHeadStacks[0]);
 
-                WaitUntil(() => SpringCommManager.Singleton.ConnectedToServer && peer.SessionsFinalized == 2);
+                TestServer.WaitUntil(() => SpringCommManager.Singleton.ConnectedToServer && link.Server.SessionsFinalized == 2);
 
                 // With the server gone for good, requests are refused at once.
-                peer.Dispose();
-                WaitUntil(() => !SpringCommManager.Singleton.ConnectedToServer);
+                link.Dispose();
+                TestServer.WaitUntil(() => !SpringCommManager.Singleton.ConnectedToServer);
                 Assert.False(SpringCommManager.Singleton.DoGoogleIAPValidation(new IAP_GoogleCheck(), delegate (object inResponse) { }));
             }
         }
