@@ -1,4 +1,7 @@
+using System;
 using System.Collections.Generic;
+using BrasaVel.Server;
+using BrasaVel.ServerQuery;
 using Spring.Comms;
 using Spring.Comms.Core.GameEvents;
 using Spring.Comms.Errors;
@@ -69,31 +72,45 @@ namespace Tests.Server
             }
         }
 
+        /// <summary>
+        /// Runs one of 006's server requests (ServerQuery/Do*.cs), which sends from its
+        /// constructor, and pumps until its callback has its result.
+        /// </summary>
+        static ServerRequestResponse Query(Action<Action<ServerRequestResponse>> inSend)
+        {
+            ServerRequestResponse result = null;
+            inSend(delegate (ServerRequestResponse inResult) { result = inResult; });
+            TestServer.PumpUntil(() => result != null);
+            return result;
+        }
+
         [Fact]
         public void UpdateName_IsReadBackByGetName_AndThroughTheFriendCode()
         {
             using (TestServer server = TestServer.Start())
             {
                 string pixID = NewAccount("FAC|1");
-                Assert.True(Assert.IsType<UpdateNameResponse>(TestServer.Request<UpdateNameResponse, UpdateName>(new UpdateName { i = pixID, n = "Ada" })).s);
+                Assert.Equal(ServerRequestErrorType.NoError_EverythingIsGreat, Query(x => new DoUpdateNameRequest(x.Invoke, new UpdateName { i = pixID, n = "Ada" })).error);
 
-                Assert.Equal("Ada", Assert.IsType<GetNameResponse>(TestServer.Request<GetNameResponse, GetName>(new GetName { p = pixID })).n);
+                ServerRequestResponse name = Query(x => new DoGetNameRequest(x.Invoke, new GetName { p = pixID }));
+                Assert.Equal("Ada", name.displayName);
 
-                string code = Assert.IsType<GetOwnFriendCodeResponse>(TestServer.Request<GetOwnFriendCodeResponse, GetOwnFriendCode>(new GetOwnFriendCode { i = pixID })).f;
-                FriendFromCodeResponse friend = Assert.IsType<FriendFromCodeResponse>(TestServer.Request<FriendFromCodeResponse, GetFriendFromCode>(new GetFriendFromCode { f = code }));
-                Assert.Equal("Ada", friend.d);
-                Assert.Equal(pixID, friend.p);
+                string code = Query(x => new DoGetOwnFriendCodeRequest(x.Invoke, new GetOwnFriendCode { i = pixID })).friendCode;
+                ServerRequestResponse friend = Query(x => new DoGetFriendFromCodeRequest(x.Invoke, new GetFriendFromCode { f = code }));
+                Assert.Equal(ServerRequestErrorType.NoError_EverythingIsGreat, friend.error);
+                Assert.Equal("Ada", friend.displayName);
+                Assert.Equal(SocialTypes.StripPrepend(pixID), friend.pixId);
             }
         }
 
         [Fact]
-        public void UnknownFriendCode_ReachesTheCallbackAsFriendCodeNotFound()
+        public void UnknownFriendCode_ReachesTheCallerAsFriendCodeNotFound()
         {
             using (TestServer server = TestServer.Start())
             {
                 NewAccount("FAC|1");
-                // The head DoGetFriendFromCodeRequest (006) turns into FriendCode_NotFound.
-                Assert.Equal("FRIEND CODE NOT FOUND", ErrorHead(TestServer.Request<FriendFromCodeResponse, GetFriendFromCode>(new GetFriendFromCode { f = "NOSUCHCODE" })));
+                ServerRequestResponse friend = Query(x => new DoGetFriendFromCodeRequest(x.Invoke, new GetFriendFromCode { f = "NOSUCHCODE" }));
+                Assert.Equal(ServerRequestErrorType.FriendCode_NotFound, friend.error);
             }
         }
 

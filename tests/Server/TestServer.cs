@@ -31,7 +31,8 @@ namespace Tests.Server
             TestServer testServer = new TestServer();
             testServer.Port = testServer.Server.Start(0);
             Environment.SetEnvironmentVariable("SPRING_COMMS_PORT", testServer.Port.ToString());
-            WaitUntil(() => testServer.Server.SessionsFinalized > 0 && SpringCommManager.Singleton.ConnectedToServer);
+            // The client starts on the first use of Singleton, so that comes first.
+            WaitUntil(() => SpringCommManager.Singleton.ConnectedToServer && testServer.Server.SessionsFinalized > 0);
             return testServer;
         }
 
