@@ -2,11 +2,12 @@ using System.IO;
 using GalvoVio;
 using SpringIAP.IAP_User;
 using SpringIAP.Purchase;
+using Tests.Server;
 using Xunit;
 
 namespace Tests.IAP
 {
-    [Collection("SpringCommManager")]
+    [Collection(TestServer.Collection)]
     public class IAPUserTests
     {
         static IAPUser UserWithPurchases()

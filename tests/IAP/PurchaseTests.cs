@@ -5,11 +5,12 @@ using SpringIAP;
 using SpringIAP.IAP_User;
 using SpringIAP.IAPData;
 using SpringIAP.Purchase;
+using Tests.Server;
 using Xunit;
 
 namespace Tests.IAP
 {
-    [Collection("SpringCommManager")]
+    [Collection(TestServer.Collection)]
     public class PurchaseTests
     {
         static SpringIAPManager InitWithProducts()

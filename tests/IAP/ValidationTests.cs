@@ -1,14 +1,13 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.Net;
 using System.Net.Sockets;
-using System.Threading;
 using Spring.Comms;
 using SpringIAP;
 using SpringIAP.IAP_User;
 using SpringIAP.Purchase;
 using SpringIAP.Purchase.Android;
+using Tests.Server;
 using Xunit;
 
 namespace Tests.IAP
@@ -16,19 +15,9 @@ namespace Tests.IAP
     /// <summary>
     /// The receipt check goes through SpringCommManager.Singleton, so these share its collection.
     /// </summary>
-    [Collection("SpringCommManager")]
+    [Collection(TestServer.Collection)]
     public class ValidationTests
     {
-        static void WaitUntil(Func<bool> inCondition)
-        {
-            Stopwatch watch = Stopwatch.StartNew();
-            while (!inCondition())
-            {
-                Assert.True(watch.ElapsedMilliseconds < 20000, "timed out");
-                Thread.Sleep(20);
-            }
-        }
-
         [Fact]
         public void WithoutAServerTheLocalCheckDecidesAndEachResultReachesItsOwnCallback()
         {
@@ -36,7 +25,7 @@ namespace Tests.IAP
             listener.Start();
             Environment.SetEnvironmentVariable("SPRING_COMMS_PORT", ((IPEndPoint)listener.LocalEndpoint).Port.ToString());
             listener.Stop();
-            WaitUntil(() => !SpringCommManager.Singleton.ConnectedToServer);
+            TestServer.WaitUntil(() => !SpringCommManager.Singleton.ConnectedToServer);
 
             AndroidPurchaser purchaser = SpringIAPManager.Instance.purchaser;
             IAPUser user = new IAPUser();
@@ -62,6 +51,36 @@ namespace Tests.IAP
             {
                 SpringPurchaseManager.packageID = "";
                 Android.App.Application.Context.PackageName = "";
+            }
+        }
+
+        [Fact]
+        public void ARetriedValidationOfAnOldPurchaseReachesTheGameServerAndComesBackToTheRetryCallback()
+        {
+            using (TestServer server = TestServer.Start())
+            {
+                AndroidPurchaser purchaser = SpringIAPManager.Instance.purchaser;
+                IAPUser user = new IAPUser();
+                user.PlatformHolderReturnedToClient(new[] { "gems", "GPA.old", "tok-old" });
+                var purchaseResults = new List<PurchaseState>();
+                var retryResults = new List<PurchaseState>();
+
+                PurchaseEntry bought = user.PlatformHolderReturnedToClient(new[] { "gems", "GPA.new", "tok-new" });
+                purchaser.ValidatePurchaseFromSpringServer(bought, (e, state, u) => { purchaseResults.Add(state); u.PurchaseCallBackCompleted(e, state); }, user);
+                TestServer.PumpUntil(() => purchaseResults.Count == 1);
+
+                // The game retries what is still unvalidated; billing here is unpaid, so the server rejects the receipt.
+                int retried = 0;
+                Assert.True(user.CheckHasPurchasesToRetry(10));
+                PurchaseEntry old = user.GetNextPurchasesToRetry(ref retried, 10);
+                Assert.Equal("GPA.old", old.GetReceipt());
+                purchaser.RetryPurchase(old, (state, u, e) => { retryResults.Add(state); u.ValidateOldPurchaseResult(e, state); }, user);
+                TestServer.PumpUntil(() => retryResults.Count == 1);
+
+                Assert.Equal(new[] { PurchaseState.RejectedBySpringServer }, retryResults);
+                Assert.Single(purchaseResults);
+                Assert.Equal(new[] { "tok-new", "tok-old" }, user.FraudulentTransactions.entries.ConvertAll(e => e.PurchaseData[2]));
+                Assert.False(user.CanGiveBenefitOfDoubt());
             }
         }
     }
