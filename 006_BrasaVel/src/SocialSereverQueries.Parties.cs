@@ -42,14 +42,31 @@ namespace BrasaVel.ServerQuery {
             ServerResponseToGetParty(toBeResponse);
         }
 
+        /// <summary>
+        /// The server's leaderboard replies feed this player's livestats, under
+        /// ServerLeaderboardUID; LeaderboardEntryID is the id the last entry was stored under.
+        /// </summary>
+        internal UserData user;
+        internal const string ServerLeaderboardUID = "ServerLeaderboard";
+        string LeaderboardEntryID;
+
+        /// <summary>
+        /// A stored entry is read back, so livestats gets it with its rank.
+        /// </summary>
         public void ServerRespondedToAddOrUpdateLeaderboard(AddOrUpdateLeaderboardRequestResponse resp)
         {
-
+            if (resp.error == ServerRequestErrorType.NoError_EverythingIsGreat)
+                ServerCallGetLeaderboard(LeaderboardEntryID, 1, 0, LeaderboardType.Friends, new List<string>());
         }
 
         public void ServerRespondedToGetLeaderboard(GetLeaderboardRequestResponse resp)
         {
-
+            if (resp.error != ServerRequestErrorType.NoError_EverythingIsGreat)
+                return;
+            List<BrasaVel.ServerQuery.Events.ScoreEntry> scores = new List<BrasaVel.ServerQuery.Events.ScoreEntry>();
+            foreach (BaseBoardEntry entry in resp.entries)
+                scores.Add(new BrasaVel.ServerQuery.Events.ScoreEntry { PIX_ID = SocialTypes.StripPrepend(entry.id), UserName = entry.name, Score = (int)entry.score, Rank = (int)entry.rank });
+            user.livestats.GotLeaderboard(scores, ServerLeaderboardUID, false);
         }
     }
 }

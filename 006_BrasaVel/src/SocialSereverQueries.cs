@@ -394,6 +394,7 @@ namespace BrasaVel.ServerQuery {
             argstopass.n = name;
             argstopass.s = score;
             argstopass.c = cs;
+            LeaderboardEntryID = id;
             DoAddOrUpdateLeaderboard DoRequest = new DoAddOrUpdateLeaderboard(ServerRespondedToAddOrUpdateLeaderboard, argstopass);
         }
 

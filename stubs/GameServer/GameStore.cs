@@ -69,6 +69,8 @@ namespace GameServer
         Dictionary<string, string> CloudSaves = new Dictionary<string, string>();
         Dictionary<string, BaseBoardEntry> Leaderboard = new Dictionary<string, BaseBoardEntry>();
         Dictionary<string, GameEvent> Events = new Dictionary<string, GameEvent>();
+        // Event ids in the order the server heard of them: an event's version is its place, from 1.
+        List<string> EventIDs = new List<string>();
 
         // Request class name → deserialize, answer, serialize.
         Dictionary<string, Func<byte[], byte[]>> Answers = new Dictionary<string, Func<byte[], byte[]>>();
@@ -104,6 +106,7 @@ namespace GameServer
             Answer<Set_GameEventSubmitEventRequest, Set_GameEventSubmitEventRequest_Response>(SubmitEventScore);
             Answer<Get_GameEventLeaderBoard, Get_GameEventLeaderBoard_Response>(GetEventLeaderBoard);
             Answer<Get_GameEventGetEventMetaFromEventID, Get_GameEventGetEventMetaFromEventID_Response>(GetEventMeta);
+            Answer<Get_GameEventGetAllEventsIDsFromVersion, GameEvents_GetGameEventIDsFromCurrentVersion_Response>(GetEventIDs);
         }
 
         void Answer<REQ, RETURN>(Func<REQ, RETURN> inAnswer)
@@ -683,6 +686,7 @@ namespace GameServer
                 gameEvent = new GameEvent();
                 gameEvent.Meta = EventMeta(inEventID, DateTime.UtcNow);
                 Events[inEventID] = gameEvent;
+                EventIDs.Add(inEventID);
             }
             return gameEvent;
         }
@@ -699,8 +703,10 @@ namespace GameServer
                 meta.AddRange(new[] { time.Year, time.Month, time.Day, time.Hour, time.Minute, time.Second }.Select(x => x.ToString(CultureInfo.InvariantCulture)));
             }
             // EntryTickets, ticketperiod, TicketRefreshAmount, TimeSecondary, PlatformsAvailable,
-            // entrygroup, scoretype (highscore), goaltype (NoGoal), eventclan (None), TGTScore.
-            meta.AddRange(Enumerable.Repeat("0", 10));
+            // entrygroup, scoretype (highscore), goaltype (NoGoal), eventclan (None); TGTScore, the
+            // most a score counts for with NoGoal, leaves every score whole.
+            meta.AddRange(Enumerable.Repeat("0", 9));
+            meta.Add(int.MaxValue.ToString(CultureInfo.InvariantCulture));
             // EventUID, EventName, ObjectiveString, IsAPersistentEvent, RewardString,
             // ParticipationRewardString, EventData, Beta.
             meta.AddRange(new[] { inEventID, inEventID, "", "False", "", "", "", "False" });
@@ -713,6 +719,7 @@ namespace GameServer
         /// </summary>
         Set_GameEventSubmitEventRequest_Response SubmitEventScore(Set_GameEventSubmitEventRequest inRequest)
         {
+            inRequest.ID = Pix(inRequest.ID);
             GameEvent gameEvent = FindEvent(inRequest.EID);
             LBE_Packet player;
             bool first = !gameEvent.Players.TryGetValue(inRequest.ID, out player);
@@ -749,6 +756,11 @@ namespace GameServer
         /// </summary>
         Get_GameEventLeaderBoard_Response GetEventLeaderBoard(Get_GameEventLeaderBoard inRequest)
         {
+            if (!inRequest.ISCLAN)
+            {
+                inRequest.ID = Pix(inRequest.ID);
+                inRequest.IDSTOGET = inRequest.IDSTOGET.Select(Pix).ToArray();
+            }
             GameEvent gameEvent = FindEvent(inRequest.EventID);
             List<LBE_Packet> ranked = (inRequest.ISCLAN ? gameEvent.Clans : gameEvent.Players).Values.OrderByDescending(x => x.Score)
                 .Select((x, index) => new LBE_Packet { ID = x.ID, Score = x.Score, Name = x.Name, Rank = index + 1 }).ToList();
@@ -776,6 +788,17 @@ namespace GameServer
         {
             Get_GameEventGetEventMetaFromEventID_Response response = new Get_GameEventGetEventMetaFromEventID_Response();
             response.SEME = FindEvent(inRequest.ID).Meta;
+            return response;
+        }
+
+        /// <summary>
+        /// The ids of the events after version PVER, and the latest version.
+        /// </summary>
+        GameEvents_GetGameEventIDsFromCurrentVersion_Response GetEventIDs(Get_GameEventGetAllEventsIDsFromVersion inRequest)
+        {
+            GameEvents_GetGameEventIDsFromCurrentVersion_Response response = new GameEvents_GetGameEventIDsFromCurrentVersion_Response();
+            response.IDS = EventIDs.Skip(Math.Max(inRequest.PVER, 0)).ToArray();
+            response.LATESTVER = EventIDs.Count;
             return response;
         }
 

@@ -210,7 +210,7 @@ namespace BrasaVel.ServerQuery
 				IsRunningServerRequest = true;
 				WaitingToGetScoresFromServer = false;
 				currentrequest = CurrentServerRequestType.GettingScoresFromServer;
-				EventScoreHandler.GetScoreNow(LeaderBoardUID, PixID_OrClanID, IsGettingByPixID, GetThisManyBelowAndAbove, ForceGetThisRank);
+				EventScoreHandler.GetScoreNow(LeaderBoardUID, PixID_OrClanID, IsGettingByPixID, GetThisManyBelowAndAbove, GetThisManyBelowAndAbove, ForceGetThisRank);
 			}
 			else
 			{

@@ -16,6 +16,7 @@ namespace BrasaVel.ServerQuery.Events
         internal static List<EventScoreInfo> ScoresToSubmit = new List<EventScoreInfo>();
         internal static List<EventScoreInfo> TheseScoresAreSubmitting;
         static bool IsWaiting = false;
+        static int RepliesToCome;
         static BrasaVel.Server.ServerRequestErrorType error;
         static List<ScoreEntry> returnedscores = new List<ScoreEntry>();
 
@@ -72,23 +73,27 @@ namespace BrasaVel.ServerQuery.Events
                 rs.Score = ScoresToSubmit[i].Score;
                 rs.PIXID = ScoresToSubmit[i].PixIDOfOwner;
                 rs.ClanID = ScoresToSubmit[i].ClanID;
+                rs.UserName = user.GetMyDisplayNameAsString();
                 ScoreToSend.Add(rs);
             }
             // IsWaiting is set even when the queue is empty, and then no request is sent. In that
             // case UpdateEventScoreHandler keeps returning false until a callback clears the flag.
             IsWaiting = true;
-            if (ScoreToSend.Count() > 0)
+            // Every score is sent; the submission ends with the last reply, failed if any failed.
+            error = BrasaVel.Server.ServerRequestErrorType.SUCCESS;
+            RepliesToCome = ScoreToSend.Count();
+            for (int i = 0; i < ScoreToSend.Count(); i++)
             {
-                // Only the first request in the list is handed to DoSendScoreRequests. The rest
-                // are built into ScoreToSend but not passed here.
-                DoSendScoreRequests dssr = new DoSendScoreRequests(ScoreToSend[0], ServerRespondedToSubmitScores);
+                DoSendScoreRequests dssr = new DoSendScoreRequests(ScoreToSend[i], ServerRespondedToSubmitScores);
             }
         }
 
         internal static void ServerRespondedToSubmitScores(BrasaVel.Server.ServerRequestErrorType _error)
         {
-            error = _error;
-            IsWaiting = false;
+            if (_error != BrasaVel.Server.ServerRequestErrorType.SUCCESS)
+                error = _error;
+            if (--RepliesToCome == 0)
+                IsWaiting = false;
         }
 
         /// <summary>

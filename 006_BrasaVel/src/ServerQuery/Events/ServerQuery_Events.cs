@@ -8,8 +8,57 @@ namespace BrasaVel.ServerQuery.Events
         public delegate void DEL_GetOneByOneEvent(Spring.Comms.Core.GameEvents.EventBase response);
 
 
+        /// <summary>
+        /// Asks for the ids of the events added since LastGotVersionNumber, then the meta of each,
+        /// and answers outdelegate once every meta is back. A failure answers an empty response that
+        /// keeps the version asked for.
+        /// </summary>
         public DoGetEventsRequest(GetEventsManager.Del_DidGetEventsResponse outdelegate, int LastGotVersionNumber)
         {
+            GetEventsResponse eventsresponse = new GetEventsResponse();
+            eventsresponse.ThisEventGetVersion = LastGotVersionNumber;
+
+            Spring.DataBinding.Data.Get_GameEventGetAllEventsIDsFromVersion requestdata = new Spring.DataBinding.Data.Get_GameEventGetAllEventsIDsFromVersion();
+            requestdata.PVER = LastGotVersionNumber;
+
+            bool newRequest = Spring.Comms.SpringCommManager.Singleton.DoRequest
+                <Spring.DataBinding.Data.GameEvents_GetGameEventIDsFromCurrentVersion_Response, Spring.DataBinding.Data.Get_GameEventGetAllEventsIDsFromVersion>
+                (requestdata, delegate (object inResponse)
+                {
+                    Spring.DataBinding.Data.GameEvents_GetGameEventIDsFromCurrentVersion_Response response = inResponse as Spring.DataBinding.Data.GameEvents_GetGameEventIDsFromCurrentVersion_Response;
+                    if (response == null || response.IDS == null)
+                    {
+                        outdelegate(eventsresponse, ServerRequestErrorType.NoInternet);
+                        return;
+                    }
+
+                    int MetasToCome = response.IDS.Length;
+                    eventsresponse.ThisEventGetVersion = response.LATESTVER;
+                    if (MetasToCome == 0)
+                    {
+                        outdelegate(eventsresponse, ServerRequestErrorType.NoError_EverythingIsGreat);
+                    }
+                    for (int i = 0; i < response.IDS.Length; i++)
+                    {
+                        DoGetGameEventMetaDesc(response.IDS[i], delegate (Spring.Comms.Core.GameEvents.EventBase eventbase)
+                        {
+                            if (eventbase != null)
+                            {
+                                eventsresponse.NewEventsReturned.Add(eventbase);
+                            }
+                            if (--MetasToCome == 0)
+                            {
+                                outdelegate(eventsresponse, ServerRequestErrorType.NoError_EverythingIsGreat);
+                            }
+                        });
+                    }
+                }
+            , true);
+
+            if (!newRequest)
+            {
+                outdelegate(eventsresponse, ServerRequestErrorType.NoInternet);
+            }
         }
 
         public void DoGetGameEventMetaDesc(string inEventID, DEL_GetOneByOneEvent inCallback)
@@ -82,6 +131,7 @@ namespace BrasaVel.ServerQuery.Events
             requestdata.ID = scorerequests.PIXID;
             requestdata.SCORE = scorerequests.Score;
             requestdata.CID = scorerequests.ClanID;
+            requestdata.UNAME = scorerequests.UserName;
 
             bool newRequest = Spring.Comms.SpringCommManager.Singleton.DoRequest
                 <Spring.DataBinding.Data.Set_GameEventSubmitEventRequest_Response, Spring.DataBinding.Data.Set_GameEventSubmitEventRequest>
@@ -175,6 +225,11 @@ namespace BrasaVel.ServerQuery.Events
             if (requestdata.ID == null)
             {
                 requestdata.LTYPE = 2;
+                requestdata.ID = "";
+            }
+            if (requestdata.IDSTOGET == null)
+            {
+                requestdata.IDSTOGET = new string[0];
             }
 
 
@@ -215,8 +270,8 @@ namespace BrasaVel.ServerQuery.Events
                         foreach (var v in response.LBES)
                         {
                             // The server's ids carry a prefix that is removed so they match the
-                            // game's own ids.
-                            string idstring = Spring.Comms.SocialTypes.StripPrepend(v.ID);
+                            // game's own ids; a clan's is a party prefix.
+                            string idstring = requestdata.ISCLAN ? Spring.Comms.PartyTypes.StripPrepend(v.ID) : Spring.Comms.SocialTypes.StripPrepend(v.ID);
                             Entries.Add(new ScoreEntry()
                             {
                                 PIX_ID = idstring,

@@ -9,5 +9,6 @@ namespace BrasaVel.ServerQuery.Events
         public string ClanID;
         public int Score;
         public string EventUID;
+        public string UserName;
     }
 }
