@@ -156,7 +156,7 @@ namespace Tests.Social
         }
 
         [Fact]
-        public void GetScoresByRank_ReturnsEntriesFromTheRankAskedFor()
+        public void GetScoresByRank_ReturnsEntriesFromTheRankAskedFor_AndClansLoseTheirPartyPrefix()
         {
             using (TestServer server = TestServer.Start())
             {
@@ -166,13 +166,18 @@ namespace Tests.Social
                 {
                     SubmitScore("spring-cup", "PIX|p" + i, 100 - i);
                 }
+                TestServer.Request<Set_GameEventSubmitEventRequest_Response, Set_GameEventSubmitEventRequest>(new Set_GameEventSubmitEventRequest { EID = "spring-cup", ID = "PIX|p6", SCORE = 10, UNAME = "p6", CID = "PDIF|wolves" });
 
                 game.GetScoresByRank("spring-cup", 3);
                 UpdateUntil(game, () => user.livestats.GetThisLeaderboard("spring-cup", false) != null);
 
                 List<LeaderboardEntry> entries = user.livestats.GetThisLeaderboard("spring-cup", false).returnedscores;
-                Assert.Equal(new[] { 3, 4, 5 }, entries.Select(x => x.Rank));
-                Assert.Equal(new[] { "p3", "p4", "p5" }, entries.Select(x => x.PIXID));
+                Assert.Equal(new[] { 3, 4, 5, 6 }, entries.Select(x => x.Rank));
+                Assert.Equal(new[] { "p3", "p4", "p5", "p6" }, entries.Select(x => x.PIXID));
+
+                game.GetClanScoreByRank("spring-cup", 1, 2);
+                UpdateUntil(game, () => user.livestats.GetThisLeaderboard("spring-cup", true) != null);
+                Assert.Equal("wolves", Assert.Single(user.livestats.GetThisLeaderboard("spring-cup", true).returnedscores).PIXID);
             }
         }
 
