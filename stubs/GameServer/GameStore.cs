@@ -752,7 +752,8 @@ namespace GameServer
         /// <summary>
         /// Ranked by score, best first, from 1 (clans if ISCLAN). The entries of IDSTOGET when it
         /// lists any; else, around ID (EVENTLEADERBOARDTYPE.AroundPlayer), NOENT places above it
-        /// and START below; else NOENT entries from place START.
+        /// (006 sends its count less one, so asking for none above comes as -1) and START below;
+        /// else NOENT entries from place START.
         /// </summary>
         Get_GameEventLeaderBoard_Response GetEventLeaderBoard(Get_GameEventLeaderBoard inRequest)
         {
@@ -772,7 +773,7 @@ namespace GameServer
             else if (inRequest.LTYPE == (int)EVENTLEADERBOARDTYPE.AroundPlayer)
             {
                 int index = ranked.FindIndex(x => x.ID == inRequest.ID);
-                int first = Math.Max(0, index - inRequest.NOENT);
+                int first = Math.Max(0, index - Math.Max(inRequest.NOENT, 0));
                 entries = index < 0 ? Enumerable.Empty<LBE_Packet>() : ranked.Skip(first).Take(index + 1 + inRequest.START - first);
             }
             else

@@ -143,9 +143,9 @@ namespace Tests.Social
                 UpdateUntil(game, () => !user.userEvents.StillHasScoresToSubmitToServer() && !ServerQueryManager.GetIsRunningServerRequest());
 
                 bool started;
-                game.GetMyScoreFromServer("spring-cup", out started, 1);
+                game.GetMyScoreFromServer("spring-cup", out started);
                 Assert.True(started);
-                game.GetMyScoreFromServer("autumn-cup", out started, 1);
+                game.GetMyScoreFromServer("autumn-cup", out started);
                 UpdateUntil(game, () => user.livestats.GetThisLeaderboard("autumn-cup", false) != null);
 
                 LeaderboardEntry spring = user.livestats.GetMyScoreFromThisLeaderBoard(user, "spring-cup", false);
