@@ -783,6 +783,9 @@ namespace BrasaVel
 
 
 
+            // Replies to the server requests wait in the pump until the game's thread runs them.
+            SpringCommManager.Singleton.PumpMGR().PumpAndDump();
+
             if (SpringCommManager.Singleton.ConnectedToServer) //new line 7_5_17 - 1.411
             {
 

@@ -202,8 +202,9 @@ namespace BrasaVel.ServerQuery {
             if (NamesRetrieved.Count > 0) {
                 for (int i = 0; i < NamesRetrieved.Count; i++) {
                     if (NamesRetrieved[i].GetDisplayName() != "null" && !string.IsNullOrEmpty(NamesRetrieved[i].GetDisplayName())) {
+                        // The player's own id: the name becomes the player's display name.
                         if (socialpaircontainer.AlreadyHasThisUID(NamesRetrieved[i].GetThisSocialtype(), NamesRetrieved[i].UID, NamesRetrieved[i].GetDisplayName(), false))
-                            friendslist.UpdateDisplayName(NamesRetrieved[i].UID, NamesRetrieved[i].GetThisSocialtype(), NamesRetrieved[i].GetDisplayName(), true);
+                            socialpaircontainer.PrimaryDisplayName = NamesRetrieved[i].GetDisplayName();
                         else
                             friendslist.UpdateDisplayName(NamesRetrieved[i].UID, NamesRetrieved[i].GetThisSocialtype(), NamesRetrieved[i].GetDisplayName(), true);
                     }

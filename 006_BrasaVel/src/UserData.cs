@@ -185,6 +185,7 @@ namespace BrasaVel
         public void AddSubAccountForDeletionFromServer(SocialType socialtype, string UID)
         {
             subaccountdeltion.AddNewSubAccountToDelete(UID, socialtype, ref ThisUserWantsToSave);
+            ServerQueryManager.DeleteSpecificSubAccountFromServer(socialtype, UID, this);
         }
 
         public ConnectedPlayer GetFriendByUID(string Pix_UID, out bool FriendExisted)
@@ -486,7 +487,7 @@ namespace BrasaVel
             socialpaircontainer.LoadSocials(reader, VersionNumberFromLoad);
             if(IsCloudSaveComparrisonLoad == false)
             {
-                bool HasAnotherAccountToAddForServer = socialpaircontainer.HasAccountToRegisterOnSelvanexServer();
+                bool HasAnotherAccountToAddForServer = socialpaircontainer.HasAccountToRegisterOnSelvanexServer() || socialpaircontainer.GetSocialsNotRegisteredOnServer().Count > 0;
                 if(HasAnotherAccountToAddForServer == true)
                 {
                     HasSubAccountToRegisterOnServer = true;
@@ -502,7 +503,7 @@ namespace BrasaVel
             socialpaircontainer.LoadSocials(binaryreader, VersionNumberFromLoad);
             if (IsCloudSaveComparrisonLoad == false)
             {
-                bool HasAnotherAccountToAddForServer = socialpaircontainer.HasAccountToRegisterOnSelvanexServer();
+                bool HasAnotherAccountToAddForServer = socialpaircontainer.HasAccountToRegisterOnSelvanexServer() || socialpaircontainer.GetSocialsNotRegisteredOnServer().Count > 0;
                 if (HasAnotherAccountToAddForServer == true)
                 {
                     HasSubAccountToRegisterOnServer = true;
@@ -664,10 +665,12 @@ namespace BrasaVel
         public void LoadV7(Reader reader, int VersionNumberForLoad)
         {
             subaccountdeltion.LoadSubAccountsToDelete(reader, VersionNumberForLoad);
+            subaccountdeltion.DeleteAllFromServer(this);
         }
         public void LoadV7(BinaryReader binaryreader, int VersionNumberForLoad)
         {
             subaccountdeltion.LoadSubAccountsToDelete(binaryreader, VersionNumberForLoad);
+            subaccountdeltion.DeleteAllFromServer(this);
         }
         public void SaveV7(Writer writer)
         {

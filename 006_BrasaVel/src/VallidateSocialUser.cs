@@ -51,7 +51,11 @@ namespace BrasaVel
                 }
             }
 
-
+            // Each change above leaves an account for UpdateSocialManager to register.
+            if (needToSave)
+            {
+                User.HasSubAccountToRegisterOnServer = true;
+            }
 
             return needToSave;
         }

@@ -18,7 +18,8 @@ namespace BrasaVel.Selvanex
         /// <summary>
         /// Stops at the first sub-account type the user has no pair for, so later types are
         /// skipped. With a PixID, only pairs not yet registered are sent, linked to it. Without a
-        /// PixID, every type except this game's own is sent with an empty PixID.
+        /// PixID, every type except this game's own is sent with an empty PixID; the game's own goes
+        /// alone when it is the only one, so a player with no other account gets a PixID too.
         /// </summary>
         public void RegisterNewSubAccount(List<SocialType> SubAccountSocialType, UserData User, SocialType ThisGameSocialType)
         {            
@@ -42,7 +43,7 @@ namespace BrasaVel.Selvanex
                 }
                 else
                 {
-                    if (SubAccountSocialType[i] != ThisGameSocialType)
+                    if (SubAccountSocialType[i] != ThisGameSocialType || SubAccountSocialType.Count == 1)
                     {
                         ServerQueryManager.RegisterSubAccount(SubAccountSocialType[i], thissocialpair.UID, thissocialpair.GetAccessToken(), "");
                     }

@@ -10,8 +10,8 @@ using BrasaVel.Server;
 namespace BrasaVel.ServerQuery
 {
     /// <summary>
-    /// Fetches the friend list. The callback takes ids, names, a count that is always 0, and the
-    /// error type.
+    /// Fetches the friend list. The callback takes ids, names, the friends list's party type, and
+    /// the error type.
     /// </summary>
     class DoGetFriends
     {
@@ -30,7 +30,7 @@ namespace BrasaVel.ServerQuery
             if (!success)
             {
                 //internet unavailable
-                delegateCallback(null, null, 0, ServerRequestErrorType.NoInternet);
+                delegateCallback(null, null, PartyType.Friends, ServerRequestErrorType.NoInternet);
             }
         }
         void CallToDelegate(Object inResponse)
@@ -42,19 +42,19 @@ namespace BrasaVel.ServerQuery
 
                 if (error == null || error.MsgHeadStacks[0] == Spring.Comms.Errors.CommsError.NO_CONNECTION)
                 {
-                    delegateCallback(null, null, 0, ServerRequestErrorType.NoInternet);
+                    delegateCallback(null, null, PartyType.Friends, ServerRequestErrorType.NoInternet);
 
                     return;
                 }
                 else if (error.MsgHeadStacks[0] == Spring.Comms.Errors.CommsError.TIMEOUT)
                 {
-                    delegateCallback(null, null, 0, ServerRequestErrorType.ServerTimeOut);
+                    delegateCallback(null, null, PartyType.Friends, ServerRequestErrorType.ServerTimeOut);
 
                     return;
                 }
                 else
                 {
-                    delegateCallback(null, null, 0, ServerRequestErrorType.Unassigned_None);
+                    delegateCallback(null, null, PartyType.Friends, ServerRequestErrorType.Unassigned_None);
 
                     return;
                 }
@@ -68,7 +68,7 @@ namespace BrasaVel.ServerQuery
                 outIDs.Add(SocialTypes.StripPrepend(dataPacket.i[i]));
             }
 
-            delegateCallback(outIDs, dataPacket.n, 0, ServerRequestErrorType.NoError_EverythingIsGreat);
+            delegateCallback(outIDs, dataPacket.n, PartyType.Friends, ServerRequestErrorType.NoError_EverythingIsGreat);
         }
 
     }

@@ -87,9 +87,13 @@ namespace BrasaVel.ServerQuery
             bool hasSubAccount;
             SocialPair subaccountSocialPair = UserToGetCodeFor.GetThisSocialPair(SocialType.SUBACCOUNT, out hasSubAccount);
 
-            // Without a sub-account nothing is sent and IsWaiting keeps its previous value.
+            // Without a sub-account nothing is sent; the request ends as failed at the next update.
             if (hasSubAccount == false)
+            {
+                response = new BrasaVel.Server.ServerRequestResponse() { error = ServerRequestErrorType.Unassigned_None };
+                IsWaiting = false;
                 return;
+            }
 
             IsWaiting = true;
             //do a request
@@ -106,8 +110,7 @@ namespace BrasaVel.ServerQuery
         }
 
         /// <summary>
-        /// Returns true once a reply has been applied. Before any request has been answered,
-        /// response is null and reading its error throws.
+        /// Returns true once a reply has been applied.
         /// </summary>
         public bool UpdateGetOwnFriendCodeManager(UserData user)
         {

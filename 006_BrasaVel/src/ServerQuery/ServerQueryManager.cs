@@ -820,12 +820,15 @@ namespace BrasaVel.ServerQuery
 		}
 
 
-		static bool DeleteSpecificSubAccountFromServer(SocialType socialtype, string SubAccountUIDToDelete, UserData user)
+		/// <summary>
+		/// Waits in the queue while another request runs or there is no connection; the user's list
+		/// of sub-accounts to delete hands each one here.
+		/// </summary>
+		internal static bool DeleteSpecificSubAccountFromServer(SocialType socialtype, string SubAccountUIDToDelete, UserData user)
 		{
-			if (!IsRunningServerRequest)
+			if (!IsRunningServerRequest && SpringCommManager.Singleton.ConnectedToServer)
 			{
-				// The busy flag is not set here, so another request may start while this deletion
-				// runs.
+				IsRunningServerRequest = true;
 				currentrequest = CurrentServerRequestType.DeletingSubAccount;
 				SubAccountDeleteManager.DoDeleteSubAccount(SubAccountUIDToDelete, socialtype, user);
 				return true;
@@ -970,6 +973,12 @@ namespace BrasaVel.ServerQuery
 							// us to. Saving is unblocked and requested above, so the resolved
 							// account gets saved.
 							user.socialpaircontainer.AddSocialType(SocialType.ASTROPIX, "", AccountConflictStatus.NewSelvanexID, "", true, user.Partylists, false);
+						}
+						// A failed ghost call retries by fetching the account, whose reply ends the request.
+						else if (SecondaryAccountRequests.UpdateSecondaryAccountRequests(user))
+						{
+							IsRunningServerRequest = false;
+							currentrequest = CurrentServerRequestType.None;
 						}
 						break;
 					case CurrentServerRequestType.GettingFriendDisplayNames:

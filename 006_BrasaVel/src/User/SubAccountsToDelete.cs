@@ -56,8 +56,17 @@ namespace BrasaVel.User
             }
         }
 
-
-
+        /// <summary>
+        /// Hands every sub-account on the list to the server queue; each leaves the list once the
+        /// server has deleted it.
+        /// </summary>
+        public void DeleteAllFromServer(UserData user)
+        {
+            for (int i = 0; i < subaccountswaitingtobedeletedfromserver.Count; ++i)
+            {
+                BrasaVel.ServerQuery.ServerQueryManager.DeleteSpecificSubAccountFromServer(subaccountswaitingtobedeletedfromserver[i].GetThisSocialtype(), subaccountswaitingtobedeletedfromserver[i].UID, user);
+            }
+        }
 
         /// <summary>
         /// Replaces the list rather than appending, so loading twice never doubles entries. The

@@ -242,13 +242,9 @@ namespace BrasaVel.ServerQuery.Friend
 
             else if (FriendCodeError != ServerCommunicationErrorType.None)
             {
+                // A failure, or a success whose friend was already waiting, ends the request here.
                 ServerRequestPublicStatue.serversresults.Add(new ServerResultsEntry(CurrentServerRequestType.GettingFriendByFriendCode, FriendCodeError));
-                // A stored failure is reported on every call until the next server reply changes
-                // FriendCodeError, but only a failure makes this return true.
-                if (FriendCodeError != ServerCommunicationErrorType.SUCCESS)
-                {
-                    return true;
-                }
+                return true;
             }
 
             return false;

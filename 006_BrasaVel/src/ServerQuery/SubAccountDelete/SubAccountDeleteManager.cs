@@ -14,12 +14,14 @@ namespace BrasaVel.ServerQuery.SubAccountDelete
         private static string LastUIDRequestToDelete;
 
         /// <summary>
-        /// Records the UID only; typetodelete and user are unused.
+        /// Asks the server to take the sub-account off the user's server account; the reply comes
+        /// back through ServerRespondedToDeleteSubAccountRequest.
         /// </summary>
         public static void DoDeleteSubAccount(string SubAccountUID, SocialType typetodelete, UserData user)
         {
             LastUIDRequestToDelete = SubAccountUID;
-            
+            bool HasPixID;
+            SocialSereverQueries.DoDeleteRequest(ServerRespondedToDeleteSubAccountRequest, DeletionRequests.TypeOfDeletion.SubAccount, SocialTypes.PrependReturn(SocialType.Channel, user.GetPixUID(out HasPixID)), SocialTypes.PrependReturn(typetodelete, SubAccountUID));
         }
 
         /// <summary>
