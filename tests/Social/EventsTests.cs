@@ -14,39 +14,20 @@ namespace Tests.Social
 {
     /// <summary>
     /// Game events, their scores and leaderboards, the server's leaderboard and the cloud save, as
-    /// a game drives them through SocialManagerMain and its UserData against the stand-in server.
+    /// a game drives them through SocialManagerMain and its UserData against the stand-in server
+    /// (players made and ticked as in AccountsTests).
     /// </summary>
-    [Collection(TestServer.Collection)]
+    [Collection("SocialManager")]
     public class EventsTests
     {
-        const SocialType GameSocial = SocialType.PrisonPlanet_UID;
-
         /// <summary>
-        /// Runs the game's update, as each frame does, until inCondition holds.
-        /// </summary>
-        static void UpdateUntil(SocialManagerMain inGame, Func<bool> inCondition)
-        {
-            TestServer.PumpUntil(delegate ()
-            {
-                inGame.UpdateSocialManager();
-                return inCondition();
-            });
-        }
-
-        /// <summary>
-        /// A game whose player, named Ada, has the game's own account, registered on the server.
+        /// A new player, named Ada, with a server account.
         /// </summary>
         static SocialManagerMain RegisteredGame()
         {
-            SocialManagerMain game = new SocialManagerMain(true, GameSocial, false, "save");
-            UserData user = game.GetUser();
-            VallidateSocialUser.VallidateAccountsForSpringUser(user, GameSocial);
-            user.SetNewDisplayName("Ada");
-            // INTERIM until issue 11 lands: register through a Facebook sub-account.
-            user.AddSocialType(SocialType.Facebook, "Ada", "fb-" + Guid.NewGuid().ToString("N"), "fb-token");
-            user.HasSubAccountToRegisterOnServer = true;
-            bool registered = false;
-            UpdateUntil(game, () => user.GetPixUID(out registered) != null && registered);
+            SocialManagerMain game = AccountsTests.NewPlayer();
+            game.GetUser().SetNewDisplayName("Ada", true);
+            AccountsTests.TickUntilIdle(game);
             return game;
         }
 
@@ -64,7 +45,7 @@ namespace Tests.Social
         static void FetchEvents(SocialManagerMain inGame, int inCount)
         {
             inGame.GetEventsFromServer();
-            UpdateUntil(inGame, () => inGame.GetUser().userEvents.GetAllEvents().Count == inCount && !ServerQueryManager.GetIsRunningServerRequest());
+            AccountsTests.TickUntil(inGame, () => inGame.GetUser().userEvents.GetAllEvents().Count == inCount && AccountsTests.QueueIsIdle());
         }
 
         /// <summary>
@@ -113,12 +94,12 @@ namespace Tests.Social
             {
                 Environment.SetEnvironmentVariable("SPRING_COMMS_PORT", link.Port.ToString());
                 TestServer.WaitUntil(() => SpringCommManager.Singleton.ConnectedToServer && link.Server.SessionsFinalized > 0);
-                SocialManagerMain game = new SocialManagerMain(true, GameSocial, false, "save");
+                SocialManagerMain game = new SocialManagerMain(true, AccountsTests.GameSocial, false, "save");
                 UserData user = game.GetUser();
 
                 link.Mode = Tests.Comms.FaultyLink.Fault.Close;
                 game.GetEventsFromServer();
-                UpdateUntil(game, () => !ServerQueryManager.GetIsRunningServerRequest());
+                AccountsTests.TickUntil(game, () => AccountsTests.QueueIsIdle());
                 Assert.Empty(user.userEvents.GetAllEvents());
                 Assert.Equal(-1, user.userEvents.LastEventIndexGet);
 
@@ -140,13 +121,13 @@ namespace Tests.Social
                 user.AddScoreTouserEvents(70, "spring-cup");
                 user.AddScoreTouserEvents(40, "autumn-cup");
                 user.userEvents.SubmitNewScoresToServer(user);
-                UpdateUntil(game, () => !user.userEvents.StillHasScoresToSubmitToServer() && !ServerQueryManager.GetIsRunningServerRequest());
+                AccountsTests.TickUntil(game, () => !user.userEvents.StillHasScoresToSubmitToServer() && AccountsTests.QueueIsIdle());
 
                 bool started;
                 game.GetMyScoreFromServer("spring-cup", out started);
                 Assert.True(started);
                 game.GetMyScoreFromServer("autumn-cup", out started);
-                UpdateUntil(game, () => user.livestats.GetThisLeaderboard("autumn-cup", false) != null);
+                AccountsTests.TickUntil(game, () => user.livestats.GetThisLeaderboard("autumn-cup", false) != null);
 
                 LeaderboardEntry spring = user.livestats.GetMyScoreFromThisLeaderBoard(user, "spring-cup", false);
                 LeaderboardEntry autumn = user.livestats.GetMyScoreFromThisLeaderBoard(user, "autumn-cup", false);
@@ -169,14 +150,14 @@ namespace Tests.Social
                 TestServer.Request<Set_GameEventSubmitEventRequest_Response, Set_GameEventSubmitEventRequest>(new Set_GameEventSubmitEventRequest { EID = "spring-cup", ID = "PIX|p6", SCORE = 10, UNAME = "p6", CID = "PDIF|wolves" });
 
                 game.GetScoresByRank("spring-cup", 3);
-                UpdateUntil(game, () => user.livestats.GetThisLeaderboard("spring-cup", false) != null);
+                AccountsTests.TickUntil(game, () => user.livestats.GetThisLeaderboard("spring-cup", false) != null);
 
                 List<LeaderboardEntry> entries = user.livestats.GetThisLeaderboard("spring-cup", false).returnedscores;
                 Assert.Equal(new[] { 3, 4, 5, 6 }, entries.Select(x => x.Rank));
                 Assert.Equal(new[] { "p3", "p4", "p5", "p6" }, entries.Select(x => x.PIXID));
 
                 game.GetClanScoreByRank("spring-cup", 1, 2);
-                UpdateUntil(game, () => user.livestats.GetThisLeaderboard("spring-cup", true) != null);
+                AccountsTests.TickUntil(game, () => user.livestats.GetThisLeaderboard("spring-cup", true) != null);
                 Assert.Equal("wolves", Assert.Single(user.livestats.GetThisLeaderboard("spring-cup", true).returnedscores).PIXID);
             }
         }
@@ -188,18 +169,17 @@ namespace Tests.Social
             {
                 SocialManagerMain game = RegisteredGame();
                 UserData user = game.GetUser();
-                bool found;
-                string pixID = user.GetPixUID(out found);
+                string pixID = AccountsTests.PixID(game);
                 TestServer.Request<AddOrUpdateLeaderboardResponse, AddOrUpdateLeaderboard>(new AddOrUpdateLeaderboard { i = "bob", n = "Bob", s = 50, c = "" });
 
                 SocialSereverQueries queries = new SocialSereverQueries { user = user };
                 queries.ServerCallAddOrUpdateLeaderboard(pixID, "Ada", 30, "");
-                UpdateUntil(game, () => user.livestats.GetThisLeaderboard(SocialSereverQueries.ServerLeaderboardUID, false) != null);
+                AccountsTests.TickUntil(game, () => user.livestats.GetThisLeaderboard(SocialSereverQueries.ServerLeaderboardUID, false) != null);
                 LeaderboardScores board = user.livestats.GetThisLeaderboard(SocialSereverQueries.ServerLeaderboardUID, false);
                 Assert.Equal(("Ada", 30, 2), (board.returnedscores[0].DisplayName, board.returnedscores[0].Score, board.returnedscores[0].Rank));
 
                 queries.ServerCallGetLeaderboard(pixID, 10, 0, LeaderboardType.World, new List<string>());
-                UpdateUntil(game, () => board.returnedscores.Count == 2);
+                AccountsTests.TickUntil(game, () => board.returnedscores.Count == 2);
                 Assert.Equal(new[] { "bob", pixID }, board.returnedscores.Select(x => x.PIXID));
             }
         }
@@ -210,21 +190,20 @@ namespace Tests.Social
             using (TestServer server = TestServer.Start())
             {
                 SocialManagerMain game = RegisteredGame();
-                bool found;
-                string pixID = game.GetUser().GetPixUID(out found);
+                string pixID = AccountsTests.PixID(game);
 
                 bool started;
                 CloudSaveManager.TryToLoadFromCloudSave(SocialType.SELVANEX, out started, pixID);
                 Assert.True(started);
-                UpdateUntil(game, () => CloudSaveManager.cloudesavestate != CloudSaveState.LoadingFromCloud);
+                AccountsTests.TickUntil(game, () => CloudSaveManager.cloudesavestate != CloudSaveState.LoadingFromCloud);
                 Assert.Equal(CloudSaveState.Error_StringNullOrEmpty, CloudSaveManager.cloudesavestate);
 
                 CloudSaveManager.TryToSaveToCloud(SocialType.SELVANEX, out started, pixID, "level 3;gold 40");
-                UpdateUntil(game, () => CloudSaveManager.cloudesavestate != CloudSaveState.SavingToCloud);
+                AccountsTests.TickUntil(game, () => CloudSaveManager.cloudesavestate != CloudSaveState.SavingToCloud);
                 Assert.Equal(CloudSaveState.Saving_SaveSuccess, CloudSaveManager.cloudesavestate);
 
                 CloudSaveManager.TryToLoadFromCloudSave(SocialType.SELVANEX, out started, pixID);
-                UpdateUntil(game, () => CloudSaveManager.cloudesavestate != CloudSaveState.LoadingFromCloud);
+                AccountsTests.TickUntil(game, () => CloudSaveManager.cloudesavestate != CloudSaveState.LoadingFromCloud);
                 Assert.Equal(CloudSaveState.Loading_Success, CloudSaveManager.cloudesavestate);
                 Assert.Equal("level 3;gold 40", CloudSaveManager.LastLoadedCLoudSave);
             }
