@@ -207,7 +207,9 @@ namespace Tests.Social
 
                 // Deleted, it left the list.
                 TestServer.Request<Sub_LoginResponse, Sub_Login>(oldGameAccount);
-                TickUntilIdle(Load(Save(ann)));
+                SocialManagerMain again = Load(Save(ann));
+                Assert.False(again.GetUser().HasSubAccountToRegisterOnServer);
+                TickUntilIdle(again);
                 Assert.IsType<GetPixIDFromSubAccountResponse>(SubAccountOnServer("old"));
 
                 // The game starts again and loads its save before the client has connected.

@@ -134,7 +134,7 @@ namespace BrasaVel.ServerQuery
                         else
                         {
                             user.ThisUserWantsToSave = true;
-                            user.AddSocialType(SocialType.PIXIDFRIENDCODE,"", response.friendCode);
+                            user.AddSocialType(SocialType.PIXIDFRIENDCODE,"", response.friendCode, "", true);
                         }
 
                         // When a conflict refresh is pending, the refresh ends either way, and
