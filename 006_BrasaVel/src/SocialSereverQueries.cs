@@ -220,11 +220,11 @@ namespace BrasaVel.ServerQuery {
         {
             ServerCall_GetParty(_partyType, pixid, clanid);
         }
-        internal static void GetListOfPartiesFromServer(int numberOfEntries)
+        internal static void GetListOfPartiesFromServer(int numberOfEntries, DEL_ServerRespondedToGetListOfClanForBrowsing callback)
         {
             GetListOfParties getListsArgs = new GetListOfParties();
             getListsArgs.n = numberOfEntries;
-            DoGetListOfPartiesForBrowsing DoPartyListRequest = new DoGetListOfPartiesForBrowsing(getListsArgs, GotListofPartiesFromServer);
+            DoGetListOfPartiesForBrowsing DoPartyListRequest = new DoGetListOfPartiesForBrowsing(getListsArgs, callback);
         }
 
         public static void GotListofPartiesFromServer(ServerRespondedToGetListOfPartyRequest resp)

@@ -369,6 +369,11 @@ namespace BrasaVel
             ServerQueryManager.GetUserParty(this, type);
         }
 
+        public void GetListOfPartiesForBrowsing(int numberOfEntries, DEL_ServerRespondedToGetListOfClanForBrowsing gotList)
+        {
+            SocialSereverQueries.GetListOfPartiesFromServer(numberOfEntries, gotList);
+        }
+
         public void ExitParty(PartyType type, string partyId)
         {
             ServerQueryManager.ExitParty(this, type, partyId);

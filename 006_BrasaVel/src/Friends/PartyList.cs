@@ -205,6 +205,12 @@ namespace BrasaVel.Friends
                     case PartyUserRole.Leader:
                         ClanDescriptor.PixUIDS_OfLeaders.Add(SelvanexUID);
                         break;
+                    case PartyUserRole.Admin:
+                        ClanDescriptor.PixUIDS_OfAdmins.Add(SelvanexUID);
+                        break;
+                    case PartyUserRole.Pending:
+                        ClanDescriptor.PixUIDS_OfPending.Add(SelvanexUID);
+                        break;
 
 
                 }

@@ -557,9 +557,9 @@ namespace BrasaVel.ServerQuery
 		public static bool GetPartyFromServer(PartyType partytype, UserData user, string clanID)
 		{
 
-			// Rejects any non-clan party request that has no party ID. A clan request may pass
-			// with an empty ID.
-			if (partytype != PartyType.CLAN && string.IsNullOrEmpty(clanID)) // are we looking for a player by partytype and where is the partyid?
+			// Rejects any non-clan party request that has no party ID. A request for the game's
+			// own clan type may pass with an empty ID.
+			if (partytype != PartyTypes.SocialTypeToParty(SocialManagerMain.ThisGameSocial) && string.IsNullOrEmpty(clanID)) // are we looking for a player by partytype and where is the partyid?
 			{
 				return false;
 			}
@@ -678,8 +678,7 @@ namespace BrasaVel.ServerQuery
 			}
 			else
 			{
-				// Busy join requests are queued through the find-by-ID queue.
-				bool added = partyrequestmanager.AddFindPartyByIdToQueue(type, partyId);
+				bool added = partyrequestmanager.AddJoinPartyToQueue(type, partyId);
 				if (added)
 				{
 					IsWaitingToRunAnotherQuery = true;

@@ -214,12 +214,21 @@ namespace BrasaVel.ServerQuery.Party
     }
 
     /// <summary>
-    /// The clan lists passed in are not stored, so only Error can be read from this response.
+    /// The clans to browse, as parallel lists (null when Error reports a failure).
     /// </summary>
     public class ServerRespondedToGetListOfPartyRequest : ServerRespondedToPartyRequestBase
     {
+        public List<string> ClanIDs { get; private set; }
+        public List<string> ClanNames { get; private set; }
+        public List<string> ClanOwners { get; private set; }
+        public List<int> ClanMemberCount { get; private set; }
+
         public ServerRespondedToGetListOfPartyRequest(ServerRequestErrorType _Error, List<string> _ClanIDs, List<string> _ClanNames, List<string> _ClanOwners, List<int> _ClanMemberCount) : base(_Error)
         {
+            ClanIDs = _ClanIDs;
+            ClanNames = _ClanNames;
+            ClanOwners = _ClanOwners;
+            ClanMemberCount = _ClanMemberCount;
         }
     }
 

@@ -64,7 +64,7 @@ namespace BrasaVel.User.LStats
                 BrasaVel.Friends.PartyList ThisParty = user.Partylists.GetThisParty(GetThisClan, out found);
                 if (found && ThisParty != null)
                 {
-                    return GetEntryByPixUID(ThisParty.GetClanDescriptor().ClanID);
+                    return GetEntryByPixUID(Spring.Comms.PartyTypes.StripPrepend(ThisParty.GetClanDescriptor().ClanID));
                 }
             }
             return null;        
@@ -294,10 +294,11 @@ namespace BrasaVel.User.LStats
                 else
                 {
                     bool found;
-                    var clan = user.Partylists.GetThisParty(Spring.Comms.PartyType.Guild, out found);
+                    // The game's own clan type; the leaderboard's clan ids come without their party prefix.
+                    var clan = user.Partylists.GetThisParty(Spring.Comms.PartyTypes.SocialTypeToParty(SocialManagerMain.ThisGameSocial), out found);
                     if (found)
                     {
-                        return leaderboard.GetEntryByPixUID(clan.GetClanDescriptor().ClanID);
+                        return leaderboard.GetEntryByPixUID(Spring.Comms.PartyTypes.StripPrepend(clan.GetClanDescriptor().ClanID));
                     }
                 }
             }
@@ -347,12 +348,12 @@ namespace BrasaVel.User.LStats
             if (IsClanLeaderboard)
             {
                 bool found;
-                var clan = user.Partylists.GetThisParty(Spring.Comms.PartyType.Guild, out found);
-                myId = clan.GetClanDescriptor().ClanID;
+                var clan = user.Partylists.GetThisParty(Spring.Comms.PartyTypes.SocialTypeToParty(SocialManagerMain.ThisGameSocial), out found);
                 if (!found)
                 {
                     return false;
                 }
+                myId = Spring.Comms.PartyTypes.StripPrepend(clan.GetClanDescriptor().ClanID);
             }
 
             if (foundId)

@@ -95,7 +95,11 @@ namespace BrasaVel.User.PixBox
                 
                 List<PartyType> removedfromlist = new List<PartyType>();
 
-                removedfromlist.Add(PartyType.Friend);
+                // The heading lists the parties as "FrndRmove#1!3!".
+                foreach (string party in message.PayLoadHeading.Substring(message.PayLoadHeading.IndexOf('#') + 1).Split('!', StringSplitOptions.RemoveEmptyEntries))
+                {
+                    removedfromlist.Add((PartyType)int.Parse(party));
+                }
 
                 for (int i = 0; i < removedfromlist.Count; i++)
                 {                   
@@ -387,10 +391,11 @@ namespace BrasaVel.User.PixBox
                 string[] payload = message.PayLoad.Split('#');
                 PartyType type = PartyType.AllParties - 1;
 
+                // The sender writes the party type's name.
                 for (int j = 0; j < (int)PartyType.AllParties; j++)
                 {
                     PartyType CurrentType = (PartyType)j;
-                    if (j.ToString() == payload[0])
+                    if (CurrentType.ToString() == payload[0])
                     {
                         type = CurrentType;
                         break;
