@@ -20,8 +20,8 @@ namespace BrasaVel.PixBox.Messages
         /// </summary>
         public SocialType SocialType;
         /// <summary>
-        /// The sender's UID is always read from the user's SocialType.None pair, even for clan
-        /// messages.
+        /// The sender's UID is always read from the user's server account (SocialType.PIX) pair,
+        /// even for clan messages.
         /// </summary>
         public string UsersSelvanexUID;
         public string MessageType;
@@ -45,14 +45,14 @@ namespace BrasaVel.PixBox.Messages
             // lookup fails, UsersSelvanexUID has already been written.
             RequestWasConstructed = false;
 
-            SocialPair loggedPlayer = user.socialpaircontainer.GetThisSocialPair(SocialType.None, out isthere);
+            SocialPair loggedPlayer = user.socialpaircontainer.GetThisSocialPair(SocialType.PIX, out isthere);
             if (isthere)
             {
                 this.UsersSelvanexUID = loggedPlayer.UID;
 
-                // The recipient must also have a SocialType.None pair, and it is addressed by that
+                // The recipient must also have a SocialType.PIX pair, and it is addressed by that
                 // pair's UID.
-                SocialPair otherPlayer = connectedplayer.socialdata.GetThisSocialPair(SocialType.None, out isthere);
+                SocialPair otherPlayer = connectedplayer.socialdata.GetThisSocialPair(SocialType.PIX, out isthere);
                 if(isthere )
                 {
                     this.SendToThisUser = otherPlayer.UID;                    
@@ -105,7 +105,7 @@ namespace BrasaVel.PixBox.Messages
             this.SocialType = SocialType.None;
             bool isthere = false;
 
-            SocialPair playerthatfired = user.socialpaircontainer.GetThisSocialPair(SocialType.None, out isthere);
+            SocialPair playerthatfired = user.socialpaircontainer.GetThisSocialPair(SocialType.PIX, out isthere);
             if (isthere)
             {
                 this.UsersSelvanexUID = playerthatfired.UID;
@@ -132,7 +132,7 @@ namespace BrasaVel.PixBox.Messages
             this.SocialType = SocialType.None;
             bool isthere = false;
 
-            SocialPair playerthatfired = user.socialpaircontainer.GetThisSocialPair(SocialType.None, out isthere);
+            SocialPair playerthatfired = user.socialpaircontainer.GetThisSocialPair(SocialType.PIX, out isthere);
             if (isthere)
             {
                 this.UsersSelvanexUID = playerthatfired.UID;
@@ -158,7 +158,7 @@ namespace BrasaVel.PixBox.Messages
             this.SocialType = SocialType.None;
             bool isthere = false;
 
-            SocialPair loggedPlayer = user.socialpaircontainer.GetThisSocialPair(SocialType.None, out isthere);
+            SocialPair loggedPlayer = user.socialpaircontainer.GetThisSocialPair(SocialType.PIX, out isthere);
             if (isthere)
             {
                 this.UsersSelvanexUID = loggedPlayer.UID;
@@ -187,14 +187,14 @@ namespace BrasaVel.PixBox.Messages
 
             RequestWasConstructed = false;
 
-            SocialPair loggedPlayer = user.socialpaircontainer.GetThisSocialPair(SocialType.None, out isthere);
+            SocialPair loggedPlayer = user.socialpaircontainer.GetThisSocialPair(SocialType.PIX, out isthere);
             if (isthere)
             {
                 this.UsersSelvanexUID = loggedPlayer.UID;
 
                 // Same two-lookup rule as the friend request: if either lookup fails,
                 // RequestWasConstructed stays false.
-                SocialPair otherPlayer = connectedplayer.socialdata.GetThisSocialPair(SocialType.None, out isthere);
+                SocialPair otherPlayer = connectedplayer.socialdata.GetThisSocialPair(SocialType.PIX, out isthere);
                 if (isthere)
                 {
                     this.SendToThisUser = otherPlayer.UID;
@@ -226,7 +226,7 @@ namespace BrasaVel.PixBox.Messages
 
             
 
-            SocialPair loggedPlayer = user.socialpaircontainer.GetThisSocialPair(SocialType.None, out isthere);
+            SocialPair loggedPlayer = user.socialpaircontainer.GetThisSocialPair(SocialType.PIX, out isthere);
             if (isthere)
             {
                 // SendToThisUser is left as it was; no recipient is written here.
@@ -261,7 +261,7 @@ namespace BrasaVel.PixBox.Messages
             bool isthere = false;
 
 
-            SocialPair loggedPlayer = user.socialpaircontainer.GetThisSocialPair(SocialType.None, out isthere);
+            SocialPair loggedPlayer = user.socialpaircontainer.GetThisSocialPair(SocialType.PIX, out isthere);
             if (isthere)
             {
                 this.UsersSelvanexUID =  loggedPlayer.UID;
