@@ -58,7 +58,11 @@ namespace Tests.Engine
         }
     }
 
-    [CollectionDefinition("Offscreen drawing")]
+    /// <summary>
+    /// Runs alone, after the parallel collections: its tests also drive parts (TRC_Main, the
+    /// social overlay with the stand-in server) whose statics other collections use.
+    /// </summary>
+    [CollectionDefinition("Offscreen drawing", DisableParallelization = true)]
     public class OffscreenDrawingCollection : ICollectionFixture<OffscreenGame>
     {
     }

@@ -8,8 +8,8 @@ using Spring.UI.Localization;
 namespace Spring.UI.LanguageSelect
 {
 	/// <summary>
-	/// A spinner in the middle of the screen: a ring of dots, one lit, the light going round once
-	/// a second, over the "Waiting" text.
+	/// A spinner in the middle of the sub panel as it stands on screen: a ring of dots, one lit,
+	/// the light going round once a second, over the "Waiting" text.
 	/// </summary>
 	internal class SwitchingLanguage
 	{
@@ -48,7 +48,12 @@ namespace Spring.UI.LanguageSelect
 
 		public void SetPositionsOnRotate()
 		{
-			Centre = Sengine.ReferenceScreenRes * 0.5f;
+			float left = SpringUI_Main.Paddings[(int)Padding.LeftPadding];
+			if (Orientation.IsLandscape)
+			{
+				left += SpringUI_Main.MainPanelWidth;
+			}
+			Centre = new Vector2(left + SpringUI_Main.SubPanelWidth * 0.5f, Sengine.ReferenceScreenRes.Y * 0.5f);
 			Radius = OrientationMath.GetScaleToMatchRotation(40f);
 			Dot.scale = OrientationMath.GetScaleToMatchRotation(12f);
 		}

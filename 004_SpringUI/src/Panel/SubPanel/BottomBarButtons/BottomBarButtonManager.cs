@@ -36,9 +36,13 @@ namespace Spring.UI.Panel.SubPanel.BottomBarButtons
 			return BarHeight;
 		}
 
+		/// <summary>
+		/// Shown, the bar stands its height above the offset DisplayBlockButtonManager is handed:
+		/// here the bottom of the screen, from which it slides up.
+		/// </summary>
 		private Vector2 BarOffset(Vector2 Offset)
 		{
-			return Offset + new Vector2(0f, Sengine.ReferenceScreenRes.Y - SpringUI_Main.Paddings[(int)Padding.BottomPadding] - BarHeight);
+			return Offset + new Vector2(0f, Sengine.ReferenceScreenRes.Y - SpringUI_Main.Paddings[(int)Padding.BottomPadding]);
 		}
 
 		/// <summary>
