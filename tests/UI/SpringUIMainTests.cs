@@ -17,6 +17,7 @@ using SEngine.Player;
 using Spring.Comms;
 using Spring.DataBinding.Data;
 using Spring.UI;
+using BrasaVel.ServerQuery;
 using BrasaVel.ServerQuery.Friend;
 using Tests.Engine;
 using Tests.Server;
@@ -249,6 +250,8 @@ namespace Tests.UI
         {
             server = TestServer.Start();
             string code = NewPlayer("FAC|dan");
+            // An earlier code's answer, still listed, is not this one's.
+            ServerRequestPublicStatue.serversresults.Add(new ServerResultsEntry(CurrentServerRequestType.GettingFriendByFriendCode, ServerCommunicationErrorType.NotFound));
             Open();
             Tap(AddFriendButton);
             AssertHeader(Draw(), "Add Friend");

@@ -6,8 +6,8 @@ namespace Spring.UI.Popup
 {
 	/// <summary>
 	/// Adds the friend of a code: the player's own code only gets a message, any other goes to
-	/// UserData.AddUserFromFriendCode, and the popup shows the server's answer once the social
-	/// manager has it.
+	/// UserData.AddUserFromFriendCode, and the popup shows the server's answer to it once the
+	/// social manager has it.
 	/// </summary>
 	internal class AddFriendWithCodePopup : PopupDialogBase
 	{
@@ -17,6 +17,8 @@ namespace Spring.UI.Popup
 		{
 			if (!socialmanager.GetUser().CheckIsThisMyFriendCode(FriendCode))
 			{
+				// Answers to earlier codes are not this one's.
+				ServerRequestPublicStatue.serversresults.RemoveAll(entry => entry.serverrequesttype == CurrentServerRequestType.GettingFriendByFriendCode);
 				socialmanager.GetUser().AddUserFromFriendCode(FriendCode);
 				WaitingForResult = true;
 			}
