@@ -424,7 +424,7 @@ namespace BrasaVel
             HasTriedToSignInAtLeastOne[(int)socialtype] = true;
         }
 
-        public void AddSocialType(SocialType socialtype, string DisplayName, string UID, string AccessToken = "", bool GotFromServer = false)
+        public void AddSocialType(SocialType socialtype, string DisplayName, string UID, string AccessToken, bool GotFromServer = false)
         {
             
             socialpaircontainer.AddSocialType(socialtype, DisplayName, UID, AccessToken, false, Partylists, GotFromServer);

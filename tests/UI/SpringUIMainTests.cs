@@ -77,7 +77,7 @@ namespace Tests.UI
             SocialManagerMain.NeedsToGetFriendCode = false;
             UserData user = socialmanager.GetUser();
             user.AddSocialType(SocialType.PIX, "Ann", "pix-ann", "token-ann", true);
-            user.AddSocialType(SocialType.FriendCode, "Ann", OwnCode);
+            user.AddSocialType(SocialType.FriendCode, "Ann", OwnCode, "");
             user.AddFriend(new List<SocialPair> { new SocialPair(SocialType.PIX, "pix-bob", "Bob") }, PartyType.Friends, false);
             user.AddFriend(new List<SocialPair> { new SocialPair(SocialType.PIX, "pix-cat", "Catherine") }, PartyType.Friends, false);
         }
