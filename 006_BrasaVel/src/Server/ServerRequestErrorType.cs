@@ -7,7 +7,6 @@ namespace BrasaVel.Server
     public enum ServerRequestErrorType
     {
         NoError_EverythingIsGreat = 0,
-        NoError = NoError_EverythingIsGreat,
         None = NoError_EverythingIsGreat,
         Success = NoError_EverythingIsGreat,
         SUCCESS = NoError_EverythingIsGreat,
