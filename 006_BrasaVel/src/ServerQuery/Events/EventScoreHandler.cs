@@ -91,9 +91,13 @@ namespace BrasaVel.ServerQuery.Events
         internal static void ServerRespondedToSubmitScores(BrasaVel.Server.ServerRequestErrorType _error)
         {
             if (_error != BrasaVel.Server.ServerRequestErrorType.SUCCESS)
+            {
                 error = _error;
+            }
             if (--RepliesToCome == 0)
+            {
                 IsWaiting = false;
+            }
         }
 
         /// <summary>
