@@ -64,8 +64,8 @@ namespace Xamarin.Facebook
 
         public static AccessToken CurrentAccessToken { get; set; }
 
-        public bool IsExpired { get; set; }
-        public string Token { get; set; }
+        public bool IsExpired { get; }
+        public string Token { get; }
 
         public static void RefreshCurrentAccessTokenAsync(IAccessTokenRefreshCallback callback)
         {
