@@ -13,7 +13,6 @@ namespace GalvoVio.Buttons
 		NorthEast,
 		SouthEast,
 		SouthWest,
-		NorthWest,
-		LEFT = Left
+		NorthWest
 	}
 }
