@@ -1,4 +1,3 @@
-using System;
 using System.IO;
 using FontStashSharp;
 using Microsoft.Xna.Framework;
@@ -8,14 +7,13 @@ namespace GalvoVio
 {
     /// <summary>
     /// The game's font. Text at scale 1 is 8 pixels high on the reference screen, so the usual
-    /// scales of 2.5 to 5 give 20 to 40 pixel text. Glyphs come from a TrueType file, rendered at
-    /// each size as it is first used: the file given, else the one named by the SPRING_FONT
-    /// environment variable, else Debian's DejaVu Sans Bold (package fonts-dejavu-core).
+    /// scales of 2.5 to 5 give 20 to 40 pixel text. Glyphs come from Debian's DejaVu Sans Bold
+    /// (package fonts-dejavu-core), rendered at each size as it is first used.
     /// </summary>
     public class SpringFont
     {
-        public const string DefaultFontFile = "/usr/share/fonts/truetype/dejavu/DejaVuSans-Bold.ttf";
-        public const float PixelsAtScaleOne = 8f;
+        private const string FontFile = "/usr/share/fonts/truetype/dejavu/DejaVuSans-Bold.ttf";
+        private const float PixelsAtScaleOne = 8f;
         /// <summary>
         /// MeasureString measures at this size and scales down, so that widths grow exactly with
         /// the scale.
@@ -24,9 +22,9 @@ namespace GalvoVio
 
         private FontSystem fontsystem = new FontSystem();
 
-        public SpringFont(string FontFile = null)
+        public SpringFont()
         {
-            fontsystem.AddFont(File.ReadAllBytes(FontFile ?? Environment.GetEnvironmentVariable("SPRING_FONT") ?? DefaultFontFile));
+            fontsystem.AddFont(File.ReadAllBytes(FontFile));
         }
 
         internal SpriteFontBase GetFont(float scale)
