@@ -21,14 +21,14 @@ namespace Tests.Engine
         /// <summary>
         /// The box around the pixels brighter than half, or null when none are.
         /// </summary>
-        private static Rectangle? LitBounds(Color[] pixels, int width = 1024)
+        private static Rectangle? LitBounds(Color[] pixels)
         {
             int left = int.MaxValue, top = int.MaxValue, right = -1, bottom = -1;
             for (int i = 0; i < pixels.Length; i++)
             {
                 if (pixels[i].R > 128)
                 {
-                    int x = i % width, y = i / width;
+                    int x = i % 1024, y = i / 1024;
                     left = Math.Min(left, x); right = Math.Max(right, x);
                     top = Math.Min(top, y); bottom = Math.Max(bottom, y);
                 }

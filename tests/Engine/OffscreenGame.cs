@@ -35,9 +35,9 @@ namespace Tests.Engine
         /// <summary>
         /// Draws into a render target of the reference screen's size and reads its pixels back.
         /// </summary>
-        public Color[] Render(Action<SpriteBatch> draw, int width = 1024, int height = 768)
+        public Color[] Render(Action<SpriteBatch> draw)
         {
-            using (var target = new RenderTarget2D(GraphicsDevice, width, height))
+            using (var target = new RenderTarget2D(GraphicsDevice, 1024, 768))
             using (var spritebatch = new SpriteBatch(GraphicsDevice))
             {
                 GraphicsDevice.SetRenderTarget(target);
@@ -46,7 +46,7 @@ namespace Tests.Engine
                 draw(spritebatch);
                 spritebatch.End();
                 GraphicsDevice.SetRenderTarget(null);
-                Color[] pixels = new Color[width * height];
+                Color[] pixels = new Color[1024 * 768];
                 target.GetData(pixels);
                 return pixels;
             }
