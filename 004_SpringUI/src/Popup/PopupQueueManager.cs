@@ -15,14 +15,12 @@ namespace Spring.UI.Popup
 		public static PopupQueueManager Singleton = new PopupQueueManager();
 
 		private List<PopupDialogBase> Queue = new List<PopupDialogBase>();
-		private GameObject Backdrop;
+		private ScreenFade Backdrop;
 
 		private PopupQueueManager()
 		{
-			Backdrop = new GameObject();
-			Backdrop.DrawRect = AssetContainer.WhitePixelRect;
-			Backdrop.SetAllColours(0f, 0f, 0f);
-			Backdrop.SetAlpha(0.6f);
+			Backdrop = new ScreenFade(AssetContainer.WhitePixelRect, false);
+			Backdrop.SetAlpha(false, 0f, 0.6f, 0.6f);
 		}
 
 		public void AddPopupToQueue(PopupDialogBase popup)
@@ -62,8 +60,7 @@ namespace Spring.UI.Popup
 			{
 				return;
 			}
-			Backdrop.DrawRect = AssetContainer.WhitePixelRect;
-			Backdrop.Draw(spritebatch, AssetContainer.SocialSprite, Vector2.Zero, Sengine.ReferenceScreenRes);
+			Backdrop.DrawFade(spritebatch, AssetContainer.SocialSprite);
 			Queue[0].DrawPopupDialogBase(springfont, spritebatch);
 		}
 
