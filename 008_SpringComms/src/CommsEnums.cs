@@ -161,7 +161,6 @@ namespace Spring.Comms
 
         Clan = 5,
         CLAN = Clan,
-        Guild = Clan,
         Clans = 6,
 
         // The count; also the "every party" default of LiveStats and its twin.
