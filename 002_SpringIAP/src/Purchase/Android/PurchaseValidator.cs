@@ -62,7 +62,7 @@ namespace SpringIAP.Purchase.Android
         public void DoRequest(string inPackageName, string inPurchaseToken, string inSKU, string inReceiptID)
         {
             requestCall = new IAP_GoogleCheck();
-            requestCall.PName = inPackageName; requestCall.PToken = inPurchaseToken;
+            requestCall.PToken = inPurchaseToken;
             requestCall.PID = inSKU; requestCall.PName = inPackageName; requestCall.UID = inReceiptID;
             if (!SpringCommManager.Singleton.DoGoogleIAPValidation(requestCall, CallToDelegate))
             {
