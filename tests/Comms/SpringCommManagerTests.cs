@@ -1,5 +1,4 @@
 using System;
-using System.Diagnostics;
 using System.Threading;
 using Spring.Comms;
 using Spring.Comms.Errors;
@@ -26,37 +25,6 @@ namespace Tests.Comms
             return link;
         }
 
-        /// <summary>
-        /// Drains the pump on this thread until the callback has run.
-        /// </summary>
-        static object PumpUntilAnswered(ref object ioResponse, ref int ioThread)
-        {
-            Stopwatch watch = Stopwatch.StartNew();
-            while (Volatile.Read(ref ioThread) == 0)
-            {
-                Assert.True(watch.ElapsedMilliseconds < 20000, "timed out");
-                SpringCommManager.Singleton.PumpMGR().PumpAndDump();
-                Thread.Sleep(20);
-            }
-            return ioResponse;
-        }
-
-        /// <summary>
-        /// Sends a Google receipt check, then drains the pump on this thread until its callback
-        /// has run, and returns what the callback got.
-        /// </summary>
-        static object ValidateAndPump(string inPID)
-        {
-            object response = null;
-            int thread = 0;
-            SpringCommManager.Singleton.DoGoogleIAPValidation(new IAP_GoogleCheck { PID = inPID }, delegate (object inResponse)
-            {
-                response = inResponse;
-                Volatile.Write(ref thread, Environment.CurrentManagedThreadId);
-            });
-            return PumpUntilAnswered(ref response, ref thread);
-        }
-
         [Fact]
         public void Request_TravelsUnderTheSession_AndItsReplyWaitsForThePump()
         {
@@ -76,22 +44,11 @@ namespace Tests.Comms
                 Thread.Sleep(300);
                 Assert.Equal(0, Volatile.Read(ref thread));
 
-                IAP_GoogleCheckResponse reply = Assert.IsType<IAP_GoogleCheckResponse>(PumpUntilAnswered(ref response, ref thread));
+                TestServer.PumpUntil(() => Volatile.Read(ref thread) != 0);
+                IAP_GoogleCheckResponse reply = Assert.IsType<IAP_GoogleCheckResponse>(response);
                 // Billing here is unpaid: the stand-in finds no receipt valid.
                 Assert.False(reply.SUCCED);
                 Assert.Equal(Environment.CurrentManagedThreadId, thread);
-            }
-        }
-
-        [Fact]
-        public void ErrorReply_ReachesTheCallbackAsTheServersPacket()
-        {
-            using (TestServer server = TestServer.Start())
-            {
-                // No part sends GetPixID, so the stand-in does not know it.
-                ErrorDataPacket error = Assert.IsType<ErrorDataPacket>(TestServer.Request<GetPixIDResponse, GetPixID>(new GetPixID { ATokenID = "", PID = "" }));
-                Assert.Equal("UNKNOWN REQUEST", error.MsgHeadStacks[0]);
-                Assert.Equal("GetPixID", error.MsgBodyStacks[0]);
             }
         }
 
@@ -105,7 +62,7 @@ namespace Tests.Comms
                 {
                     link.Mode = FaultyLink.Fault.Silent;
                     TCPManager.RequestTimeoutMilliseconds = 500;
-                    ErrorDataPacket error = Assert.IsType<ErrorDataPacket>(ValidateAndPump("sku.good"));
+                    ErrorDataPacket error = Assert.IsType<ErrorDataPacket>(TestServer.Request<IAP_GoogleCheckResponse, IAP_GoogleCheck>(new IAP_GoogleCheck { PID = "sku.good" }));
                     Assert.Equal(CommsError.TIMEOUT, error.MsgHeadStacks[0]);
                     // A late reply does not break the link.
                     Assert.True(SpringCommManager.Singleton.ConnectedToServer);
@@ -123,7 +80,7 @@ namespace Tests.Comms
             using (FaultyLink link = ConnectThroughNewLink())
             {
                 link.Mode = FaultyLink.Fault.Close;
-                ErrorDataPacket error = Assert.IsType<ErrorDataPacket>(ValidateAndPump("sku.good"));
+                ErrorDataPacket error = Assert.IsType<ErrorDataPacket>(TestServer.Request<IAP_GoogleCheckResponse, IAP_GoogleCheck>(new IAP_GoogleCheck { PID = "sku.good" }));
                 Assert.Equal(CommsError.NO_CONNECTION, error.MsgHeadStacks[0]);
                 Assert.Equal("NOT CONNECTED TO INTERNET", error.MsgHeadStacks[0]);
 

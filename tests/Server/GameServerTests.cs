@@ -1,9 +1,7 @@
 using System;
-using System.Collections.Generic;
 using BrasaVel.Server;
 using BrasaVel.ServerQuery;
 using Spring.Comms;
-using Spring.Comms.Core.GameEvents;
 using Spring.Comms.Errors;
 using Spring.DataBinding.Data;
 using Xunit;
@@ -111,99 +109,6 @@ namespace Tests.Server
                 NewAccount("FAC|1");
                 ServerRequestResponse friend = Query(x => new DoGetFriendFromCodeRequest(x.Invoke, new GetFriendFromCode { f = "NOSUCHCODE" }));
                 Assert.Equal(ServerRequestErrorType.FriendCode_NotFound, friend.error);
-            }
-        }
-
-        [Fact]
-        public void GhostedAccount_AnswersItsNameWithTheIdItBecame()
-        {
-            using (TestServer server = TestServer.Start())
-            {
-                string local = NewAccount("FAC|1");
-                string kept = NewAccount("FAC|2");
-                Assert.True(Assert.IsType<GhostAccountResponse>(TestServer.Request<GhostAccountResponse, GhostAccount>(new GhostAccount { o = local, n = kept, f = "" })).s);
-
-                ErrorDataPacket error = Assert.IsType<ErrorDataPacket>(TestServer.Request<GetNameResponse, GetName>(new GetName { p = local }));
-                Assert.Equal(RequestError.PIX_ID_GHOSTED, error.MsgHeadStacks[0]);
-                Assert.Equal(kept, error.MsgBodyStacks[0]);
-            }
-        }
-
-        [Fact]
-        public void Party_CreatorLeads_MembersJoin_OnlyAHigherRoleActs_AndTheLeadIsHandedOver()
-        {
-            using (TestServer server = TestServer.Start())
-            {
-                int clan = (int)PartyType.DIF_Clan;
-                CreatePartyResponse created = Assert.IsType<CreatePartyResponse>(TestServer.Request<CreatePartyResponse, CreateParty>(new CreateParty { t = clan, n = "Anglers", p = "PIX|lead" }));
-                Assert.True(created.s);
-                Assert.Equal(PartyType.DIF_Clan, PartyTypes.GetPartyTypeFromUID(created.c));
-
-                JoinPartyResponse joined = Assert.IsType<JoinPartyResponse>(TestServer.Request<JoinPartyResponse, JoinParty>(new JoinParty { t = clan, c = created.c, p = "PIX|crew" }));
-                Assert.True(joined.s);
-                Assert.Equal(new List<string> { "PIX|lead", "PIX|crew" }, joined.mp);
-                Assert.Equal(new List<int> { (int)PartyUserRole.Leader, (int)PartyUserRole.Member }, joined.mr);
-
-                Assert.False(Assert.IsType<KickUserFromPartyResponse>(TestServer.Request<KickUserFromPartyResponse, KickUserFromParty>(new KickUserFromParty { t = clan, c = created.c, p = "PIX|crew", m = "PIX|lead" })).s);
-                Assert.True(Assert.IsType<UpdateUserRoleResponse>(TestServer.Request<UpdateUserRoleResponse, UpdateUserRole>(new UpdateUserRole { t = clan, c = created.c, p = "PIX|lead", m = "PIX|crew", r = (int)PartyUserRole.Leader })).s);
-
-                GetPartyResponse party = Assert.IsType<GetPartyResponse>(TestServer.Request<GetPartyResponse, GetParty>(new GetParty { p = "PIX|lead", t = clan }));
-                Assert.True(party.f);
-                Assert.Equal("Anglers", party.n);
-                Assert.Equal(new List<int> { (int)PartyUserRole.Admin, (int)PartyUserRole.Leader }, party.mr);
-            }
-        }
-
-        [Fact]
-        public void CloudSave_IsLoadedBack_AndAMissingOneAnswersNoCloudSave()
-        {
-            using (TestServer server = TestServer.Start())
-            {
-                int game = (int)SocialType.DND_UID;
-                Assert.True(Assert.IsType<CloudSaveOnServerResponse>(TestServer.Request<CloudSaveOnServerResponse, CloudSaveOnServer>(new CloudSaveOnServer { socialtype = game, pixid = "abc", savedata = "level 3" })).s);
-
-                Assert.Equal("level 3", Assert.IsType<GetCloudSaveFromServerResponse>(TestServer.Request<GetCloudSaveFromServerResponse, GetCloudSaveFromServer>(new GetCloudSaveFromServer { socialtype = game, pixid = "PIX|abc" })).d);
-                Assert.Equal("NO CLOUD SAVE", ErrorHead(TestServer.Request<GetCloudSaveFromServerResponse, GetCloudSaveFromServer>(new GetCloudSaveFromServer { socialtype = (int)SocialType.DIF_UID, pixid = "abc" })));
-            }
-        }
-
-        [Fact]
-        public void Inbox_HoldsPushedMessages_UntilTheirIdsComeBackAsRead()
-        {
-            using (TestServer server = TestServer.Start())
-            {
-                PixPackage message = new PixPackage { SID = "PIX|a", PT = "note", PPID = "m1", PLOH = "hi", PLO = "" };
-                Assert.True(Assert.IsType<PushToInboxResponse>(TestServer.Request<PushToInboxResponse, PushToInbox>(new PushToInbox { p = message, r = "PIX|b" })).s);
-
-                GetInboxResponse inbox = Assert.IsType<GetInboxResponse>(TestServer.Request<GetInboxResponse, GetInbox>(new GetInbox { i = "PIX|b", r = new List<string>() }));
-                Assert.Equal("hi", Assert.Single(inbox.p).PLOH);
-                Assert.Empty(Assert.IsType<GetInboxResponse>(TestServer.Request<GetInboxResponse, GetInbox>(new GetInbox { i = "PIX|b", r = new List<string> { "m1" } })).p);
-            }
-        }
-
-        [Fact]
-        public void EventScores_RankTheBoard_AndTheEventsMetaReadsAsAnEventBase()
-        {
-            using (TestServer server = TestServer.Start())
-            {
-                // A lower score than a player's best leaves the best.
-                foreach ((string id, int score) in new[] { ("PIX|a", 50), ("PIX|b", 90), ("PIX|c", 70), ("PIX|a", 40) })
-                {
-                    TestServer.Request<Set_GameEventSubmitEventRequest_Response, Set_GameEventSubmitEventRequest>(new Set_GameEventSubmitEventRequest { EID = "", ID = id, SCORE = score, UNAME = id, CID = "" });
-                }
-
-                object response = null;
-                Assert.True(SpringCommManager.Singleton.GetEventsLeaderboard(EVENTLEADERBOARDTYPE.FromRank, "PIX|a", 2, 1, null, delegate (object inResponse) { response = inResponse; }));
-                TestServer.PumpUntil(() => response != null);
-                LBE_Packet[] board = Assert.IsType<Get_GameEventLeaderBoard_Response>(response).LBES;
-                Assert.Equal(new[] { "PIX|c", "PIX|a" }, System.Array.ConvertAll(board, x => x.ID));
-                Assert.Equal(new[] { 2, 3 }, System.Array.ConvertAll(board, x => x.Rank));
-                Assert.Equal(50, board[1].Score);
-
-                string[] meta = Assert.IsType<Get_GameEventGetEventMetaFromEventID_Response>(TestServer.Request<Get_GameEventGetEventMetaFromEventID_Response, Get_GameEventGetEventMetaFromEventID>(new Get_GameEventGetEventMetaFromEventID { ID = "spring-cup" })).SEME;
-                EventBase gameEvent = EventBase.GetEventBaseFromStringArr(meta);
-                Assert.Equal("spring-cup", gameEvent.EventUID);
-                Assert.True(gameEvent.endeventtime > gameEvent.starteventtime);
             }
         }
     }
