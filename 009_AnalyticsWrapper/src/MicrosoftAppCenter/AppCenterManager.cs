@@ -71,11 +71,11 @@ namespace AnalyticsWrapper.MicrosoftAppCenter
 		}
 
 		/// <summary>
-		/// Forwards to App Center's TrackEvent. Dropped before Initialize has started analytics.
+		/// Forwards to App Center's TrackEvent, so Initialize must have run.
 		/// </summary>
 		public void TrackAnalyticsEvent(string eventName, Dictionary<string, string> properties)
 		{
-			analyticsManager?.TrackEvent(eventName, properties);
+			analyticsManager.TrackEvent(eventName, properties);
 		}
 
 		private class AnalyticsManager
