@@ -751,9 +751,9 @@ namespace GameServer
 
         /// <summary>
         /// Ranked by score, best first, from 1 (clans if ISCLAN). The entries of IDSTOGET when it
-        /// lists any; else, around ID (EVENTLEADERBOARDTYPE.AroundPlayer), NOENT places above it
-        /// (006 sends its count less one, so asking for none above comes as -1) and START below;
-        /// else NOENT entries from place START.
+        /// lists any; else, around ID (EVENTLEADERBOARDTYPE.AroundPlayer), NOENT + 1 places above it
+        /// and START below; else NOENT + 1 entries from place START. NOENT is the last place's
+        /// offset: 006 sends the places asked for less one, so asking for none comes as -1.
         /// </summary>
         Get_GameEventLeaderBoard_Response GetEventLeaderBoard(Get_GameEventLeaderBoard inRequest)
         {
@@ -773,12 +773,12 @@ namespace GameServer
             else if (inRequest.LTYPE == (int)EVENTLEADERBOARDTYPE.AroundPlayer)
             {
                 int index = ranked.FindIndex(x => x.ID == inRequest.ID);
-                int first = Math.Max(0, index - Math.Max(inRequest.NOENT, 0));
+                int first = Math.Max(0, index - Math.Max(inRequest.NOENT + 1, 0));
                 entries = index < 0 ? Enumerable.Empty<LBE_Packet>() : ranked.Skip(first).Take(index + 1 + inRequest.START - first);
             }
             else
             {
-                entries = ranked.Skip(inRequest.START).Take(inRequest.NOENT);
+                entries = ranked.Skip(inRequest.START).Take(inRequest.NOENT + 1);
             }
             Get_GameEventLeaderBoard_Response response = new Get_GameEventLeaderBoard_Response();
             response.LBES = entries.ToArray();

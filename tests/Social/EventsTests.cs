@@ -110,13 +110,14 @@ namespace Tests.Social
         }
 
         [Fact]
-        public void TwoScoresOfThePlayer_AreBothSubmitted_AndComeBackWithTheNameAndRanks()
+        public void TwoScoresOfThePlayer_AreBothSubmitted_AndComeBackWithTheNameAndRanks_AloneOrWithAsManyAboveAsBelow()
         {
             using (TestServer server = TestServer.Start())
             {
                 SocialManagerMain game = GameWithTwoEvents();
                 UserData user = game.GetUser();
                 SubmitScore("spring-cup", "PIX|bob", 90);
+                SubmitScore("spring-cup", "PIX|cy", 50);
 
                 user.AddScoreTouserEvents(70, "spring-cup");
                 user.AddScoreTouserEvents(40, "autumn-cup");
@@ -133,6 +134,12 @@ namespace Tests.Social
                 LeaderboardEntry autumn = user.livestats.GetMyScoreFromThisLeaderBoard(user, "autumn-cup", false);
                 Assert.Equal(("Ada", 70, 2), (spring.DisplayName, spring.Score, spring.Rank));
                 Assert.Equal(("Ada", 40, 1), (autumn.DisplayName, autumn.Score, autumn.Rank));
+                LeaderboardScores board = user.livestats.GetThisLeaderboard("spring-cup", false);
+                Assert.Single(board.returnedscores);
+
+                game.GetMyScoreFromServer("spring-cup", out started, 1);
+                AccountsTests.TickUntil(game, () => board.returnedscores.Count == 3 && AccountsTests.QueueIsIdle());
+                Assert.Equal(new[] { 1, 2, 3 }, board.returnedscores.Select(x => x.Rank));
             }
         }
 
@@ -143,18 +150,18 @@ namespace Tests.Social
             {
                 SocialManagerMain game = RegisteredGame();
                 UserData user = game.GetUser();
-                for (int i = 1; i <= 5; i++)
-                {
-                    SubmitScore("spring-cup", "PIX|p" + i, 100 - i);
-                }
-                TestServer.Request<Set_GameEventSubmitEventRequest_Response, Set_GameEventSubmitEventRequest>(new Set_GameEventSubmitEventRequest { EID = "spring-cup", ID = "PIX|p6", SCORE = 10, UNAME = "p6", CID = "PDIF|wolves" });
+                SubmitScore("spring-cup", "PIX|p1", 99);
+                SubmitScore("spring-cup", "PIX|p2", 98);
+                TestServer.Request<Set_GameEventSubmitEventRequest_Response, Set_GameEventSubmitEventRequest>(new Set_GameEventSubmitEventRequest { EID = "spring-cup", ID = "PIX|p3", SCORE = 10, UNAME = "p3", CID = "PDIF|wolves" });
+
+                game.GetScoresByRank("spring-cup", 1, 2);
+                AccountsTests.TickUntil(game, () => user.livestats.GetThisLeaderboard("spring-cup", false) != null);
+                List<LeaderboardEntry> entries = user.livestats.GetThisLeaderboard("spring-cup", false).returnedscores;
+                Assert.Equal(new[] { 1, 2 }, entries.Select(x => x.Rank));
 
                 game.GetScoresByRank("spring-cup", 3);
-                AccountsTests.TickUntil(game, () => user.livestats.GetThisLeaderboard("spring-cup", false) != null);
-
-                List<LeaderboardEntry> entries = user.livestats.GetThisLeaderboard("spring-cup", false).returnedscores;
-                Assert.Equal(new[] { 3, 4, 5, 6 }, entries.Select(x => x.Rank));
-                Assert.Equal(new[] { "p3", "p4", "p5", "p6" }, entries.Select(x => x.PIXID));
+                AccountsTests.TickUntil(game, () => entries.Count == 3 && AccountsTests.QueueIsIdle());
+                Assert.Equal(new[] { "p1", "p2", "p3" }, entries.Select(x => x.PIXID));
 
                 game.GetClanScoreByRank("spring-cup", 1, 2);
                 AccountsTests.TickUntil(game, () => user.livestats.GetThisLeaderboard("spring-cup", true) != null);
