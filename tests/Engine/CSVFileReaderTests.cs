@@ -13,12 +13,13 @@ namespace Tests.Engine
         {
             string folder = Path.Combine(AppContext.BaseDirectory, "Content", "CSV");
             Directory.CreateDirectory(folder);
-            File.WriteAllText(Path.Combine(folder, "engine_items.csv"), "Id,Name,Price\n1,Sword,\"1,500\"\n2,\"Say \"\"hi\"\" now\",\n");
+            string made = CSVFileReader.ConvertStringToCSVFormat("Hi \"you\", there");
+            File.WriteAllText(Path.Combine(folder, "engine_items.csv"), "Id,Name,Price\n1,Sword,\"1,500\"\n2,\"Say \"\"hi\"\" now\",\n\"The \"\"Orc King\"\"\",\"\"," + made + ",4\n");
 
             var csv = new CSVFileReader();
             Assert.True(csv.Read("engine_items.csv"));
 
-            Assert.Equal(3, csv.GetRowCount());
+            Assert.Equal(4, csv.GetRowCount());
             Assert.Equal(3, csv.GetColumnCount());
             Assert.Equal(1, csv.GetColumnIndexFromName("Name"));
             Assert.Equal("1,500", csv.GetCell(1, 2));
@@ -26,7 +27,9 @@ namespace Tests.Engine
             Assert.Equal("", csv.GetCell(2, 2));
             Assert.Equal("Cell Empty", csv.GetCell(5, 0));
             Assert.True(csv.GetColumn(1, 1, out List<string> names));
-            Assert.Equal(new[] { "Sword", "Say \"hi\" now" }, names);
+            Assert.Equal(new[] { "Sword", "Say \"hi\" now", "" }, names);
+            Assert.True(csv.GetRow(3, out List<string> quoted));
+            Assert.Equal(new[] { "The \"Orc King\"", "", "Hi \"you\", there", "4" }, quoted);
 
             // The encrypted path has no decoder in this build, so it answers false.
             Assert.False(new EncryptedCSVFileReader().Read("engine_items.csv", true));

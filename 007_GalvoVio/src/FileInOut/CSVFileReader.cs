@@ -374,8 +374,8 @@ namespace GalvoVio.FileInOut
         }
 
         /// <summary>
-        /// A cell ends here if it is empty, unquoted, or ends in a quote that is not preceded by
-        /// another quote. A segment like "b is still open, so the next comma is tried.
+        /// A cell ends here if it is empty, unquoted, or the run of quotes at its end, after the
+        /// opening one, is odd. A segment like "b or "a "" is still open, so the next comma is tried.
         /// </summary>
         private bool IsBreakEndOfColumn(string input, int startIndex, int stopIndex)
         {
@@ -390,23 +390,14 @@ namespace GalvoVio.FileInOut
                 return true;
             }
 
-            //if last character is double quote, we're done
-            if (input.Count() > 2)
+            //if the run of double quotes at the end, after the opening one, is odd, we're done
+            int quotes = 0;
+            while (stopIndex - 1 - quotes > startIndex && input.ElementAt(stopIndex - 1 - quotes) == '"')
             {
-                // Keeps stopIndex - 2 in range.
-                if (stopIndex > 2)
-                {
-                    if (input.ElementAt(stopIndex - 1) == '"')
-                    {
-                        if (input.ElementAt(stopIndex - 2) != '"') //only if there isn't two of them in a row
-                        {
-                            return true;
-                        }
-                    }
-                }
+                quotes++;
             }
 
-            return false;
+            return quotes % 2 == 1;
         }
 
         /// <summary>
