@@ -39,6 +39,8 @@ namespace GameServer
             public string Name = "";
             public string FriendCode;
             public string GhostedTo;
+            // The ids of the players a friend request relayed through the inbox made friends.
+            public HashSet<string> Friends = new HashSet<string>();
             // Sub-account id → its access token.
             public Dictionary<string, string> SubAccounts = new Dictionary<string, string>();
         }
@@ -303,15 +305,14 @@ namespace GameServer
         }
 
         /// <summary>
-        /// A player's friends are the other members of their friends-list party.
+        /// A player's friends are those the messages relayed through the inbox made friends.
         /// </summary>
         GetFriendsResponse GetFriends(GetFriends inRequest)
         {
-            string pixID = Pix(inRequest.p);
-            Party party = PartyOf(pixID, (int)PartyType.FriendsList);
+            Account account = FindAccount(inRequest.p, false);
             GetFriendsResponse response = new GetFriendsResponse();
-            response.i = party != null ? party.Members.Where(x => x != pixID).ToList() : new List<string>();
-            response.n = response.i.Select(x => Accounts.ContainsKey(x) ? Accounts[x].Name : "").ToList();
+            response.i = account != null ? account.Friends.ToList() : new List<string>();
+            response.n = response.i.Select(x => Accounts[x].Name).ToList();
             return response;
         }
 
@@ -603,9 +604,25 @@ namespace GameServer
             return inbox;
         }
 
+        /// <summary>
+        /// A friend request (PT "Friend") from the sender SID to the receiver r makes them friends;
+        /// a removal ("FrndRemove") ends it.
+        /// </summary>
         PushToInboxResponse PushToInbox(PushToInbox inRequest)
         {
             Inbox(inRequest.r).Add(inRequest.p);
+            Account sender = FindAccount(inRequest.p.SID, false);
+            Account receiver = FindAccount(inRequest.r, false);
+            if (sender != null && receiver != null && inRequest.p.PT == "Friend")
+            {
+                sender.Friends.Add(receiver.PixID);
+                receiver.Friends.Add(sender.PixID);
+            }
+            else if (sender != null && receiver != null && inRequest.p.PT == "FrndRemove")
+            {
+                sender.Friends.Remove(receiver.PixID);
+                receiver.Friends.Remove(sender.PixID);
+            }
             PushToInboxResponse response = new PushToInboxResponse();
             response.s = true;
             return response;

@@ -74,6 +74,15 @@ namespace Tests.Social
             bob = receiver;
         }
 
+        /// <summary>
+        /// Replaces the player's friends list with the server's.
+        /// </summary>
+        static void FetchFriends(SocialManagerMain game)
+        {
+            game.GetUser().GetFriendsListFromServer();
+            AccountsTests.TickUntil(game, AccountsTests.QueueIsIdle);
+        }
+
         [Fact]
         public void FriendRequestReachesTheOtherPlayerOnTheirNextPollAndPutsTheSenderOnTheirFriendsList()
         {
@@ -110,6 +119,28 @@ namespace Tests.Social
                 bob.GetUser().RemoveFriendByUID(AccountsTests.PixID(ann), PartyType.Friends, out removed, true);
                 Send(bob);
                 AccountsTests.TickUntil(ann, () => Friend(ann, bob) == null && AccountsTests.QueueIsIdle());
+            }
+        }
+
+        [Fact]
+        public void ServersFriendsListsHoldTheFriendshipThatTheRequestMadeUntilTheRemovalEndsIt()
+        {
+            using (TestServer server = TestServer.Start())
+            {
+                SocialManagerMain ann, bob;
+                Friends(out ann, out bob);
+                FetchFriends(ann);
+                FetchFriends(bob);
+                Assert.Equal("Bob", Friend(ann, bob).socialdata.PrimaryDisplayName);
+                Assert.Equal("Ann", Friend(bob, ann).socialdata.PrimaryDisplayName);
+
+                bool removed;
+                ann.GetUser().RemoveFriendByUID(AccountsTests.PixID(bob), PartyType.Friends, out removed, true);
+                Send(ann);
+                FetchFriends(ann);
+                FetchFriends(bob);
+                Assert.Null(Friend(ann, bob));
+                Assert.Null(Friend(bob, ann));
             }
         }
 
