@@ -284,6 +284,26 @@ namespace Tests.UI
         }
 
         [Fact]
+        public void TappedKeyLightsThenShowsItsLabelAgain()
+        {
+            server = TestServer.Start();
+            // Prison Planet's colours: a pale yellow label on dark blue, lit in the same pale yellow.
+            SpringUI_Main.SetUpSpringUI(font, offscreen.WhitePixel, new List<SocialType>(), new List<SpringUI_Category> { SpringUI_Category.ADD_FRIENDS }, new List<SocialType>(), SocialType.PrisonPlanet_UID, false, false);
+            SpringUI_Main.Instance.InitPanels(socialmanager);
+            Color yellow = new Color(255, 252, 132), key = new Color(10, 38, 70);
+            Vector2 five = KeyAt('5');
+            Rectangle inside = new Rectangle((int)five.X - 20, (int)five.Y - 20, 40, 40);
+
+            Mouse(five, ButtonState.Pressed);
+            Mouse(five, ButtonState.Released);
+            AssertShows(Draw(), inside, Color.Black, sb => sb.Draw(offscreen.WhitePixel, inside, yellow));
+
+            Mouse(five, ButtonState.Released);
+            Mouse(five, ButtonState.Released);
+            AssertShows(Draw(), inside, key, sb => TextFunctions.DrawJustifiedText("5", 3f, five, yellow, 1f, font, sb));
+        }
+
+        [Fact]
         public void OpensOnTheForcedPageOnce()
         {
             server = TestServer.Start();

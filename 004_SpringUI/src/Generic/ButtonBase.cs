@@ -87,7 +87,10 @@ namespace Spring.UI.Generic
 			return MouseOver;
 		}
 
-		protected void UpdateFF_Button(float DeltaTime)
+		/// <summary>
+		/// Each user calls it once an update, so the flash of a press ends after FlashLength.
+		/// </summary>
+		public void UpdateFF_Button(float DeltaTime)
 		{
 			FlashTime -= DeltaTime;
 		}

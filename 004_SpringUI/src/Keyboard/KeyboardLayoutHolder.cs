@@ -71,6 +71,7 @@ namespace Spring.UI.Keyboard
 			bool MouseOver;
 			for (int i = 0; i < Keys.Count; i++)
 			{
+				Keys[i].UpdateFF_Button(DeltaTime);
 				if (Keys[i].CheckTouch(Tap, Offset, out MouseOver))
 				{
 					if (KeyTexts[i] == DeleteKey)
@@ -86,6 +87,7 @@ namespace Spring.UI.Keyboard
 					}
 				}
 			}
+			DoneButton.UpdateFF_Button(DeltaTime);
 			if (DoneButton.CheckTouch(Tap, Offset, out MouseOver) && CurrentString.Length > 0)
 			{
 				TapDone = true;

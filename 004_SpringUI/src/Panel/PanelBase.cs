@@ -98,9 +98,10 @@ namespace Spring.UI.Panel
 		/// <summary>
 		/// True when the header's back button was tapped.
 		/// </summary>
-		protected bool UpdatePanelBase(Player player, Vector2 Offset)
+		protected bool UpdatePanelBase(Player player, Vector2 Offset, float DeltaTime)
 		{
 			bool MouseOver;
+			HeaderBackButton.UpdateFF_Button(DeltaTime);
 			return HeaderBackButtonActive && HeaderBackButton.CheckTouch(player.touchinput.ReleaseTapArray[0], Offset, out MouseOver);
 		}
 

@@ -106,7 +106,7 @@ namespace Spring.UI
 				return;
 			}
 			Offset += SlideOffset();
-			if (UpdatePanelBase(player, Offset) || backButtonPressed)
+			if (UpdatePanelBase(player, Offset, DeltaTime) || backButtonPressed)
 			{
 				backButtonPressed = false;
 				if (SpringUI_Info.PanelsWillLerpOffOnExit)

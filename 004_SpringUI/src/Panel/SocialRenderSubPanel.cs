@@ -197,7 +197,7 @@ namespace Spring.UI
 			{
 				BuildPage();
 			}
-			bool ClosePanel = UpdatePanelBase(player, Offset);
+			bool ClosePanel = UpdatePanelBase(player, Offset, DeltaTime);
 			if (backButtonPressed && !Orientation.IsLandscape)
 			{
 				backButtonPressed = false;

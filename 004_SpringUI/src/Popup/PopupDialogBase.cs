@@ -55,6 +55,7 @@ namespace Spring.UI.Popup
 			bool MouseOver;
 			for (int i = 0; i < Buttons.Count; i++)
 			{
+				Buttons[i].UpdateFF_Button(DeltaTime);
 				if (Buttons[i].CheckTouch(player.touchinput.ReleaseTapArray[0], Vector2.Zero, out MouseOver) && ButtonCloses[i])
 				{
 					return true;

@@ -22,7 +22,7 @@ namespace Spring.UI.Popup
 
 		internal override bool UpdatePopupDialogBase(Player player, BrasaVel.SocialManagerMain socialmanager, float DeltaTime, bool backButtonPressed)
 		{
-			return confirmpartyaction.UpdateConfirmPartyAction(player, Vector2.Zero) || backButtonPressed;
+			return confirmpartyaction.UpdateConfirmPartyAction(player, Vector2.Zero, DeltaTime) || backButtonPressed;
 		}
 
 		internal override void DrawPopupDialogBase(SpringFont springfont, SpriteBatch spritebatch)

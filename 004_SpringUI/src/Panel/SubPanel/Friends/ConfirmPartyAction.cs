@@ -36,9 +36,10 @@ namespace Spring.UI.Panel.SubPanel.Friends
 			this.Create();
 		}
 
-		public bool UpdateConfirmPartyAction(Player player, Vector2 Offset)
+		public bool UpdateConfirmPartyAction(Player player, Vector2 Offset, float DeltaTime)
 		{
 			bool buttonPressed;
+			this.button.UpdateFF_Button(DeltaTime);
 			// The release-tap result is returned directly; the hover out value is not used.
 			return this.button.CheckTouch(player.touchinput.ReleaseTapArray[0], Offset, out buttonPressed);
 		}
