@@ -87,8 +87,9 @@ namespace GameHost
 
             TRC_Main.InitializeTRC_Helper(new Rectangle(0, 0, 1, 1), Language.English);
             TRC_Main.SetAssetsOnLoad(font);
-            // The game's social type is also the overlay's theme.
-            SpringUI_Main.SetUpSpringUI(font, sheet, new List<SocialType>(), new List<SpringUI_Category> { SpringUI_Category.FRIENDS, SpringUI_Category.ADD_FRIENDS }, new List<SocialType>(), GameSocial);
+            // The studio's other games (Desert Island Fishing, Tiny Dice Dungeon), the sign-ins the
+            // game offers, and the game's social type as the overlay's theme.
+            SpringUI_Main.SetUpSpringUI(font, sheet, new List<SocialType> { SocialType.AD_TO_GAME_ADSWHIRL_DESERTISLAND, SocialType.PLAY_TCGFLPREPACK }, new List<SpringUI_Category> { SpringUI_Category.FRIENDS, SpringUI_Category.ADD_FRIENDS }, new List<SocialType> { SocialType.GooglePlayGames, SocialType.Facebook }, GameSocial);
         }
 
         protected override void Update(GameTime gameTime)

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
@@ -32,7 +33,7 @@ namespace Tests.UI
     /// account, a friend code and two friends, then updated and drawn once a frame, offscreen,
     /// in the default theme. The main panel (0 to 358.4) offers Friends List and Add Friend; the
     /// sub panel (358.4 to 1024) starts on the first, and its pages start under its 80 high header.
-    /// Each test but the last runs the stand-in server. SpringUI_Main, SocialManagerMain,
+    /// Each test of the friends pages but the last runs the stand-in server. SpringUI_Main, SocialManagerMain,
     /// SpringCommManager and TRC_Main keep their state in statics, which the drawing collection,
     /// run alone, keeps to these tests.
     /// </summary>
@@ -169,12 +170,12 @@ namespace Tests.UI
             Assert.Equal(0, wrong);
         }
 
-        private void AssertParagraph(Color[] shown, Rectangle region, Color background, string text, float width, Vector2 at, Color colour)
+        private void AssertParagraph(Color[] shown, Rectangle region, Color background, string text, float width, Vector2 at, Color colour, float scale = 3f)
         {
             AssertShows(shown, region, background, sb =>
             {
                 var paragraph = new ParagraphTeletext(false);
-                paragraph.SetUpParagraph(font, text, width, 3f, 1f);
+                paragraph.SetUpParagraph(font, text, width, scale, 1f);
                 paragraph.AutoCompleteParagraph();
                 paragraph.linemaker.SetAllColours(colour.ToVector3());
                 paragraph.DrawParagraphTeletext(font, sb, at, true);
@@ -301,6 +302,33 @@ namespace Tests.UI
             Mouse(five, ButtonState.Released);
             Mouse(five, ButtonState.Released);
             AssertShows(Draw(), inside, key, sb => TextFunctions.DrawJustifiedText("5", 3f, five, yellow, 1f, font, sb));
+        }
+
+        [Fact]
+        public void LinkedGameIconOpensItsPage_WhoseButtonAsksForItsStore()
+        {
+            SpringUI_Main.SetUpSpringUI(font, offscreen.WhitePixel, new List<SocialType> { SocialType.AD_TO_GAME_ADSWHIRL_DESERTISLAND }, new List<SpringUI_Category> { SpringUI_Category.FRIENDS }, new List<SocialType>(), SocialType.None, false, false);
+            SpringUI_Main.Instance.InitPanels(socialmanager);
+
+            // The icon, in the Linked Games row under the Friends List button.
+            Tap(new Vector2(179, 283));
+            Color[] shown = Draw();
+            AssertHeader(shown, "Linked Game");
+            AssertParagraph(shown, new Rectangle(420, 290, 540, 100), Color.White, "Download Desert Island Fishing and sign in there to link it to this game.", 500, new Vector2(SubPanelCentreX, 310), Color.Black, 2.5f);
+
+            // Visit Store, at the foot of the page.
+            TextWriter console = Console.Out;
+            StringWriter log = new StringWriter();
+            Console.SetOut(log);
+            try
+            {
+                Tap(new Vector2(SubPanelCentreX, 650));
+            }
+            finally
+            {
+                Console.SetOut(console);
+            }
+            Assert.Contains("AppStoreLinker:: DESERT_ISLAND_FACEBOOK_PAGE", log.ToString());
         }
 
         [Fact]
