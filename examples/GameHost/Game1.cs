@@ -22,7 +22,7 @@ namespace GameHost
     /// <summary>
     /// The part a game plays for these libraries, and no more. At start: the Android calls of the
     /// game's activity (on the stand-in device), the social manager with its save loaded and the
-    /// player's game account made sure of, the server client, TRC_Main and the social overlay.
+    /// player's name and game account made sure of, the server client, TRC_Main and the social overlay.
     /// Each frame: the player's input, the manager, TRC_Main and the overlay, which a key or a
     /// tap opens and its own back button or Escape closes; Escape with the overlay closed quits.
     /// The manager's state is saved beside the program whenever it asks, and on exit.
@@ -64,6 +64,11 @@ namespace GameHost
                 {
                     socialmanager.LoadSocialManager(new Reader(stream), false);
                 }
+            }
+            // A game's name entry, for a player whose save has none: here the machine's user name.
+            if (string.IsNullOrEmpty(socialmanager.GetUser().GetMyDisplayNameAsString()))
+            {
+                socialmanager.GetUser().SetNewDisplayName(Environment.UserName, true);
             }
             if (VallidateSocialUser.VallidateAccountsForSpringUser(socialmanager.GetUser(), GameSocial))
             {

@@ -258,7 +258,8 @@ namespace GameServer
         }
 
         /// <summary>
-        /// A ghosted account answers PIX_ID_GHOSTED with the id it became.
+        /// A ghosted account answers PIX_ID_GHOSTED with the id it became; an account with no name
+        /// yet answers NOT FOUND, as an unknown one does.
         /// </summary>
         GetNameResponse GetName(GetName inRequest)
         {
@@ -266,6 +267,10 @@ namespace GameServer
             if (account.GhostedTo != null)
             {
                 throw Error(RequestError.PIX_ID_GHOSTED, account.GhostedTo);
+            }
+            if (string.IsNullOrEmpty(account.Name))
+            {
+                throw Error(NOT_FOUND, inRequest.p);
             }
             GetNameResponse response = new GetNameResponse();
             response.n = account.Name;

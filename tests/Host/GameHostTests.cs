@@ -41,7 +41,7 @@ namespace Tests.Host
         }
 
         [Fact]
-        public void GameStartedOffscreenGetsItsPlayerAServerAccountAndSavesIt()
+        public void GameStartedOffscreenGetsItsPlayerAServerAccountAndSavesIt_WithTheMachinesUserNameOnTheServer()
         {
             File.Delete(Game1.SaveFile);
             using (TestServer server = TestServer.Start())
@@ -66,6 +66,10 @@ namespace Tests.Host
                     string gameID = saved.GetUser().GetThisSocialPair(Game1.GameSocial, out has).UID;
                     object account = TestServer.Request<GetPixIDFromSubAccountResponse, GetPixIDFromSubAccount>(new GetPixIDFromSubAccount { t = (int)Game1.GameSocial, i = SocialTypes.PrependReturn(Game1.GameSocial, gameID) });
                     Assert.Equal(SocialTypes.PrependReturn(SocialType.Selvanex, AccountsTests.PixID(saved)), Assert.IsType<GetPixIDFromSubAccountResponse>(account).p);
+
+                    // The name it gave its player, the machine's user name, reaches the server.
+                    GetName name = new GetName { p = SocialTypes.PrependReturn(SocialType.Selvanex, AccountsTests.PixID(saved)) };
+                    TestServer.WaitUntil(() => (TestServer.Request<GetNameResponse, GetName>(name) as GetNameResponse)?.n == Environment.UserName);
                 }
                 finally
                 {

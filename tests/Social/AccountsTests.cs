@@ -39,12 +39,13 @@ namespace Tests.Social
         public const SocialType GameSocial = SocialType.DIF_UID;
 
         /// <summary>
-        /// A game's start: the manager, the game's own account, then ticks until the manager has
-        /// registered it and run its name, friend code and friends steps.
+        /// A game's start: the manager, the name the player enters, the game's own account, then
+        /// ticks until the manager has registered it and run its name, friend code and friends steps.
         /// </summary>
-        internal static SocialManagerMain NewPlayer()
+        internal static SocialManagerMain NewPlayer(string name)
         {
             SocialManagerMain game = new SocialManagerMain(true, GameSocial, false, "save", true);
+            game.GetUser().SetNewDisplayName(name, true);
             VallidateSocialUser.VallidateAccountsForSpringUser(game.GetUser(), GameSocial);
             TickUntilIdle(game);
             return game;
@@ -102,7 +103,7 @@ namespace Tests.Social
         {
             using (TestServer server = TestServer.Start())
             {
-                SocialManagerMain game = NewPlayer();
+                SocialManagerMain game = NewPlayer("Ann");
 
                 string pixID = Account(game, SocialType.Selvanex);
                 string gameID = Account(game, GameSocial);
@@ -120,6 +121,7 @@ namespace Tests.Social
         public void GameSavedBeforeReachingTheServerRegistersItsAccountAfterLoading()
         {
             SocialManagerMain offline = new SocialManagerMain(true, GameSocial, false, "save", true);
+            offline.GetUser().SetNewDisplayName("Ann", true);
             VallidateSocialUser.VallidateAccountsForSpringUser(offline.GetUser(), GameSocial);
             MemoryStream save = Save(offline);
 
@@ -132,16 +134,15 @@ namespace Tests.Social
         }
 
         [Fact]
-        public void PlayerAddsAnotherByFriendCodeAndHasThemWithTheNameTheySet_AfterAnUnknownCode()
+        public void PlayerNamedBeforeRegisteringKeepsThatName_AndAnotherAddsThemByFriendCodeWithIt_AfterAnUnknownCode()
         {
             using (TestServer server = TestServer.Start())
             {
-                SocialManagerMain ann = NewPlayer();
-                SocialManagerMain bob = NewPlayer();
+                SocialManagerMain ann = NewPlayer("Ann");
+                SocialManagerMain bob = NewPlayer("Bob");
                 Assert.NotEqual(PixID(ann), PixID(bob));
 
-                ann.GetUser().SetNewDisplayName("Ann", true);
-                TickUntilIdle(ann);
+                Assert.Equal("Ann", ann.GetUser().GetMyDisplayNameAsString());
                 Assert.Equal("Ann", Assert.IsType<GetNameResponse>(TestServer.Request<GetNameResponse, GetName>(new GetName { p = SocialTypes.PrependReturn(SocialType.Selvanex, PixID(ann)) })).n);
 
                 bool has;
@@ -163,7 +164,7 @@ namespace Tests.Social
         {
             using (TestServer server = TestServer.Start())
             {
-                SocialManagerMain ann = NewPlayer();
+                SocialManagerMain ann = NewPlayer("Ann");
                 // Renamed on the server, as from another device.
                 TestServer.Request<UpdateNameResponse, UpdateName>(new UpdateName { i = SocialTypes.PrependReturn(SocialType.Selvanex, PixID(ann)), n = "Annie" });
 
@@ -196,7 +197,7 @@ namespace Tests.Social
             {
                 Environment.SetEnvironmentVariable("SPRING_COMMS_PORT", link.Port.ToString());
                 TestServer.WaitUntil(() => SpringCommManager.Singleton.ConnectedToServer && link.Server.SessionsFinalized > 0);
-                SocialManagerMain ann = NewPlayer();
+                SocialManagerMain ann = NewPlayer("Ann");
                 Sub_Login oldGameAccount = new Sub_Login { SType = (int)GameSocial, ATokenID = "", SubAccID = SocialTypes.PrependReturn(GameSocial, "old"), SubAcc = true, PIXID = SocialTypes.PrependReturn(SocialType.Selvanex, PixID(ann)), REG = "" };
                 TestServer.Request<Sub_LoginResponse, Sub_Login>(oldGameAccount);
 
@@ -243,7 +244,7 @@ namespace Tests.Social
                 Assert.False(hasCode);
 
                 // The server refuses to ghost the player's account onto one it doesn't know.
-                SocialManagerMain ann = NewPlayer();
+                SocialManagerMain ann = NewPlayer("Ann");
                 try
                 {
                     AccountConflictStatus.SetAccountConflict(PixID(ann), "nobody", "");

@@ -25,10 +25,7 @@ namespace Tests.Social
         /// </summary>
         static SocialManagerMain RegisteredGame()
         {
-            SocialManagerMain game = AccountsTests.NewPlayer();
-            game.GetUser().SetNewDisplayName("Ada", true);
-            AccountsTests.TickUntilIdle(game);
-            return game;
+            return AccountsTests.NewPlayer("Ada");
         }
 
         /// <summary>

@@ -32,9 +32,8 @@ namespace Tests.Social
             SocialManagerMain game = new SocialManagerMain(true, AccountsTests.GameSocial, true, "save", true);
             PixBoxManager.SecondsBetweenPollingInbox = 1;
             game.InitializeSteam();
-            VallidateSocialUser.VallidateAccountsForSpringUser(game.GetUser(), AccountsTests.GameSocial);
-            AccountsTests.TickUntilIdle(game);
             game.GetUser().SetNewDisplayName(name, true);
+            VallidateSocialUser.VallidateAccountsForSpringUser(game.GetUser(), AccountsTests.GameSocial);
             AccountsTests.TickUntilIdle(game);
             return game;
         }

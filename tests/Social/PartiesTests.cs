@@ -59,7 +59,7 @@ namespace Tests.Social
 
         static SocialManagerMain AnnWithClan(out string outClanID)
         {
-            SocialManagerMain ann = AccountsTests.NewPlayer();
+            SocialManagerMain ann = AccountsTests.NewPlayer("Ann");
             Do(ann, user => user.CreateParty(Clan, "Wolves"));
             bool has;
             outClanID = ann.GetUser().Partylists.GetThisParty(Clan, out has).GetClanDescriptor().ClanID;
@@ -73,7 +73,7 @@ namespace Tests.Social
             {
                 string clanID;
                 SocialManagerMain ann = AnnWithClan(out clanID);
-                SocialManagerMain bob = AccountsTests.NewPlayer();
+                SocialManagerMain bob = AccountsTests.NewPlayer("Bob");
                 string annID = AccountsTests.PixID(ann), bobID = AccountsTests.PixID(bob);
                 Dictionary<string, string> names = new Dictionary<string, string> { { annID, "Ann" }, { bobID, "Bob" } };
                 Assert.StartsWith("PDIF|", clanID);
@@ -170,7 +170,7 @@ namespace Tests.Social
             {
                 string clanID;
                 SocialManagerMain ann = AnnWithClan(out clanID);
-                SocialManagerMain bob = AccountsTests.NewPlayer();
+                SocialManagerMain bob = AccountsTests.NewPlayer("Bob");
                 Do(bob, user => user.JoinParty(Clan, clanID));
                 Do(ann, user => user.GetParty(Clan));
                 string annID = AccountsTests.PixID(ann), bobID = AccountsTests.PixID(bob);
