@@ -73,12 +73,23 @@ namespace GameServer
         Dictionary<string, GameEvent> Events = new Dictionary<string, GameEvent>();
         // Event ids in the order the server heard of them: an event's version is its place, from 1.
         List<string> EventIDs = new List<string>();
+        // Event id → the clan party type of a clan event; every other event has None.
+        Dictionary<string, PartyType> ClanEvents = new Dictionary<string, PartyType>();
 
         // Request class name → deserialize, answer, serialize.
         Dictionary<string, Func<byte[], byte[]>> Answers = new Dictionary<string, Func<byte[], byte[]>>();
 
-        public GameStore()
+        /// <summary>
+        /// inClanEvents lists the clan events as "eventid=PartyType" pairs joined by ',' (the party
+        /// type by name or number, e.g. "clan-cup=DIF_Clan"); null or empty, there are none.
+        /// </summary>
+        public GameStore(string inClanEvents = null)
         {
+            foreach (string clanEvent in (inClanEvents ?? "").Split(',', StringSplitOptions.RemoveEmptyEntries))
+            {
+                string[] pair = clanEvent.Split('=');
+                ClanEvents[pair[0].Trim()] = (PartyType)Enum.Parse(typeof(PartyType), pair[1].Trim());
+            }
             Answer<Sub_Login, Sub_LoginResponse>(SubLogin);
             Answer<IAP_GoogleCheck, IAP_GoogleCheckResponse>(GoogleCheck);
             Answer<GetName, GetNameResponse>(GetName);
@@ -698,7 +709,7 @@ namespace GameServer
 
         /// <summary>
         /// Every event id names an event: the server opens it when it first hears of it, for
-        /// EventDays, scored by the highest score.
+        /// EventDays, scored by the highest score; a clan event of ClanEvents also by clan.
         /// </summary>
         GameEvent FindEvent(string inEventID)
         {
@@ -706,7 +717,9 @@ namespace GameServer
             if (!Events.TryGetValue(inEventID, out gameEvent))
             {
                 gameEvent = new GameEvent();
-                gameEvent.Meta = EventMeta(inEventID, DateTime.UtcNow);
+                PartyType clan;
+                ClanEvents.TryGetValue(inEventID, out clan);
+                gameEvent.Meta = EventMeta(inEventID, DateTime.UtcNow, clan);
                 Events[inEventID] = gameEvent;
                 EventIDs.Add(inEventID);
             }
@@ -716,7 +729,7 @@ namespace GameServer
         /// <summary>
         /// The 42 strings that EventBase.GetEventBaseFromStringArr reads.
         /// </summary>
-        static string[] EventMeta(string inEventID, DateTime inStart)
+        static string[] EventMeta(string inEventID, DateTime inStart, PartyType inClan)
         {
             List<string> meta = new List<string>();
             DateTime[] times = { inStart, inStart, inStart.AddDays(EventDays), inStart.AddDays(EventDays + 1) };
@@ -725,9 +738,11 @@ namespace GameServer
                 meta.AddRange(new[] { time.Year, time.Month, time.Day, time.Hour, time.Minute, time.Second }.Select(x => x.ToString(CultureInfo.InvariantCulture)));
             }
             // EntryTickets, ticketperiod, TicketRefreshAmount, TimeSecondary, PlatformsAvailable,
-            // entrygroup, scoretype (highscore), goaltype (NoGoal), eventclan (None); TGTScore, the
-            // most a score counts for with NoGoal, leaves every score whole.
-            meta.AddRange(Enumerable.Repeat("0", 9));
+            // entrygroup, scoretype (highscore), goaltype (NoGoal), eventclan (the clan event's
+            // party type, else None); TGTScore, the most a score counts for with NoGoal, leaves
+            // every score whole.
+            meta.AddRange(Enumerable.Repeat("0", 8));
+            meta.Add(((int)inClan).ToString(CultureInfo.InvariantCulture));
             meta.Add(int.MaxValue.ToString(CultureInfo.InvariantCulture));
             // EventUID, EventName, ObjectiveString, IsAPersistentEvent, RewardString,
             // ParticipationRewardString, EventData, Beta.

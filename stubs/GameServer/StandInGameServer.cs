@@ -42,15 +42,19 @@ namespace GameServer
         public int SessionsFinalized;
         public int RequestsAnswered;
 
-        GameStore Store = new GameStore();
+        GameStore Store;
         RijndaelManaged GeneralRijin;
         byte[] GeneralRijinHashKey;
         TcpListener Listener;
         List<TcpClient> Clients = new List<TcpClient>();
         bool Stopped;
 
-        public StandInGameServer()
+        /// <summary>
+        /// inClanEvents: the events to open as clan events (GameStore's constructor).
+        /// </summary>
+        public StandInGameServer(string inClanEvents = null)
         {
+            Store = new GameStore(inClanEvents);
             GeneralRijin = StringCipher.GetRijndaelManaged(SpringCommManager.GENERAL_USER_HASH_KEY, ref GeneralRijinHashKey);
         }
 

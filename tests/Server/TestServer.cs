@@ -13,6 +13,7 @@ namespace Tests.Server
     /// free loopback port, points SpringCommManager at it (SPRING_COMMS_PORT) and returns once the
     /// client's session with it is up; Dispose stops it. SpringCommManager.Singleton serves the
     /// whole process, so every test class that uses it is in [Collection(TestServer.Collection)].
+    /// Start's inClanEvents is the stand-in's SPRING_CLAN_EVENTS setting, handed to this server only.
     ///
     ///     using (TestServer server = TestServer.Start())
     ///     {
@@ -23,12 +24,13 @@ namespace Tests.Server
     {
         public const string Collection = "SpringCommManager";
 
-        public StandInGameServer Server = new StandInGameServer();
+        public StandInGameServer Server;
         public int Port;
 
-        public static TestServer Start()
+        public static TestServer Start(string inClanEvents = null)
         {
             TestServer testServer = new TestServer();
+            testServer.Server = new StandInGameServer(inClanEvents);
             testServer.Port = testServer.Server.Start(0);
             Environment.SetEnvironmentVariable("SPRING_COMMS_PORT", testServer.Port.ToString());
             // The client starts on the first use of Singleton, so that comes first.

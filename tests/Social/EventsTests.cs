@@ -141,7 +141,39 @@ namespace Tests.Social
         }
 
         [Fact]
-        public void GetScoresByRank_ReturnsEntriesFromTheRankAskedFor_AndClansLoseTheirPartyPrefix()
+        public void ClanEventScoresOfTwoMembers_SumToTheClansScore_ReadAsTheOwnClanAndByRank()
+        {
+            PartyType clan = PartyTypes.SocialTypeToParty(AccountsTests.GameSocial);
+            using (TestServer server = TestServer.Start("clan-cup=" + clan))
+            {
+                string clanID;
+                SocialManagerMain ann = PartiesTests.AnnWithClan(out clanID);
+                SocialManagerMain bob = AccountsTests.NewPlayer("Bob");
+                PartiesTests.Do(bob, user => user.JoinParty(clan, clanID));
+                PostEvent("clan-cup");
+                foreach ((SocialManagerMain game, int score) in new[] { (ann, 50), (bob, 20) })
+                {
+                    UserData user = game.GetUser();
+                    FetchEvents(game, 1);
+                    user.AddScoreTouserEvents(score, "clan-cup");
+                    user.userEvents.SubmitNewScoresToServer(user);
+                    AccountsTests.TickUntil(game, () => !user.userEvents.StillHasScoresToSubmitToServer() && AccountsTests.QueueIsIdle());
+                }
+
+                ann.GetMyClanScoreFromServer("clan-cup", ann.GetUser(), clan);
+                AccountsTests.TickUntil(ann, () => ann.GetUser().livestats.GetThisLeaderboard("clan-cup", true) != null);
+                bob.GetClanScoreByRank("clan-cup", 1, 1);
+                AccountsTests.TickUntil(bob, () => bob.GetUser().livestats.GetThisLeaderboard("clan-cup", true) != null);
+                foreach (SocialManagerMain game in new[] { ann, bob })
+                {
+                    LeaderboardEntry entry = Assert.Single(game.GetUser().livestats.GetThisLeaderboard("clan-cup", true).returnedscores);
+                    Assert.Equal((PartyTypes.StripPrepend(clanID), 70), (entry.PIXID, entry.Score));
+                }
+            }
+        }
+
+        [Fact]
+        public void GetScoresByRank_ReturnsEntriesFromTheRankAskedFor()
         {
             using (TestServer server = TestServer.Start())
             {
@@ -149,7 +181,7 @@ namespace Tests.Social
                 UserData user = game.GetUser();
                 SubmitScore("spring-cup", "PIX|p1", 99);
                 SubmitScore("spring-cup", "PIX|p2", 98);
-                TestServer.Request<Set_GameEventSubmitEventRequest_Response, Set_GameEventSubmitEventRequest>(new Set_GameEventSubmitEventRequest { EID = "spring-cup", ID = "PIX|p3", SCORE = 10, UNAME = "p3", CID = "PDIF|wolves" });
+                SubmitScore("spring-cup", "PIX|p3", 10);
 
                 game.GetScoresByRank("spring-cup", 1, 2);
                 AccountsTests.TickUntil(game, () => user.livestats.GetThisLeaderboard("spring-cup", false) != null);
@@ -159,10 +191,6 @@ namespace Tests.Social
                 game.GetScoresByRank("spring-cup", 3);
                 AccountsTests.TickUntil(game, () => entries.Count == 3 && AccountsTests.QueueIsIdle());
                 Assert.Equal(new[] { "p1", "p2", "p3" }, entries.Select(x => x.PIXID));
-
-                game.GetClanScoreByRank("spring-cup", 1, 2);
-                AccountsTests.TickUntil(game, () => user.livestats.GetThisLeaderboard("spring-cup", true) != null);
-                Assert.Equal("wolves", Assert.Single(user.livestats.GetThisLeaderboard("spring-cup", true).returnedscores).PIXID);
             }
         }
 

@@ -46,7 +46,7 @@ namespace Tests.Social
         /// <summary>
         /// Runs a party action and ticks the player until the queue is done.
         /// </summary>
-        static void Do(SocialManagerMain inGame, Action<UserData> inAction)
+        internal static void Do(SocialManagerMain inGame, Action<UserData> inAction)
         {
             inAction(inGame.GetUser());
             AccountsTests.TickUntilIdle(inGame);
@@ -57,7 +57,7 @@ namespace Tests.Social
             return ServerRequestPublicStatue.serversresults.Last(x => x.serverrequesttype == inType);
         }
 
-        static SocialManagerMain AnnWithClan(out string outClanID)
+        internal static SocialManagerMain AnnWithClan(out string outClanID)
         {
             SocialManagerMain ann = AccountsTests.NewPlayer("Ann");
             Do(ann, user => user.CreateParty(Clan, "Wolves"));
