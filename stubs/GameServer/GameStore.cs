@@ -789,8 +789,9 @@ namespace GameServer
         /// <summary>
         /// Ranked by score, best first, from 1 (clans if ISCLAN). The entries of IDSTOGET when it
         /// lists any; else, around ID (EVENTLEADERBOARDTYPE.AroundPlayer), NOENT + 1 places above it
-        /// and START below; else NOENT + 1 entries from place START. NOENT is the last place's
-        /// offset: 006 sends the places asked for less one, so asking for none comes as -1.
+        /// and START below; else the entry at place START and NOENT after it (none after it when
+        /// NOENT is below 0). NOENT is the last place's offset: 006 sends the places asked for less
+        /// one, so asking for none comes as -1.
         /// </summary>
         Get_GameEventLeaderBoard_Response GetEventLeaderBoard(Get_GameEventLeaderBoard inRequest)
         {
@@ -815,7 +816,7 @@ namespace GameServer
             }
             else
             {
-                entries = ranked.Skip(inRequest.START).Take(inRequest.NOENT + 1);
+                entries = ranked.Skip(inRequest.START).Take(Math.Max(inRequest.NOENT, 0) + 1);
             }
             Get_GameEventLeaderBoard_Response response = new Get_GameEventLeaderBoard_Response();
             response.LBES = entries.ToArray();

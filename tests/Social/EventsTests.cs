@@ -162,7 +162,7 @@ namespace Tests.Social
 
                 ann.GetMyClanScoreFromServer("clan-cup", ann.GetUser(), clan);
                 AccountsTests.TickUntil(ann, () => ann.GetUser().livestats.GetThisLeaderboard("clan-cup", true) != null);
-                bob.GetClanScoreByRank("clan-cup", 1, 1);
+                bob.GetClanScoreByRank("clan-cup", 1);
                 AccountsTests.TickUntil(bob, () => bob.GetUser().livestats.GetThisLeaderboard("clan-cup", true) != null);
                 foreach (SocialManagerMain game in new[] { ann, bob })
                 {
