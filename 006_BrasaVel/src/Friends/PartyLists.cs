@@ -255,7 +255,7 @@ namespace BrasaVel.Friends
             else
             {
                 PartyList newList = new PartyList(partytype);
-                 newList.AddUserToParty(selvanexUID, connectedPlayers, role);
+                correct = newList.AddUserToParty(selvanexUID, connectedPlayers, role);
 
                 if (setPlayerRole)
                 {
@@ -300,7 +300,7 @@ namespace BrasaVel.Friends
             else
             {
                 var newpartylist = new PartyList(partytype);
-                newpartylist.AddUserToParty(SelvanexUID, friendslist);
+                correct = newpartylist.AddUserToParty(SelvanexUID, friendslist);
 
                 partylists.Add(newpartylist);
             }
