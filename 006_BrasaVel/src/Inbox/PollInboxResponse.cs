@@ -44,7 +44,7 @@ namespace BrasaVel.Inbox
             var livetime = TimeLastRequested.AddMilliseconds(2000);
 
 
-            var currenttime = TimeLastRequested;
+            var currenttime = DateTime.Now;
 
             if (currenttime > livetime)
             {
