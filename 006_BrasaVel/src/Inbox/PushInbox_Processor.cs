@@ -14,8 +14,8 @@ namespace BrasaVel.Inbox
 
         public override void OnHandlePush(object inResponse)
         {
-            // The cast gives null when the push is not a PollInboxResponse.
-            var _inResponse = inResponse as PollInboxResponse;
+            // The cast gives null when the push is not a PushInboxResponse.
+            var _inResponse = inResponse as PushInboxResponse;
         }
     }
 }
