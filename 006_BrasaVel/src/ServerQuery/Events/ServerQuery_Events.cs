@@ -72,12 +72,11 @@ namespace BrasaVel.ServerQuery.Events
                 <Spring.DataBinding.Data.Get_GameEventGetEventMetaFromEventID_Response, Spring.DataBinding.Data.Get_GameEventGetEventMetaFromEventID>
                 (requestdata, delegate (object inResponse)
                 {
-                    // An error packet makes it ask again straight away with the same callback and
-                    // no limit, so an event id that always fails keeps it sending requests.
+                    // An error packet is reported to the callback as no event.
                     if (inResponse is Spring.DataBinding.Data.ErrorDataPacket)
                     {
                         System.Console.WriteLine("Get_gameeventmeta FAILED ERROR DATA PACKET");
-                        DoGetGameEventMetaDesc(inEventID, inCallback);
+                        inCallback(null);
                         return;
                     }
 
@@ -96,11 +95,15 @@ namespace BrasaVel.ServerQuery.Events
                     if (response.SEME != null)
                     {
                         // A text of 30 characters or fewer is dropped, and the callback is then
-                        // never called for this request.
+                        // given null for this request.
                         if (response.SEME.Length > 30)
                         {
                         eventbase = Spring.Comms.Core.GameEvents.EventBase.GetEventBaseFromStringArr(response.SEME);
                         inCallback(eventbase);
+                        }
+                        else
+                        {
+                            inCallback(null);
                         }
                     }
                     else
