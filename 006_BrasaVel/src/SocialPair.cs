@@ -100,9 +100,9 @@ namespace BrasaVel
 
 		public void SaveSocialPair(BinaryWriter binarywriter)
 		{
-			binarywriter.Write(UID);
-			binarywriter.Write(DisplayName);
-			binarywriter.Write(AccessToken);
+			binarywriter.Write(UID ?? string.Empty);
+			binarywriter.Write(DisplayName ?? string.Empty);
+			binarywriter.Write(AccessToken ?? string.Empty);
 			binarywriter.Write((int)socialtype);
 			binarywriter.Write(RegisteredWithServer);
 		}

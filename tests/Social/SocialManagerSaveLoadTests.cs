@@ -21,7 +21,8 @@ namespace Tests.Social
 
         /// <summary>
         /// A game's manager whose player holds the game's own account, a server account, a
-        /// Facebook account, one friend, and a clan that player leads with the friend in it.
+        /// Facebook account, one friend, a Facebook friend waiting for the server (kept without an
+        /// access token), and a clan that player leads with the friend in it.
         /// </summary>
         static SocialManagerMain GameWithAccountsAndParties()
         {
@@ -31,6 +32,7 @@ namespace Tests.Social
             user.AddSocialType(SocialType.PIX, "Ann", "pix-ann", "token-ann", true);
             user.AddSocialType(SocialType.Facebook, "Ann F", "fb-ann", "token-fb");
             user.AddFriend(new List<SocialPair> { new SocialPair(SocialType.PIX, "pix-bob", "Bob") }, PartyType.Friends, false);
+            user.AddFriend(new List<SocialPair> { new SocialPair(SocialType.Facebook, "fb-cat", "Cat") }, PartyType.Friends, false);
             user.Partylists.SetClanDescription("Wolves", "clan-7", PartyType.Clan);
             user.Partylists.AddUserToParty("pix-ann", user.connectedPlayers, PartyType.Clan, PartyUserRole.Leader, true);
             user.Partylists.AddUserToParty("pix-bob", user.connectedPlayers, PartyType.Clan, PartyUserRole.Member);
@@ -99,6 +101,8 @@ namespace Tests.Social
             Assert.Equal(Accounts(saved.GetUser()), Accounts(loaded.GetUser()));
             Assert.Equal(Parties(saved.GetUser()), Parties(loaded.GetUser()));
             Assert.Contains("friend pix-bob Bob", Parties(loaded.GetUser()));
+            PendingConnection waiting = loaded.GetUser().connectionswaitingtoBeAdded.GetThisUserAndRemoveThemFromPendingList(new BrasaVel.ServerQuery.Friend.GetPixIDFromSubaccountResponse { OriginalSocialType = SocialType.Facebook, OriginalUID = "fb-cat" });
+            Assert.Equal("Cat", waiting.LocalSocialPair.GetDisplayName());
             Assert.Contains((int)PartyType.Clan + ": pix-ann,pix-bob clan Wolves clan-7 role " + (int)PartyUserRole.Leader + " leaders pix-ann members pix-bob limit 5", Parties(loaded.GetUser()));
         }
     }
