@@ -19,6 +19,7 @@ namespace BrasaVel.SocialPlatforms
         static public ServerCommunicationErrorType LastErrorstatussReturned;
 
         List<SocialType> SocialTypesRequested = new List<SocialType>();
+        private static List<SocialPlatformManager> WaitingManagers = new List<SocialPlatformManager>();
         public List<SocialPair> SocialPairsReturnedFromPlatform = new List<SocialPair>();
 
         public void GetFriendsFromSocialPlatform(List<SocialType> platformsToGet, SocialManagerMain socialManager, out bool RequestStartedSUccessfully)
@@ -53,6 +54,10 @@ namespace BrasaVel.SocialPlatforms
                 SocialType socialtypeToGet = SocialTypesRequested[0];
                 SocialTypesRequested.RemoveAt(0);
                 DoRequest(socialtypeToGet, refOfParentSocialManager);
+            }
+            else if (SocialTypesRequested.Count > 0 && !WaitingManagers.Contains(this))
+            {
+                WaitingManagers.Add(this);//another instance is busy, its callback hands over to us
             }
         }
 
@@ -147,6 +152,20 @@ namespace BrasaVel.SocialPlatforms
                 SocialType socialtypeToGet = SocialTypesRequested[0];
                 SocialTypesRequested.RemoveAt(0);
                 DoRequest(socialtypeToGet, refOfParentSocialManager);
+            }
+            else
+            {
+                while (WaitingManagers.Count > 0 && IsGettingPlatformFriends == false)
+                {
+                    SocialPlatformManager nextManager = WaitingManagers[0];
+                    WaitingManagers.RemoveAt(0);
+                    if (nextManager.SocialTypesRequested.Count > 0)
+                    {
+                        SocialType nextType = nextManager.SocialTypesRequested[0];
+                        nextManager.SocialTypesRequested.RemoveAt(0);
+                        nextManager.DoRequest(nextType, nextManager.refOfParentSocialManager);
+                    }
+                }
             }
         }
     }
