@@ -106,7 +106,7 @@ namespace BrasaVel.User
 
 		/// <summary>
 		/// Returns false when the id is in no list; otherwise the user is removed from one list and
-		/// added again only for Leader or Member, so any other role leaves them in no list but
+		/// added again only for Leader, Admin or Member, so any other role leaves them in no list but
 		/// still returns true.
 		/// </summary>
 		public bool UpdateUserRole(string UID, PartyUserRole role)
@@ -120,6 +120,8 @@ namespace BrasaVel.User
 				RemoveThisUser (UID);
 				if (role == PartyUserRole.Leader) {
 					PixUIDS_OfLeaders.Add (UID);
+				} else if (role == PartyUserRole.Admin) {
+					PixUIDS_OfModerators.Add (UID);
 				} else if (role == PartyUserRole.Member) {
 					PixUIDS_OfMembers.Add (UID);
 				}
