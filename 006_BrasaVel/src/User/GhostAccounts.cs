@@ -26,6 +26,8 @@ namespace BrasaVel.User
             SocialsToUpdate = new List<SocialType>();
             SocialsUIDToUpdate = new List<string>();
             SocialsAccessTokens = new List<string>();
+            OldSelvanexID = oldID;
+            NewSelvanexID = newID;
 
             manager = inManager;
         }
