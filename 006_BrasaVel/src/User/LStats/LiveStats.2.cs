@@ -57,7 +57,7 @@ namespace BrasaVel.User.LStats
         public LeaderboardEntry GetMyEntryFromThisLeaderBoard(UserData user, Spring.Comms.PartyType GetThisClan = Spring.Comms.PartyType.PRIVATE)
         {
             
-           if(GetThisClan != Spring.Comms.PartyType.PRIVATE)
+           if(GetThisClan == Spring.Comms.PartyType.PRIVATE)
             {
                 var tempentry = user.GetPixUID(out bool didgetpixuid);
                 if (didgetpixuid)
