@@ -549,7 +549,7 @@ namespace BrasaVel.User.PixBox
             pxmessageToSend.PLOH = temp;
             reader.ReadString("p", ref temp);
             pxmessageToSend.PLO = temp;
-            if (VersionForLoad > 12)
+            if (VersionForLoad >= 12)
             {
                 reader.ReadString("p", ref SendToThisUser);
             }
@@ -569,7 +569,7 @@ namespace BrasaVel.User.PixBox
             pxmessageToSend.PLOH = temp;
             temp = binaryreader.ReadString();
             pxmessageToSend.PLO = temp;
-            if (VersionForLoad > 12)
+            if (VersionForLoad >= 12)
             {
                 temp = binaryreader.ReadString();
                 SendToThisUser = temp;
