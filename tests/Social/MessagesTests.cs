@@ -2,6 +2,7 @@ using System.Linq;
 using BrasaVel;
 using BrasaVel.Friends;
 using BrasaVel.PixBox;
+using BrasaVel.PixBox.Messages;
 using GalvoVio.Localization;
 using Microsoft.Xna.Framework;
 using Spring.Comms;
@@ -164,6 +165,28 @@ namespace Tests.Social
                 Assert.Equal(clanID, invite.partyId);
                 Assert.Equal("Anglers", invite.partyName);
             }
+        }
+
+        /// <summary>
+        /// Ann leads clan-7 with Bob in it. A join request for a clan she has left is consumed
+        /// without a notice; a role update making Bob leader makes Ann, the old leader, an officer.
+        /// </summary>
+        [Fact]
+        public void ClanMessages_ForAnEarlierClanAreConsumed_AndAHandedOnLeadershipMakesTheOldLeaderAnOfficer()
+        {
+            TRC_Main.InitializeTRC_Helper(new Rectangle(0, 0, 1, 1), Language.English);
+            UserData ann = SocialManagerSaveLoadTests.GameWithAccountsAndParties().GetUser();
+            string clan = ((int)PartyType.Clan).ToString();
+
+            ann.pixmessages.GotMessageFromServer(new LocalRecievedPixMessage("join", "pix-cat", "ClanRequest", clan + "#clan-6", "PIX|pix-cat"), ann);
+            Assert.Contains("join", ann.pixmessages.ConsumedMessages_UID);
+
+            ann.pixmessages.GotMessageFromServer(new LocalRecievedPixMessage("lead", "pix-bob", "ClanRoleUpdate", clan + "#clan-7#" + (int)PartyUserRole.Leader, "PIX|pix-bob"), ann);
+            bool has;
+            BrasaVel.User.ClanDescriptor descriptor = ann.Partylists.GetThisParty(PartyType.Clan, out has).GetClanDescriptor();
+            Assert.Equal(PartyUserRole.Officer, descriptor.playerrole);
+            Assert.Equal(new[] { "pix-bob" }, descriptor.PixUIDS_OfLeaders);
+            Assert.Equal(new[] { "pix-ann" }, descriptor.PixUIDS_OfAdmins);
         }
 
         [Fact]

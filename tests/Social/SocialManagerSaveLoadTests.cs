@@ -24,7 +24,7 @@ namespace Tests.Social
         /// Facebook account, one friend, a Facebook friend waiting for the server (kept without an
         /// access token), and a clan that player leads with the friend in it.
         /// </summary>
-        static SocialManagerMain GameWithAccountsAndParties()
+        internal static SocialManagerMain GameWithAccountsAndParties()
         {
             SocialManagerMain manager = new SocialManagerMain(true, GameSocial, false, "save", true);
             UserData user = manager.GetUser();

@@ -166,7 +166,7 @@ namespace BrasaVel.User.PixBox
 
                     if (!FoundGuildUIDDoesntMatch)
                     {
-                        throw new Exception("Clan UID is different! BIG FUCK UP");
+                        foundclan = false;
                     }
                 }
                 
@@ -309,7 +309,9 @@ namespace BrasaVel.User.PixBox
                             string leaderUID = thisClan.GetLeader();
                             if (leaderUID != null)
                             {
-                                if (leaderUID == LeaderCheck)
+                                bool foundSelf;
+                                SocialPair selfPair = user.GetThisSocialPair(SocialType.PixBox, out foundSelf);
+                                if (leaderUID == selfPair.UID)
                                 {
                                     thisClan.GetClanDescriptor().playerrole = PartyUserRole.Officer;
                                 }
