@@ -151,7 +151,7 @@ namespace BrasaVel.User
 		public bool AchievementProgressMade(int Index, float Progress, Spring.Comms.SocialType socialtype, BrasaVel.Achievements.AchievementManager achievementmanager)
 		{
 
-			if (socialtype != Spring.Comms.SocialType.None && achievementsbyplatform[(int)socialtype].achievements != null) {
+			if (socialtype != Spring.Comms.SocialType.None && achievementsbyplatform[(int)socialtype] != null && achievementsbyplatform[(int)socialtype].achievements != null) {
 
 
 
