@@ -117,7 +117,7 @@ namespace Spring.Comms
         {
             var prepend = GetPartyCode(type);
 
-            prepend = prepend.ToUpper();
+            prepend = prepend.ToUpperInvariant();
 
             prepend += "|";
 
@@ -125,8 +125,8 @@ namespace Spring.Comms
         }
 
         /// <summary>
-        /// Drops the first five characters, the four-letter code plus "|", whenever "|" appears
-        /// anywhere: "PDIF|123" becomes "123".
+        /// Drops everything up to and including the first "|", the four-letter code plus "|" or a
+        /// bare "|" for a type with no code: "PDIF|123" and "|123" become "123".
         /// </summary>
         public static string StripPrepend(string inUID)
         {
@@ -138,7 +138,7 @@ namespace Spring.Comms
 
             if (inUID.Contains("|"))
             {
-                outString = outString.Remove(0, 5);
+                outString = outString.Remove(0, inUID.IndexOf("|") + 1);
             }
 
             return outString;

@@ -62,6 +62,8 @@ namespace Tests.Comms
             Assert.Equal("PDIF|1", PartyTypes.PrependReturn(PartyType.Type_FishingWorldGuild, "1"));
             Assert.Equal("PFRL|1", PartyTypes.PrependReturn(PartyType.FRIENDS, "PFRL|1"));
             Assert.Equal("1", PartyTypes.StripPrepend("PTDD|1"));
+            // The DND clan has no party code: its id gets a bare "|" and keeps every digit.
+            Assert.Equal("123", PartyTypes.StripPrepend(PartyTypes.PrependReturn(PartyType.DND_Clan, "123")));
 
             Assert.Equal(PartyType.FriendsList, PartyTypes.GetPartyTypeFromUID("PFRL|x"));
             Assert.Equal(PartyType.TDD2_Clan, PartyTypes.GetPartyTypeFromUID("PTDD|x"));
