@@ -146,7 +146,7 @@ namespace Spring.Comms
         {
             string prepend = GetSocialCode(socialtype);
 
-            prepend = prepend.ToUpper();
+            prepend = prepend.ToUpperInvariant();
 
             prepend += "|";
 

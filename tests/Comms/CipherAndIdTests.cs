@@ -75,6 +75,23 @@ namespace Tests.Comms
         }
 
         [Fact]
+        public void IdPrefixes_AreTheSameUnderATurkishCulture()
+        {
+            System.Globalization.CultureInfo culture = System.Globalization.CultureInfo.CurrentCulture;
+            System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("tr-TR");
+            try
+            {
+                Assert.Equal("PIX|abc", SocialTypes.PrependReturn(SocialType.PIX, "abc"));
+                Assert.Equal(SocialType.PIX, SocialTypes.GetSocialTypeFromID(SocialTypes.PrependReturn(SocialType.PIX, "abc")));
+                Assert.Equal("PDIF|1", PartyTypes.PrependReturn(PartyType.DIF_Clan, "1"));
+            }
+            finally
+            {
+                System.Globalization.CultureInfo.CurrentCulture = culture;
+            }
+        }
+
+        [Fact]
         public void EventMeta_IsReadInTheSaveOrder()
         {
             string[] seme =
