@@ -83,7 +83,7 @@ namespace Spring.Comms
             // creation or the cast throws.
             DataPacket obj = (DataPacket)Activator.CreateInstance(typeof(T));
             obj.DeserializeJSON(inJSON);
-            return default(T);
+            return (T)(object)obj;
         }
       
     }
