@@ -22,12 +22,13 @@ namespace Spring.DataBinding.Workers
 			// write throws, the worker is never recycled.
 			BaseSerializer_ManagerWrapper inC = InternalSpringDataSerializer.AllBaseSerializerManagers[typeof(PixPackage)];
 			BaseSerializerWorker<PixPackage> inD = (BaseSerializerWorker<PixPackage>) inC.GetFreeWorker();
-		    // Writes a count prefix followed by each element. A null PMSG throws here, because
-		    // this writer does not replace it with an empty list.
-		    inBWriter.Write(inData.PMSG.Count);
-		    for (int i = 0; i < inData.PMSG.Count; ++i)
+		    // Writes a count prefix followed by each element. A null PMSG is written as an
+		    // empty list.
+		    List<PixPackage> inList = inData.PMSG ?? new List<PixPackage>();
+		    inBWriter.Write(inList.Count);
+		    for (int i = 0; i < inList.Count; ++i)
 		    {
-			    inD.WriteInMemory_WithMemory(ref inBWriter, inData.PMSG[i]);
+			    inD.WriteInMemory_WithMemory(ref inBWriter, inList[i]);
 			}
 			InternalSpringDataSerializer.RecycleWorker<PixPackage>(inD);
         }
