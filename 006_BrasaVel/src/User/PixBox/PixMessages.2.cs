@@ -202,7 +202,8 @@ namespace BrasaVel.User.PixBox
 
                             if (!isValidParty)
                             {
-                                throw new Exception("Clan UID is different! BIG FUCK UP");
+                                ConsumedMessages_UID.Add(message.MessageUID);
+                                return;
                             }
                         }
 
