@@ -147,13 +147,13 @@ namespace BrasaVel.User.PixBox
 
                 bool foundclan;
                 PartyList thisClan = user.Partylists.GetThisParty(thisType, out foundclan);
-                bool FoundGuildUIDDoesntMatch = false;
+                bool GuildUIDMatches = false;
 
                 if (foundclan)
                 {
                     if ((thisClan.GetClanDescriptor().ClanID == ClanUID))
                     {
-                        FoundGuildUIDDoesntMatch = true;
+                        GuildUIDMatches = true;
                         // the below line is incase our clan information isn;t complete. We just add the player 
                         // they will then be updated when they log in :D
                         SocialPairListHolder socia = new SocialPairListHolder();
@@ -164,7 +164,7 @@ namespace BrasaVel.User.PixBox
 
                     }
 
-                    if (!FoundGuildUIDDoesntMatch)
+                    if (!GuildUIDMatches)
                     {
                         foundclan = false;
                     }
