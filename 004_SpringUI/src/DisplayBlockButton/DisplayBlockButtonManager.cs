@@ -8,8 +8,8 @@ using SEngine.Rendering;
 namespace Spring.UI.DisplayBlockButton
 {
 	/// <summary>
-	/// A bar that slides in from the top. The lerp value runs from 1, hidden and not drawn, to 0,
-	/// fully shown.
+	/// A bar that slides up into view above the offset it is given, the bottom of the screen for
+	/// its one user. The lerp value runs from 1, hidden and not drawn, to 0, fully shown.
 	/// </summary>
 	public class DisplayBlockButtonManager:GameObject
 	{
