@@ -162,7 +162,7 @@ namespace Spring.Comms
                 // Lets check for the special case where we need a Session
                 byte[] usedRijinKey;
 
-                string typeString = inReq.GetType().Name.ToString();
+                string typeString = inReq.GetType().Name;
 
                 // Dispatch is keyed on the runtime class name, so renaming Session or
                 // SessionFinalizeRequest changes which key is used.

@@ -47,7 +47,7 @@ namespace Spring.Comms
         {
             Type TheType = typeof(T);
             if (InstanceCreators.ContainsValue(TheType)) return;
-            string TypeString = TheType.Name.ToString();
+            string TypeString = TheType.Name;
             InstanceCreators[TypeString] = TheType;
         }
 
@@ -66,7 +66,7 @@ namespace Spring.Comms
         {
             Type TheType = inObj.GetType();
             if (InstanceCreators.ContainsValue(TheType)) return;
-            string TypeString = TheType.Name.ToString();
+            string TypeString = TheType.Name;
             InstanceCreators[TypeString] = TheType;
         }
 

@@ -105,7 +105,7 @@ namespace BrasaVel.User
             }
             else
             {
-                return ((int)0);
+                return 0;
             }
         }
 
