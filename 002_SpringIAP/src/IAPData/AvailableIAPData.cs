@@ -22,7 +22,6 @@ namespace SpringIAP.IAPData
 
 		public static void OnReceiveIAPDetailsFromStore (Dictionary<string, IAPObject> products) 
 		{
-			IAPProducts = new Dictionary<string, IAPObject>();
 			IAPProducts = products;
 		}
 			
