@@ -26,8 +26,8 @@ namespace Tests.TRC
         /// </summary>
         private Rectangle DrawnRed(Rectangle cell, ControllerType controllertype, ButtonStyle buttonstyle, ControllerButton button)
         {
-            var sheet = new Texture2D(offscreen.GraphicsDevice, 256, 80);
-            sheet.SetData(Enumerable.Range(0, 256 * 80).Select(i => cell.Contains(i % 256, i / 256) ? Color.Red : Color.Blue).ToArray());
+            var sheet = new Texture2D(offscreen.GraphicsDevice, 272, 80);
+            sheet.SetData(Enumerable.Range(0, 272 * 80).Select(i => cell.Contains(i % 272, i / 272) ? Color.Red : Color.Blue).ToArray());
             var display = new TRC_ButtonDisplay(3f);
             display.SetAsStaticButton(controllertype, buttonstyle, button);
             display.vLocation = new Vector2(300, 300);
@@ -39,7 +39,7 @@ namespace Tests.TRC
         }
 
         [Fact]
-        public void SwitchAndXboxButtonsDrawTheirCells()
+        public void SwitchXboxAndPSButtonsDrawTheirCells()
         {
             // Switch A, small outline, pressed: the 10x10 cell at (44, 0), drawn 30x30.
             Rectangle drawn = DrawnRed(new Rectangle(44, 0, 10, 10), ControllerType.Switch, ButtonStyle.Small_SimpleOutline, ControllerButton.A);
@@ -48,8 +48,15 @@ namespace Tests.TRC
             Assert.InRange(drawn.Width, 29, 31);
             Assert.InRange(drawn.Height, 29, 31);
 
-            // Xbox A, super small, pressed: the 10x10 cell at (209, 0).
-            drawn = DrawnRed(new Rectangle(209, 0, 10, 10), ControllerType.Xbox, ButtonStyle.SuperSmall, ControllerButton.A_Button);
+            // Xbox A, super small, pressed: the 10x10 cell at (253, 0), 44 right of its released cell
+            // as for the other face buttons.
+            drawn = DrawnRed(new Rectangle(253, 0, 10, 10), ControllerType.Xbox, ButtonStyle.SuperSmall, ControllerButton.A_Button);
+            Assert.InRange(drawn.Left, 284, 286);
+            Assert.InRange(drawn.Width, 29, 31);
+
+            // PS square, small, pressed: the 10x10 cell at (88, 0), 44 left of its released cell as
+            // for the other face buttons.
+            drawn = DrawnRed(new Rectangle(88, 0, 10, 10), ControllerType.PS, ButtonStyle.Small_SimpleOutline, ControllerButton.A);
             Assert.InRange(drawn.Left, 284, 286);
             Assert.InRange(drawn.Width, 29, 31);
         }
@@ -65,6 +72,21 @@ namespace Tests.TRC
             });
 
             Assert.Equal(new Vector2(64, 64), display.GetMaxSizeOfAnimation_AtScaleOne());
+        }
+
+        [Fact]
+        public void AStaticButtonGivenAnAnimationPlaysIt()
+        {
+            var display = new TRC_ButtonDisplay(1f);
+            display.SetAsStaticButton(ControllerType.Switch, ButtonStyle.SuperSmall, ControllerButton.A);
+            display.SetUpAnimation(new List<ControllerAnim>
+            {
+                new ControllerAnim(ControllerButton.A, ControllerType.Switch, ButtonStyle.SuperSmall, 0.5f),
+                new ControllerAnim(ControllerButton.A_Button, ControllerType.Xbox, ButtonStyle.Large_FlatShaded, 0.5f),
+            });
+
+            display.UpdateTRC_ButtonDisplay(0.6f);
+            Assert.Equal(new Rectangle(622, 0, 64, 64), display.DrawRect);
         }
     }
 }

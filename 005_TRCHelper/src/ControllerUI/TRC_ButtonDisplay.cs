@@ -166,6 +166,8 @@ namespace TRC_Helper.ControllerUI
         void DoAnim()
         {
             ThisFrame = 0;
+            // An animation set up on a display that was static plays in the update loop from now on.
+            IsStatic = false;
 
 
             // A button entry counts as one frame, so it only advances once FrameTime runs out;

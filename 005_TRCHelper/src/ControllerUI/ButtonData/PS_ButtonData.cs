@@ -42,12 +42,11 @@ namespace TRC_Helper.ControllerUI.ButtonData
                         else
                         {
                             // Any style not handled above falls to the 10x10 small icons; pressed
-                            // icons sit 44 pixels right of released ones for every face button
-                            // except circle, whose pressed icon is 44 pixels left.
+                            // icons sit 44 pixels left of released ones for every face button.
                             if (IsPressed)
-                                return (new Rectangle(132, 0, 10, 10));
+                                return (new Rectangle(88, 0, 10, 10));
 
-                            return (new Rectangle(88, 0, 10, 10));
+                            return (new Rectangle(132, 0, 10, 10));
                         }
                     }
                 case ControllerButton.B: //circle

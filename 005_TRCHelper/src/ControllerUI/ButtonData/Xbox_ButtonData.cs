@@ -20,11 +20,11 @@ namespace TRC_Helper.ControllerUI.ButtonData
 					if (buttonstyle == ButtonStyle.SuperSmall)
 					{if (IsPressed)
 						{
-							return new Rectangle(209, 0, 10, 10);
+							return new Rectangle(253, 0, 10, 10);
 						}
 						else
 						{
-							return new Rectangle(253, 0, 10, 10);
+							return new Rectangle(209, 0, 10, 10);
 						}
 					}
 					else if (buttonstyle == ButtonStyle.Large_FlatShaded)
@@ -37,11 +37,11 @@ namespace TRC_Helper.ControllerUI.ButtonData
 					{
 					if (IsPressed)
 					{
-						return new Rectangle(209, 0, 10, 10);
+						return new Rectangle(253, 0, 10, 10);
 					}
 					else
 					{
-						return new Rectangle(253, 0, 10, 10);
+						return new Rectangle(209, 0, 10, 10);
 					}
 				}
 			case ControllerButton.B_Button:
