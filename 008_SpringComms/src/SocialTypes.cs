@@ -285,8 +285,9 @@ namespace Spring.Comms
         }
 
         /// <summary>
-        /// Removes four characters whenever "|" appears anywhere: "DND|123" becomes "123". Null
-        /// gives "", and an empty string is returned as is.
+        /// Drops everything up to and including the first "|", the three-letter code plus "|" or a
+        /// bare "|" for a type with no code: "DND|123" and "|123" become "123". Null gives "", and
+        /// an empty string is returned as is.
         /// </summary>
         public static string StripPrepend(string inID)
         {
@@ -297,7 +298,7 @@ namespace Spring.Comms
             var stripped = inID;
             if (inID.Contains("|"))
             {
-                stripped = stripped.Remove(0, 4);
+                stripped = stripped.Remove(0, inID.IndexOf("|") + 1);
             }
 
             return stripped;

@@ -47,6 +47,8 @@ namespace Tests.Comms
             Assert.Equal("123", SocialTypes.StripPrepend("DND|123"));
             Assert.Equal("123", SocialTypes.StripPrepend("123"));
             Assert.Equal("", SocialTypes.StripPrepend(null));
+            // Steam has no code: its id gets a bare "|" and keeps every digit.
+            Assert.Equal("76561198", SocialTypes.StripPrepend(SocialTypes.PrependReturn(SocialType.Steam, "76561198")));
 
             Assert.Equal(SocialType.PIX, SocialTypes.GetSocialTypeFromID("PIX|abc"));
             Assert.Equal(SocialType.GooglePlayGames, SocialTypes.GetSocialTypeFromID("GOG|g1"));
