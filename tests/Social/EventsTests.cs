@@ -81,6 +81,9 @@ namespace Tests.Social
                 FetchEvents(game, 3);
                 Assert.Equal(new List<string> { "autumn-cup", "spring-cup", "winter-cup" }, EventIDs(user));
                 Assert.Equal(3, user.userEvents.LastEventIndexGet);
+                // Each is open for seven days, so none has expired in an hour and all have in eight days.
+                Assert.Empty(user.userEvents.GetExpiredEventsByDateTime(DateTime.UtcNow.AddHours(1), false));
+                Assert.Equal(3, user.userEvents.GetExpiredEventsByDateTime(DateTime.UtcNow.AddDays(8), false).Count);
             }
         }
 

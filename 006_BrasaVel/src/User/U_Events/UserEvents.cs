@@ -213,8 +213,7 @@ namespace BrasaVel.User.U_Events
         }
 
         /// <summary>
-        /// Filters by GetIsActive, not GetExpired, so despite the name it returns the events active
-        /// at the given time.
+        /// The events that have ended by the given time, as GetExpired tells.
         /// </summary>
         public List<UserEvent> GetExpiredEventsByDateTime(DateTime TimeToCheckAgainst, bool UnclaimedOnly)
         {
@@ -222,7 +221,7 @@ namespace BrasaVel.User.U_Events
 
             for (int i = 0; i < events.Count; ++i)
             {
-                if (events[i].GetIsActive(TimeToCheckAgainst) == true)
+                if (events[i].GetExpired(TimeToCheckAgainst) == true)
                 {
                     if (UnclaimedOnly == false || events[i].HasBeenClaimed == false)
                         Active.Add(events[i]);
