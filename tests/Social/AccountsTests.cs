@@ -234,9 +234,12 @@ namespace Tests.Social
             using (TestServer server = TestServer.Start())
             {
                 ServerRequestPublicStatue.serversresults.Clear();
-                // No account yet: the own friend code has nothing to ask with.
+                // No account yet: the own friend code, and the friends list and mailbox queued behind
+                // it, have nothing to ask with.
                 SocialManagerMain newcomer = new SocialManagerMain(true, GameSocial, false, "save", false);
                 newcomer.GetUser().GetOwnFriendCode();
+                newcomer.GetUser().GetFriendsListFromServer();
+                ServerQueryManager.TryToGetPixBoxMssages("", newcomer.GetUser().pixmessages.ConsumedMessages_UID);
                 newcomer.GetUser().AddUserFromFriendCode("NOSUCHCODE");
                 TickUntil(newcomer, QueueIsIdle);
                 bool hasCode;

@@ -140,12 +140,12 @@ namespace BrasaVel.ServerQuery
 				bool success = false;
 				SocialPair socialpair = user.GetThisSocialPair(SocialType.ASTROPIX, out success);
 				// Without an ASTROPIX account nothing is sent and the method returns quietly; the
-				// waiting flag stays as it was.
+				// waiting flag is cleared either way, so the queue goes on.
+				WaitingToGetFriendList = false;
 				if (success)//If there is an astropix account in the user
 				{
 					currentrequest = CurrentServerRequestType.GettingFriendsList;
 					SocialSereverQueries.GetFriendList(socialpair.UID);
-					WaitingToGetFriendList = false;
 					IsRunningServerRequest = true;
 				}
 			}
@@ -1239,6 +1239,11 @@ namespace BrasaVel.ServerQuery
 						if (hasthispixie)
 						{
 							TryToGetPixBoxMssages(Spring.Comms.SocialTypes.PrependReturn(SocialType.ASTROPIX, thepix.UID), user.pixmessages.ConsumedMessages_UID);
+						}
+						else
+						{
+							// No mailbox to fetch, so the queue goes on.
+							WaitingToGetPixBoxMessages = false;
 						}
 					}
 					else if (WaitingToSetUserDisplayName)
