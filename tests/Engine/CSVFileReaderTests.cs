@@ -31,6 +31,14 @@ namespace Tests.Engine
             Assert.True(csv.GetRow(3, out List<string> quoted));
             Assert.Equal(new[] { "The \"Orc King\"", "", "Hi \"you\", there", "4" }, quoted);
 
+            // A blank last line is a row of one empty cell, shorter than the header.
+            csv.ReadFromStreamReader(new StreamReader(CSVFileReader.GenerateStreamFromString("Id,Name\n1,Sword\n\n")));
+            Assert.True(csv.GetColumn(1, out List<string> all));
+            Assert.Equal(new[] { "Name", "Sword", "" }, all);
+            Assert.True(csv.GetColumn(1, 1, out names));
+            Assert.Equal(new[] { "Sword", "" }, names);
+            Assert.Equal("Cell Empty", csv.GetCell(2, 1));
+
             // The encrypted path has no decoder in this build, so it answers false.
             Assert.False(new EncryptedCSVFileReader().Read("engine_items.csv", true));
             Assert.False(csv.Read("missing.csv"));

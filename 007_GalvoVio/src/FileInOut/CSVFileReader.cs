@@ -198,7 +198,8 @@ namespace GalvoVio.FileInOut
         }
 
         /// <summary>
-        /// The result includes the header cell from row 0.
+        /// The result includes the header cell from row 0. A row shorter than the header gives ""
+        /// for a cell it lacks.
         /// </summary>
         public bool GetColumn(int index, out List<string> column)
         {
@@ -207,7 +208,7 @@ namespace GalvoVio.FileInOut
             {
                 for (int i = 0; i < csvFile.Count(); i++)
                 {
-                    column.Add(csvFile.ElementAt(i).ElementAt(index));
+                    column.Add(csvFile.ElementAt(i).ElementAtOrDefault(index) ?? "");
                 }
                 return true;
             }
@@ -215,8 +216,7 @@ namespace GalvoVio.FileInOut
         }
 
         /// <summary>
-        /// Returns the text "Cell Empty" when out of range. Column is checked against the header
-        /// width, not against this row's width.
+        /// Returns the text "Cell Empty" when out of range: past the header's width or this row's.
         /// </summary>
         public string GetCell(int Row, int Column)
         {
@@ -226,7 +226,7 @@ namespace GalvoVio.FileInOut
             {
                 if (GetColumnCount() > Column)
                 {
-                    cellString = csvFile[Row].ElementAt(Column);
+                    cellString = csvFile[Row].ElementAtOrDefault(Column) ?? cellString;
                 }
             }
 
@@ -235,7 +235,8 @@ namespace GalvoVio.FileInOut
         }
 
         /// <summary>
-        /// A startRow of 1 skips the header.
+        /// A startRow of 1 skips the header. A row shorter than the header gives "" for a cell it
+        /// lacks.
         /// </summary>
         public bool GetColumn(int index, int startRow, out List<string> column)
         {
@@ -247,7 +248,7 @@ namespace GalvoVio.FileInOut
                 {
                     if (i >= startRow)
                     {
-                        column.Add(csvFile.ElementAt(i).ElementAt(index));
+                        column.Add(csvFile.ElementAt(i).ElementAtOrDefault(index) ?? "");
                     }
 
                 }
