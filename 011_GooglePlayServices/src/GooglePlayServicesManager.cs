@@ -345,6 +345,11 @@ namespace GooglePlayServices
                             });
 
                         }
+                        else
+                        {
+                            SaveSnapshotError = true;
+                            SnapshotErrorDescription = "Unable to open snapshot, please try again later";
+                        }
                         // Runs even when the open failed, so a cancelled picker is reported.
                         HasCancelledView = _openSnapshotRes.Status.IsCanceled;
 
@@ -352,7 +357,11 @@ namespace GooglePlayServices
 
                     pendingResult.Await();
                 }
-                catch (Exception) { }
+                catch (Exception)
+                {
+                    SaveSnapshotError = true;
+                    SnapshotErrorDescription = "Unable to save snapshot, please try again later";
+                }
             });
 
             t.Start();
@@ -449,14 +458,22 @@ namespace GooglePlayServices
                                 }
                             }
                             else
+                            {
                                 hasLoadedSnapshotSuccessfully = false;
+                                LoadSnapshotError = true;
+                                SnapshotErrorDescription = "Unable to load snapshot, please try again later";
+                            }
 
                             HasCancelledView = _openSnapshotRes.Status.IsCanceled;
                         }
                     });
                     pendingResult.Await();
                 }
-                catch (Exception) { }
+                catch (Exception)
+                {
+                    LoadSnapshotError = true;
+                    SnapshotErrorDescription = "Unable to load snapshot, please try again later";
+                }
             });
 
             t.Start();

@@ -1,7 +1,8 @@
 // Stands in for Xamarin.Android's Android.App namespace: only the members the code calls.
 // An activity here opens no other screen and shows no dialog; alarms and notifications are
-// accepted and never fire.
+// accepted and never fire; a posted notification is only listed (NotificationManager.NotifiedIds).
 using System;
+using System.Collections.Generic;
 using Android.Content;
 using Android.OS;
 
@@ -124,8 +125,14 @@ namespace Android.App
 
     public class NotificationManager : Java.Lang.Object
     {
+        /// <summary>
+        /// The ids of the notifications posted in this process, which no screen shows.
+        /// </summary>
+        public static readonly List<int> NotifiedIds = new List<int>();
+
         public void Notify(int id, Notification notification)
         {
+            NotifiedIds.Add(id);
         }
     }
 

@@ -75,6 +75,7 @@ namespace Android.Content
     public class Intent : Java.Lang.Object
     {
         public const string ActionSend = "android.intent.action.SEND";
+        public const string ActionBootCompleted = "android.intent.action.BOOT_COMPLETED";
         public const string ExtraEmail = "android.intent.extra.EMAIL";
         public const string ExtraSubject = "android.intent.extra.SUBJECT";
         public const string ExtraText = "android.intent.extra.TEXT";
@@ -88,7 +89,10 @@ namespace Android.Content
 
         public Intent(string action)
         {
+            Action = action;
         }
+
+        public string Action { get; set; }
 
         public Intent(Context context, Type type)
         {
@@ -99,7 +103,7 @@ namespace Android.Content
             return this;
         }
 
-        public Intent SetAction(string action) { return this; }
+        public Intent SetAction(string action) { Action = action; return this; }
         public Intent SetType(string type) { return this; }
         public Intent AddFlags(ActivityFlags flags) { return this; }
         public Intent PutExtra(string name, string[] value) { extras[name] = value; return this; }

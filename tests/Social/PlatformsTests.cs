@@ -12,6 +12,7 @@ using BrasaVel.Notifications;
 using BrasaVel.ScreenGrab;
 using BrasaVel.Share;
 using BrasaVel.SocialPlatforms;
+using GooglePlayServices;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using Spring.Comms;
@@ -121,6 +122,36 @@ namespace Tests.Social
         }
 
         [Fact]
+        public void APlayGamesCloudSaveThatCannotOpenFails_AndALoadThatArrivesEndsTheWaitWithTheSave()
+        {
+            GoogleApiClient.SignedInPlayer = new Player();
+            try
+            {
+                SocialManagerMain manager = AndroidGame();
+                GooglePlayServicesManager.instance.Connect();
+                bool started;
+                // The stand-in's servers answer as to an offline device, so the snapshot cannot be opened.
+                CloudSaveManager.TryToSaveToCloud(SocialType.GooglePlayGames, out started, null, "level 3");
+                manager.UpdateSocialManager();
+                Assert.Equal(CloudSaveState.Saving_SaveFailed, CloudSaveManager.cloudesavestate);
+
+                // The service hands over a snapshot it has read, as a load on a device does.
+                CloudSaveManager.TryToLoadFromCloudSave(SocialType.GooglePlayGames, out started, null);
+                GooglePlayServicesManager.instance.mostRecentlyLoadedSnapshotData = System.Text.Encoding.Unicode.GetBytes("level 3");
+                GooglePlayServicesManager.instance.hasLoadedSnapshotSuccessfully = true;
+                manager.UpdateSocialManager();
+                Assert.Equal(CloudSaveState.Loading_Success, CloudSaveManager.cloudesavestate);
+                Assert.Equal("level 3", CloudSaveManager.LastLoadedCLoudSave);
+                Assert.False(CloudSave_Android.Instance.WaitingForGoogle);
+                Assert.False(CloudSave_Android.Instance.IsLoadingSave);
+            }
+            finally
+            {
+                GoogleApiClient.SignedInPlayer = null;
+            }
+        }
+
+        [Fact]
         public void AFacebookSignInTheStandInCancelsEndsAsCancelled()
         {
             SocialManagerMain manager = AndroidGame();
@@ -227,6 +258,22 @@ namespace Tests.Social
 
             notifications.ClearAllNotifications();
             Assert.Empty(notifications.GetAllScheduledLocalNotifications());
+        }
+
+        [Fact]
+        public void TheBootBroadcastPostsNothing_AndAnAlarmPostsItsNotification()
+        {
+            NotificationsAndroid receiver = new NotificationsAndroid();
+            Android.Content.Context context = Android.App.Application.Context;
+            receiver.OnReceive(context, new Android.Content.Intent(Android.Content.Intent.ActionBootCompleted));
+            Assert.DoesNotContain(0, Android.App.NotificationManager.NotifiedIds);
+
+            Android.Content.Intent alarm = new Android.Content.Intent(context, typeof(NotificationsAndroid));
+            alarm.PutExtra("heading", "Lives");
+            alarm.PutExtra("identifier", 7);
+            alarm.PutExtra("useSound", "none");
+            receiver.OnReceive(context, alarm);
+            Assert.Contains(7, Android.App.NotificationManager.NotifiedIds);
         }
     }
 }

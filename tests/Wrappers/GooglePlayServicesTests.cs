@@ -64,6 +64,32 @@ namespace Tests.Wrappers
             manager.LoadSnapshot("slot-1");
 
             Assert.False(manager.hasLoadedSnapshotSuccessfully);
+            Assert.True(manager.LoadSnapshotError);
+        }
+
+        [Fact]
+        public void ASnapshotSaveThatFailsOrCannotBeOpenedReportsItsError()
+        {
+            GooglePlayServicesManager manager = new GooglePlayServicesManager(new Activity());
+            // Not connected: opening the snapshot throws.
+            manager.SaveSnapshot("slot-1");
+            Assert.True(manager.SaveSnapshotError);
+
+            GoogleApiClient.SignedInPlayer = new Player();
+            try
+            {
+                manager.Connect();
+                // Connected, but the servers answer as to an offline device: the open fails.
+                manager.SaveSnapshot("slot-1");
+                Assert.True(manager.SaveSnapshotError);
+                Assert.False(manager.hasSavedSnapshotSuccessfully);
+                manager.LoadSnapshot("slot-1");
+                Assert.True(manager.LoadSnapshotError);
+            }
+            finally
+            {
+                GoogleApiClient.SignedInPlayer = null;
+            }
         }
     }
 }

@@ -219,12 +219,13 @@ namespace BrasaVel.CloudSave
                 if (gpgsm.hasLoadedSnapshotSuccessfully)
                 {
                     gpgsm.hasLoadedSnapshotSuccessfully = false;
-                    WaitingForGoogle = false;
                     UpdateComplete = true;
                     HasLoadedSave = true;
-                    IsLoadingSave = false;
-                    // Runs after the loaded flag so CloudData holds the snapshot just delivered.
+                    // Runs after the loaded flag so CloudData holds the snapshot just delivered; it
+                    // marks a read in progress, which ends here.
                     LoadFromCloud();
+                    WaitingForGoogle = false;
+                    IsLoadingSave = false;
                     if (GetCloudSaveData() != null)
                     {
                         EmptyCloudSave = false;

@@ -50,10 +50,14 @@ namespace BrasaVel.Notifications
             return PendingIntent.GetBroadcast(Android.App.Application.Context, uniqueIDForMessageType, AlarmIntent, PendingIntentFlags.UpdateCurrent);
         }
 
-        // Runs when an alarm fires and posts the notification. A broadcast without these extras,
-        // such as the boot action, gets ID 0 and null text.
+        // Runs when an alarm fires and posts the notification. The boot broadcast carries no
+        // notification, so nothing is posted for it.
         public override void OnReceive(Context context, Intent intent)
         {
+            if (intent.Action == Intent.ActionBootCompleted)
+            {
+                return;
+            }
             var notificationManager = (NotificationManager)Android.App.Application.Context.GetSystemService(Android.App.Application.NotificationService);
 
             Intent mainIntent = context.PackageManager.GetLaunchIntentForPackage(context.PackageName);
