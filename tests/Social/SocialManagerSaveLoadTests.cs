@@ -5,7 +5,10 @@ using BrasaVel;
 using BrasaVel.Friends;
 using BrasaVel.User;
 using GalvoVio;
+using GalvoVio.Localization;
+using Microsoft.Xna.Framework;
 using Spring.Comms;
+using TRC_Helper;
 using Xunit;
 
 namespace Tests.Social
@@ -22,10 +25,13 @@ namespace Tests.Social
         /// <summary>
         /// A game's manager whose player holds the game's own account, a server account, a
         /// Facebook account, one friend, a Facebook friend waiting for the server (kept without an
-        /// access token), and a clan that player leads with the friend in it.
+        /// access token), and a clan that player leads with the friend in it. The game's TRC helper
+        /// is started first, as a game does: the Facebook friend's lookup, whose answer a later tick
+        /// applies, shows its notice there.
         /// </summary>
         internal static SocialManagerMain GameWithAccountsAndParties()
         {
+            TRC_Main.InitializeTRC_Helper(new Rectangle(0, 0, 1, 1), Language.English);
             SocialManagerMain manager = new SocialManagerMain(true, GameSocial, false, "save", true);
             UserData user = manager.GetUser();
             VallidateSocialUser.VallidateAccountsForSpringUser(user, GameSocial);
