@@ -194,6 +194,14 @@ namespace Tests.Social
                 game.GetScoresByRank("spring-cup", 3);
                 AccountsTests.TickUntil(game, () => entries.Count == 3 && AccountsTests.QueueIsIdle());
                 Assert.Equal(new[] { "p1", "p2", "p3" }, entries.Select(x => x.PIXID));
+
+                // The two asked while the first runs both follow it.
+                SubmitScore("autumn-cup", "PIX|p1", 5);
+                SubmitScore("winter-cup", "PIX|p1", 7);
+                foreach (string cup in new[] { "summer-cup", "autumn-cup", "winter-cup" })
+                    game.GetScoresByRank(cup, 1);
+                AccountsTests.TickUntil(game, () => user.livestats.GetThisLeaderboard("winter-cup", false) != null);
+                Assert.Equal(7, user.livestats.GetThisLeaderboard("winter-cup", false).returnedscores[0].Score);
             }
         }
 

@@ -1336,11 +1336,12 @@ namespace BrasaVel.ServerQuery
 
 						if (_pendingQuery != null)
 						{
-							// Cleared before the call; if the call finds the request busy it
-							// queues the query again and sets the flag back.
+							// The call clears the flag when it starts the query, so it is set again
+							// after it: the queries left in the holder are served on later updates.
 							WaitingToGetScoresFromServer = false;
 							GetScoreFromLeaderBoard(_pendingQuery.LeaderBoardUID, _pendingQuery.PixID_OrClanID, _pendingQuery.IsGettingByPixID,
 								_pendingQuery.GetThisManyBelowAndAbove, _pendingQuery.ForceGetThisRank);
+							WaitingToGetScoresFromServer = true;
 						}
 						else
 							WaitingToGetScoresFromServer = false;
