@@ -413,6 +413,7 @@ namespace GooglePlayServices
                                         if (_resolveSnapshotres.Status.IsSuccess)
                                         {
                                             mostRecentlyLoadedSnapshotData = _resolveSnapshotres.Snapshot.SnapshotContents.ReadFully();
+                                            GamesClass.Snapshots.DiscardAndClose(this.gPlayClient, _resolveSnapshotres.Snapshot);
                                             this.hasLoadedSnapshotSuccessfully = true;
                                             // Zero-length content counts as a failed load, so an
                                             // empty save is never treated as valid.
@@ -450,6 +451,8 @@ namespace GooglePlayServices
                             if (_openSnapshotRes.Status.IsSuccess)
                             {
                                 mostRecentlyLoadedSnapshotData = _openSnapshotRes.Snapshot.SnapshotContents.ReadFully();
+                                // Read only, so the open snapshot is closed without a commit.
+                                GamesClass.Snapshots.DiscardAndClose(this.gPlayClient, _openSnapshotRes.Snapshot);
                                 hasLoadedSnapshotSuccessfully = true;
                                 if (mostRecentlyLoadedSnapshotData.Length <= 0)
                                 {

@@ -108,6 +108,7 @@ namespace Android.Gms.Games
             public static PendingResult Open(GoogleApiClient client, string fileName, bool createIfNotFound) { return Offline(client); }
             public static PendingResult Open(GoogleApiClient client, string fileName, bool createIfNotFound, int conflictPolicy) { return Offline(client); }
             public static PendingResult CommitAndClose(GoogleApiClient client, ISnapshot snapshot, ISnapshotMetadataChange metadataChange) { return Offline(client); }
+            public static void DiscardAndClose(GoogleApiClient client, ISnapshot snapshot) { Offline(client); }
             public static PendingResult ResolveConflict(GoogleApiClient client, string conflictId, ISnapshot snapshot) { return Offline(client); }
         }
 
